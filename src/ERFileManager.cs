@@ -253,6 +253,22 @@ namespace EasyRoads3D{
 			sw.Close();	
 		}
 		
+		/// <summary>
+		/// Backs up the road's markers, one line a marker: position, then tension and the side
+		/// values ri li rt lt rs ls, then floor depth and water level.
+		/// </summary>
+		public static void OOCCCCDQCD(System.Collections.Generic.List<OQCOCDCODC> markers, string filename){
+			StringBuilder sb = new StringBuilder();
+			foreach(OQCOCDCODC m in markers){
+				sb.Append(m.position.x.ToString().Replace(",",".")).Append(" ").Append(m.position.y.ToString().Replace(",",".")).Append(" ").Append(m.position.z.ToString().Replace(",",".")).Append("|");
+				sb.Append(m.tension).Append(" ").Append(m.ri).Append(" ").Append(m.li).Append(" ").Append(m.rt).Append(" ").Append(m.lt).Append(" ").Append(m.rs).Append(" ").Append(m.ls).Append("|");
+				sb.Append(m.floorDepth).Append(" ").Append(m.waterLevel).Append("\n");
+			}
+			StreamWriter sw = new StreamWriter(filename);
+			sw.Write(sb.ToString());
+			sw.Close();
+		}
+		
 		public static Texture2D dFileToTex(string filename, int width, int height) {
             FileStream dataStream = new FileStream(filename, FileMode.Open, FileAccess.Read);
             byte[] bytes = new byte[dataStream.Length];

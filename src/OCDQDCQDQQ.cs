@@ -173,7 +173,7 @@ namespace EasyRoads3D
 					this.pointAccepted = true;
 					return;
 				}
-				PointER pointER=new PointER();
+				Point pointER=new Point();
 				pointER.position=pos;
 				pointER.timeCreated=Time.time;
 				pointER.Time=(float)cubeCountNode + (float)this.nodeOffset;

@@ -8,7 +8,7 @@ namespace EasyRoads3D
 {
 	public partial class OCQDDQOCOO
 	{
-		List<PointER> points = new List<PointER>();
+		List<Point> ᙃ = new List<Point>();
 
 		public List<OQCOCDCODC> OQOOQQCDQD = new List<OQCOCDCODC> ();
 		List<Vector2> vertices2D = new List<Vector2>();
@@ -47,9 +47,9 @@ namespace EasyRoads3D
 
 		public bool OCCDODCODC = true;
 
-		List<tPoint> tP = new List<tPoint> ();
-		List<TreeInstance> ti = new List<TreeInstance> ();
-		List<List<tPoint>> sdi_smallerThanTemp = new List<List<tPoint>> ();
+		List<tPoint> ce = new List<tPoint> ();
+		List<TreeInstance> cf = new List<TreeInstance> ();
+		List<List<tPoint>> cg = new List<List<tPoint>> ();
 
 		public float OCQQQDCDOQ = 2f;
 		public float OCOOQDDDQC = 1f;

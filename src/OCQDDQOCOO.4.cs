@@ -444,8 +444,8 @@ namespace EasyRoads3D
                 go.active = false;
             }
 
-            OQDCQOQOOO helper = new OQDCQOQOOO();
-            helper.OQQDCDDCOC(ᙄ.ToString(), C2AA1, bv);
+            ERFileManager helper = new ERFileManager();
+            helper.totalptsFileWrite(ᙄ.ToString(), C2AA1, bv);
             // With more than two entries the method ends here. With two or fewer, every later
             // entry is overwritten with entry 0 in ascending order.
             if (OQOOQQCDQD.Count > overlaps) return;

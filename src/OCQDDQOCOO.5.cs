@@ -116,8 +116,8 @@ namespace EasyRoads3D
 
 				if( ᙄ == 0 )
 				{
-					new OQDCQOQOOO( );
-					ᙄ = OQDCQOQOOO.ODCQQOCODQ( scene, bv );
+					new ERFileManager( );
+					ᙄ = new ERFileManager( ).totalptsFileRead( scene, bv );
 				}
 
 				// Too few markers for a mesh; nothing more is built, but old child meshes may
@@ -171,7 +171,7 @@ namespace EasyRoads3D
 					first.OQCOODCCCQ[0] = last.OQCOODCCCQ[last.OQCOODCCCQ.Count - 1] = joinPoint;
 				}
 
-				if( !OQOQOOQCQC() ) return;
+				if( !OCODCODQCC() ) return;
 
 				int rowCount = 0;
 				float totalDist = 0;

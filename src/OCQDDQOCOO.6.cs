@@ -155,11 +155,11 @@ namespace EasyRoads3D
 		/// </summary>
 		public void OOQDDDOCDC()
 		{
-			this.terrain = this.ODQDQDCQQC.terrain;
+			this.terrain = OODDCDCOQO.terrain;
 			if (this.terrain == null)
 			{
-				this.ODQDQDCQQC.ODOODOODDO();
-				this.terrain = this.ODQDQDCQQC.terrain;
+				OODDCDCOQO.OQODDOODDD();
+				this.terrain = OODDCDCOQO.terrain;
 				if (this.terrain == null)
 				{
 					Debug.LogWarning("Terrain has not been OOQQDDQQQC yet, this results in errors, fix for now restart...");
@@ -244,18 +244,18 @@ namespace EasyRoads3D
 				{
 					Debug.Log("pass 121 true");
 				}
-				for (int i = 0; i < this.ODQDQDCQQC.terrains.Length; i++)
+				for (int i = 0; i < OODDCDCOQO.terrains.Length; i++)
 				{
 					// With several terrains and selectedTerrain 0, each terrain is processed in
 					// turn. Otherwise the current terrain is reused on every pass.
-					if (this.ODQDQDCQQC.terrains.Length > 1 && this.ODQDQDCQQC.selectedTerrain == 0)
+					if (OODDCDCOQO.terrains.Length > 1 && OODDCDCOQO.selectedTerrain == 0)
 					{
-						this.ODQDQDCQQC.terrain = this.ODQDQDCQQC.terrains[i];
+						OODDCDCOQO.terrain = OODDCDCOQO.terrains[i];
 					}
-					this.ODQDQDCQQC.OOOQOQCDOO(out this.OOOCQQQQOQ, out this.OCDQOODCQC, out this.OCCQODCCOQ, out this.OOCQCQDCOD);
+					OODDCDCOQO.GetTerrainInfo(out this.OOOCQQQQOQ, out this.OCDQOODCQC, out this.OCCQODCCOQ, out this.OOCQCQDCOD);
 					this.OOQDDDOCDC();
 					this.OCOQQOQCQD();
-					if (!this.OQODOCOCCD())
+					if (!this.OCOCCQQQOC())
 					{
 						result = false;
 						return result;
@@ -263,8 +263,8 @@ namespace EasyRoads3D
 					OCQDDQOCOO.detailmap = this.ODQDCQQDOD.GetAlphamaps(0, 0, this.ODQDCQQDOD.alphamapHeight, this.ODQDCQQDOD.alphamapWidth);
 					// Backups are written before any height is changed, so the original ground can
 					// be restored.
-					this.ODQDQDCQQC.OODOCCQDCQ(this.terrain, Directory.GetCurrentDirectory() + "/EasyRoads3D/" + this.ODQDQDCQQC.ODDQCQQCQD(this.terrain) + "/OOQCDQCODC_splatMap");
-					this.ODQDQDCQQC.OCDOODDOOC(this.terrain, Directory.GetCurrentDirectory() + "/EasyRoads3D/" + this.ODQDQDCQQC.ODDQCQQCQD(this.terrain) + "/OOQCDQCODC_heightmap.backup");
+					OODDCDCOQO.ODQQDCOCCD(this.terrain, Directory.GetCurrentDirectory() + "/EasyRoads3D/" + OODDCDCOQO.ODDQCQQCQD(this.terrain) + "/OOQCDQCODC_splatMap");
+					OODDCDCOQO.ODQCCODCOC(this.terrain, Directory.GetCurrentDirectory() + "/EasyRoads3D/" + OODDCDCOQO.ODDQCQQCQD(this.terrain) + "/OOQCDQCODC_heightmap.backup");
 					if (OCQDDQOCOO.debugFlag)
 					{
 						Debug.Log("pass 124 true");
@@ -483,16 +483,16 @@ namespace EasyRoads3D
 				{
 					Debug.Log("pass 121 true");
 				}
-				for (int i = 0; i < this.ODQDQDCQQC.terrains.Length; i++)
+				for (int i = 0; i < OODDCDCOQO.terrains.Length; i++)
 				{
-					if (this.ODQDQDCQQC.terrains.Length > 1 && this.ODQDQDCQQC.selectedTerrain == 0)
+					if (OODDCDCOQO.terrains.Length > 1 && OODDCDCOQO.selectedTerrain == 0)
 					{
-						this.ODQDQDCQQC.terrain = this.ODQDQDCQQC.terrains[i];
+						OODDCDCOQO.terrain = OODDCDCOQO.terrains[i];
 					}
-					this.ODQDQDCQQC.OOOQOQCDOO(out this.OOOCQQQQOQ, out this.OCDQOODCQC, out this.OCCQODCCOQ, out this.OOCQCQDCOD);
+					OODDCDCOQO.GetTerrainInfo(out this.OOOCQQQQOQ, out this.OCDQOODCQC, out this.OCCQODCCOQ, out this.OOCQCQDCOD);
 					this.OOQDDDOCDC();
 					this.OCOQQOQCQD();
-					if (!this.OQODOCOCCD())
+					if (!this.OCOCCQQQOC())
 					{
 						result = false;
 						return result;
@@ -554,7 +554,7 @@ namespace EasyRoads3D
 						Debug.Log("pass 122 true");
 					}
 					this.RoadOOCQOQODQD(1, 12, "", true);
-					OQDCQOQOOO.OOCCCCDQCD(this.OQOOQQCDQD, Directory.GetCurrentDirectory() + "/EasyRoads3D/" + this.bv + "/OCCOCCDCOO.backup");
+					ERFileManager.OOCCCCDQCD(this.OQOOQQCDQD, Directory.GetCurrentDirectory() + "/EasyRoads3D/" + this.bv + "/OCCOCCDCOO.backup");
 					if (this.C4AA1)
 					{
 						this.C4AA1 = false;
@@ -581,20 +581,20 @@ namespace EasyRoads3D
 					// of the same B4AAA.
 					this.roadObjectScript.erController.ODQQQCQCQO.Add(this.B4AAA);
 					this.B4AAA.map = this.ODQDCQQDOD.GetAlphamaps(0, 0, this.ODQDCQQDOD.alphamapHeight, this.ODQDCQQDOD.alphamapWidth);
-					this.ODQDQDCQQC.OODOCCQDCQ(this.terrain, string.Concat(new string[]
+					OODDCDCOQO.ODQQDCOCCD(this.terrain, string.Concat(new string[]
 					{
 						Directory.GetCurrentDirectory(),
 						"/EasyRoads3D/",
-						this.ODQDQDCQQC.ODDQCQQCQD(this.terrain),
+						OODDCDCOQO.ODDQCQQCQD(this.terrain),
 						"/",
 						this.B4AAA.ODODQCOQOD,
 						"_splatMap"
 					}));
-					this.ODQDQDCQQC.OCDOODDOOC(this.terrain, string.Concat(new string[]
+					OODDCDCOQO.ODQCCODCOC(this.terrain, string.Concat(new string[]
 					{
 						Directory.GetCurrentDirectory(),
 						"/EasyRoads3D/",
-						this.ODQDQDCQQC.ODDQCQQCQD(this.terrain),
+						OODDCDCOQO.ODDQCQQCQD(this.terrain),
 						"/",
 						this.B4AAA.ODODQCOQOD,
 						"_heightmap.backup"
@@ -782,7 +782,7 @@ namespace EasyRoads3D
 				this.terrainRendered = true;
 				if (this.ODODQQCCQC)
 				{
-					this.OQCDOQQQQC();
+					this.OOQOQCQODQ();
 					result = true;
 					return result;
 				}

@@ -11,19 +11,19 @@ namespace EasyRoads3D
 	{
 		public void OOCOCDDDCQ()//store the unmodified heightdata of the current terrains heightmap.
 		{
-			int xRes  =  ODQDQDCQQC.terrain.terrainData.heightmapWidth;
-			int yRes = ODQDQDCQQC.terrain.terrainData.heightmapHeight;
+			int xRes  =  OODDCDCOQO.terrain.terrainData.heightmapWidth;
+			int yRes = OODDCDCOQO.terrain.terrainData.heightmapHeight;
 			// Samples are read from ODQDCQQDOD, but the array size and loop bounds come from
-			// ODQDQDCQQC.terrain, so both must refer to terrain data of the same size.
+			// OODDCDCOQO.terrain, so both must refer to terrain data of the same size.
 			float[,] heights =  ODQDCQQDOD.GetHeights(0,0,xRes,yRes);
-			OQCQOQQQOD = new float[ODQDQDCQQC.terrain.terrainData.heightmapWidth * ODQDQDCQQC.terrain.terrainData.heightmapHeight];
-			for(int y = 0; y < ODQDQDCQQC.terrain.terrainData.heightmapHeight; y++)
+			OQCQOQQQOD = new float[OODDCDCOQO.terrain.terrainData.heightmapWidth * OODDCDCOQO.terrain.terrainData.heightmapHeight];
+			for(int y = 0; y < OODDCDCOQO.terrain.terrainData.heightmapHeight; y++)
 			{
-				for(int x = 0; x < ODQDQDCQQC.terrain.terrainData.heightmapWidth; x++)
+				for(int x = 0; x < OODDCDCOQO.terrain.terrainData.heightmapWidth; x++)
 				{
 					// The heightmap is stored row by row: for a 513 wide map, sample (y 2, x 3)
 					// goes to index 2*513+3 = 1029.
-					OQCQOQQQOD[y * ODQDQDCQQC.terrain.terrainData.heightmapWidth + x] = heights[y,x];
+					OQCQOQQQOD[y * OODDCDCOQO.terrain.terrainData.heightmapWidth + x] = heights[y,x];
 				}
 			}
 		}
@@ -34,15 +34,15 @@ namespace EasyRoads3D
 		/// </summary>
 		public float[] ODQQDCCCDD()
 		{
-			int xRes  =  ODQDQDCQQC.terrain.terrainData.heightmapWidth;
-			int yRes = ODQDQDCQQC.terrain.terrainData.heightmapHeight;
+			int xRes  =  OODDCDCOQO.terrain.terrainData.heightmapWidth;
+			int yRes = OODDCDCOQO.terrain.terrainData.heightmapHeight;
 			float[,] heights =  ODQDCQQDOD.GetHeights(0,0,xRes,yRes);
-			float[] rheights = new float[ODQDQDCQQC.terrain.terrainData.heightmapWidth * ODQDQDCQQC.terrain.terrainData.heightmapHeight];
-			for(int y = 0; y < ODQDQDCQQC.terrain.terrainData.heightmapHeight; y++)
+			float[] rheights = new float[OODDCDCOQO.terrain.terrainData.heightmapWidth * OODDCDCOQO.terrain.terrainData.heightmapHeight];
+			for(int y = 0; y < OODDCDCOQO.terrain.terrainData.heightmapHeight; y++)
 			{
-				for(int x = 0; x < ODQDQDCQQC.terrain.terrainData.heightmapWidth; x++)
+				for(int x = 0; x < OODDCDCOQO.terrain.terrainData.heightmapWidth; x++)
 				{
-					rheights[y * ODQDQDCQQC.terrain.terrainData.heightmapWidth + x] = heights[y,x];
+					rheights[y * OODDCDCOQO.terrain.terrainData.heightmapWidth + x] = heights[y,x];
 				}
 			}
 			return rheights;
@@ -110,9 +110,9 @@ namespace EasyRoads3D
 				{
 					// Road meshes (objectType 0) use a shared fixed backup name, while other
 					// objects use a backup named after bv.
-					if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"))//check if heightmap backup exisits
+					if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"))//check if heightmap backup exisits
 					{
-						ODQDQDCQQC.OCDDQCCDCD(terrain,  Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup");//load heightmap from backup
+						OODDCDCOQO.OQDDQODDOQ(terrain,  Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup");//load heightmap from backup
 					}
 					else
 					{
@@ -121,9 +121,9 @@ namespace EasyRoads3D
 				}
 				else
 				{
-					if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_heightmap.backup"))//check if heightmap backup exisits
+					if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_heightmap.backup"))//check if heightmap backup exisits
 					{
-						ODQDQDCQQC.OCDDQCCDCD(terrain,  Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_heightmap.backup");//load heightmap from backup
+						OODDCDCOQO.OQDDQODDOQ(terrain,  Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_heightmap.backup");//load heightmap from backup
 					}
 					else
 					{
@@ -140,11 +140,11 @@ namespace EasyRoads3D
 				}
 				if(objectType == 0)//if object is a road mesh
 				{
-					ODQDQDCQQC.OOCCCOODDC(false, terrain ,Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/OOQCDQCODC_splatMap",null,0,0); //reset the texture using the backup
+					OODDCDCOQO.OQCCOOQDQC(false, terrain ,Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_splatMap",null,0,0); //reset the texture using the backup
 				}
 				else
 				{
-					ODQDQDCQQC.OOCCCOODDC(false, terrain ,Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/" + bv + "_splatMap",null,0,0); //reset the texture using the backup
+					OODDCDCOQO.OQCCOOQDQC(false, terrain ,Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/" + bv + "_splatMap",null,0,0); //reset the texture using the backup
 				}
 
 				if(roadObjectScript.erController == null && roadObjectScript.transform.parent)
@@ -190,9 +190,9 @@ namespace EasyRoads3D
 										// the texture actually used is the one returned on the
 										// next line.
 										Texture2D texture = new Texture2D(x,y, TextureFormat.ARGB32,false);
-										texture = OQDCQOQOOO.OCQOQQQCQO(filePath,x,y);
+										texture = ERFileManager.dFileToTex(filePath,x,y);
 
-										ODQDQDCQQC.OCDOQCDODQ(false, Terrain.activeTerrain, "", texture, so.OOOCOCOQDD.bn, so.OOOCOCOQDD.bs, null, B4AAA.map);
+										OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain, "", texture, so.OOOCOCOQDD.bn, so.OOOCOCOQDD.bs, null, B4AAA.map);
 									}
 								}
 							}
@@ -227,37 +227,37 @@ namespace EasyRoads3D
 					}
 
 				}
-				if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"))
+				if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"))
 				{
 					try
 					{
-						File.Delete(Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"); //remove backup of heightdata texture map when done
+						File.Delete(Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"); //remove backup of heightdata texture map when done
 					}
 					catch (Exception ex)
 					{
-						Debug.LogError("Could not remove file: "+Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup - " + ex);
+						Debug.LogError("Could not remove file: "+Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup - " + ex);
 					}
 				}
-				if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMap0.png"))
+				if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMap0.png"))
 				{
 					try
 					{
-						File.Delete(Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMap0.png"); //remove backup of heightdata texture map when done
+						File.Delete(Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMap0.png"); //remove backup of heightdata texture map when done
 					}
 					catch (Exception ex)
 					{
-						Debug.LogError("Could not remove file: "+Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMap0.png - " + ex);
+						Debug.LogError("Could not remove file: "+Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMap0.png - " + ex);
 					}
 				}
-				if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMaOODQQODQDD.png"))
+				if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMaOODQQODQDD.png"))
 				{
 					try
 					{
-						File.Delete(Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMaOODQQODQDD.png"); //remove backup of heightdata texture map when done
+						File.Delete(Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMaOODQQODQDD.png"); //remove backup of heightdata texture map when done
 					}
 					catch (Exception ex)
 					{
-						Debug.LogError("Could not remove file: "+Directory.GetCurrentDirectory() + "/EasyRoads3D/"+ODQDQDCQQC.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMaOODQQODQDD.png - " + ex);
+						Debug.LogError("Could not remove file: "+Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_splatMaOODQQODQDD.png - " + ex);
 					}
 				}
 				if(B4AAA != null)
@@ -318,9 +318,9 @@ namespace EasyRoads3D
 						{
 							filePath = filePath.Replace("\\","/");
 							Texture2D texture = new Texture2D(terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight, TextureFormat.ARGB32,false);
-							texture = OQDCQOQOOO.OCQOQQQCQO(filePath,terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
+							texture = ERFileManager.dFileToTex(filePath,terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
 
-							ODQDQDCQQC.OCDOQCDODQ(false, Terrain.activeTerrain, "", texture, so.OOOCOCOQDD.bn, so.OOOCOCOQDD.bs, null, so.map);
+							OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain, "", texture, so.OOOCOCOQDD.bn, so.OOOCOCOQDD.bs, null, so.map);
 						}
 					}
 				}
@@ -416,8 +416,8 @@ namespace EasyRoads3D
 			Texture2D texture = null;
 			if(road != null)
 			{
-				ODQDQDCQQC.ODOODOODDO();
-				ODQDQDCQQC.OOOQOQCDOO(out OOOCQQQQOQ,out OCDQOODCQC, out OCCQODCCOQ,out OOCQCQDCOD);
+				OODDCDCOQO.OQODDOODDD();
+				OODDCDCOQO.GetTerrainInfo(out OOOCQQQQOQ,out OCDQOODCQC, out OCCQODCCOQ,out OOCQCQDCOD);
 
 				OOQDDDOCDC(); //automatically set the resolution for the road mesh from the terrain resolution
 				ODCCQDODCC( ODOOQCOCQQ,30); //make all markers turn invisible
@@ -469,9 +469,9 @@ namespace EasyRoads3D
 					if(vb.z * ODQDCQQDOD.alphamapWidth + vb.x < terrainHeightSample.Length) //index check
 					{
 						Vector3 A_1;
-						A_1.x = ((Component) ODQDQDCQQC.terrain).gameObject.transform.position.x + vb.x*scaleStepX; //convert into world coordinates
+						A_1.x = ((Component) OODDCDCOQO.terrain).gameObject.transform.position.x + vb.x*scaleStepX; //convert into world coordinates
 						A_1.y = 0;
-						A_1.z = ((Component) ODQDQDCQQC.terrain).gameObject.transform.position.z + vb.z*scaleStepZ;
+						A_1.z = ((Component) OODDCDCOQO.terrain).gameObject.transform.position.z + vb.z*scaleStepZ;
 						LayerMask Layer_CHOICE = unchecked((int)0x80000000);
 						A_1.y = A_1.y + ODQDCQQDOD.size.y;//move up a bit
 						// The ray starts at terrain height size.y and runs 10 units past world

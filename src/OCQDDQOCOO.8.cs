@@ -63,16 +63,16 @@ namespace EasyRoads3D
 							}
 
 							string path = this.C2AA1 + "/roadSplatMap_tmp.png";
-							OQDCQOQOOO.OQQDCQCDCQ(path, splatMap);
+							ERFileManager.texToDFile(path, splatMap);
 
 							
 							if(this.B4AAA!=null)
 							{
-								ODQDQDCQQC.OCDOQCDODQ(false, Terrain.activeTerrain,"",splatMap,splatStrength, splatTextureIndex,null,this.B4AAA.map);
+								OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain,"",splatMap,splatStrength, splatTextureIndex,null,this.B4AAA.map);
 							}
 							else
 							{
-								ODQDQDCQQC.OCDOQCDODQ(false, Terrain.activeTerrain,"",splatMap,splatStrength, splatTextureIndex,null,ODQDQDCQQC.OQCDOQQDCO(Terrain.activeTerrain,this.bv));
+								OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain,"",splatMap,splatStrength, splatTextureIndex,null,OODDCDCOQO.OQCDOQQDCO(Terrain.activeTerrain,this.bv));
 								
 							}
 							
@@ -88,7 +88,7 @@ namespace EasyRoads3D
 							}
 							else
 							{
-								this.terrain.terrainData.SetAlphamaps(0,0,ODQDQDCQQC.OQCDOQQDCO(this.terrain,this.bv));
+								this.terrain.terrainData.SetAlphamaps(0,0,OODDCDCOQO.OQCDOQQDCO(this.terrain,this.bv));
 							}
 							
 							if(System.IO.File.Exists(this.C2AA1 + "/roadSplatMap_tmp.png"))
@@ -177,7 +177,7 @@ namespace EasyRoads3D
 				this.C2AA1 = newFolder;
 				this.bv = this.obj.name;
 			}
-			ODQDQDCQQC.ODOODOODDO();
+			OODDCDCOQO.OQODDOODDD();
 			return true;
 		}
 		private string OCDOOODCCD (string scene)

@@ -55,8 +55,38 @@ namespace EasyRoads3D
                 ODQDCQQDOD.SetDetailLayer(0, 0, d, data);
             }
 
-            string folderName = Directory.GetCurrentDirectory() + "/EasyRoads3D/" + ODQDQDCQQC.ODDQCQQCQD(terrain) + "/" + B4AAA.ODODQCOQOD;
-            ODQDQDCQQC.OOQDQCQQOD(cf.ToArray(), cg, folderName);
+            string folderName = Directory.GetCurrentDirectory() + "/EasyRoads3D/" + OODDCDCOQO.ODDQCQQCQD(terrain) + "/" + B4AAA.ODODQCOQOD;
+            OODDCDCOQO.OOQDQCQQOD(cf.ToArray(), cg, folderName);
+        }
+
+        /// <summary>
+        /// Puts back the grass and the trees that OOQOQCQODQ took away under the road.
+        /// </summary>
+        public void OOQOOQDOOC()
+        {
+            for (int d = 0; d < cg.Count; d++)
+            {
+                int[,] data = ODQDCQQDOD.GetDetailLayer(0, 0, ODQDCQQDOD.detailResolution, ODQDCQQDOD.detailResolution, d);
+                foreach (tPoint p in cg[d])
+                    data[p.z, p.x] = p.v;
+                ODQDCQQDOD.SetDetailLayer(0, 0, d, data);
+            }
+            cg.Clear();
+            List<TreeInstance> trees = new List<TreeInstance>(ODQDCQQDOD.treeInstances);
+            trees.AddRange(cf);
+            ODQDCQQDOD.treeInstances = trees.ToArray();
+            cf.Clear();
+        }
+
+        /// <summary>
+        /// One fly-over step: the main camera goes to pos and looks at lookAt. lastSegment tells
+        /// that the last usable segment of the path has been reached.
+        /// </summary>
+        public void OCCOQDDOOQ(Vector3 pos, Vector3 lookAt, bool lastSegment)
+        {
+            Camera cam = Camera.main;
+            cam.transform.position = pos;
+            cam.transform.forward = lookAt - pos;
         }
 
         public void ODDCQCCCCD()
@@ -372,7 +402,7 @@ namespace EasyRoads3D
         /// </summary>
         public static bool GetStatus()
         {
-            string projectFolder = System.IO.Directory.GetCurrentDirectory() + "/EasyRoads3D/" + ODQDQDCQQC.ODDQCQQCQD(Terrain.activeTerrain);
+            string projectFolder = System.IO.Directory.GetCurrentDirectory() + "/EasyRoads3D/" + OODDCDCOQO.ODDQCQQCQD(Terrain.activeTerrain);
             // A heightmap backup is looked for in the folder named after the active terrain.
             if (File.Exists(projectFolder + "/OOQCDQCODC_heightmap.backup"))
             {
@@ -953,7 +983,7 @@ namespace EasyRoads3D
             // Export goes ahead only if the folder exists or was just created.
             if (Directory.Exists(folderName))
             {
-                OQDCQOQOOO.ODQCOQQDCC(subMeshHolder.ToString(), scene, "Road_Network");
+                ERFileManager.writeFile(subMeshHolder.ToString(), scene, "Road_Network");
             }
         }
 

@@ -23,6 +23,10 @@ namespace EasyRoads3D
         private int bu;
         private int ca;
         private int cb;
+        private int cs;
+        private int ch;
+        private int ci;
+        private int C5AA1;
         private int B5AAA;
         private bool C4AA1;
         private bool bz;
@@ -63,6 +67,23 @@ namespace EasyRoads3D
         private float[] cl;
         private float[] cm;
         private float B6AAA;
+        private float bn;
+        private float B3AAA;
+        private List<int> o = new List<int>();
+        private List<int> q = new List<int>();
+        private List<int> u = new List<int>();
+        private List<int> aa = new List<int>();
+        private List<int> ad = new List<int>();
+        private List<int> ag = new List<int>();
+        private List<int> ai = new List<int>();
+        private List<int> n = new List<int>();
+        private List<int> BAAAA = new List<int>();
+        private List<int> CAAA1 = new List<int>();
+        private List<int> ab = new List<int>();
+        private List<int> ac = new List<int>();
+        private List<int> ae = new List<int>();
+        private List<int> af = new List<int>();
+        private List<int> ah = new List<int>();
         private float[] bk;
         public float[] OQCQOQQQOD;
         public string OOQQQOQOCO;
@@ -330,7 +351,7 @@ namespace EasyRoads3D
         public static void OCQQOOQQOO(GameObject go) { }
         public static void OQQDQDCQCC() { }
         /// <summary>
-        /// Receives the path points (PointER) in arr, stores them in ᙃ and rebuilds the road
+        /// Receives the path points (Point) in arr, stores them in ᙃ and rebuilds the road
         /// geometry from index 0. arr needs at least two items when innerPoint equals the first
         /// point's position, and at least one otherwise.
         /// </summary>
@@ -338,13 +359,13 @@ namespace EasyRoads3D
         {
             if (debugFlag) { UnityEngine.Debug.Log("Debug step 2: " + arr.Count); }
             if (!Application.isEditor) { return; }
-            PointER point1 = (PointER)arr[0];
+            Point point1 = (Point)arr[0];
             // An innerPoint that sits exactly on the first point is moved 0.3 units away from the
             // second point along the line between them, which avoids a zero-length direction later
             // on.
             if (innerPoint == point1.position)
             {
-                PointER point01 = (PointER)arr[1];
+                Point point01 = (Point)arr[1];
                 Vector3 vec = innerPoint - point01.position;
                 vec.Normalize();
                 innerPoint += (vec * 0.3f);
@@ -364,7 +385,7 @@ namespace EasyRoads3D
             }
             else { startIdx = 0; }
             int lID = -1;
-            foreach (PointER p in arr)
+            foreach (Point p in arr)
             {
                 ᙃ.Add(p);
                 // p.Time holds the marker index of the point. The first time a new marker is seen,
@@ -383,10 +404,10 @@ namespace EasyRoads3D
             // point is not already on it; it gets the last point's marker index.
             if (OOQDOOQQ)
             {
-                PointER pp0 = ᙃ[ᙃ.Count - 1];
+                Point pp0 = ᙃ[ᙃ.Count - 1];
                 if (pp0.position != point1.position)
                 {
-                    PointER pp1 = new PointER(); pp1.position = point1.position; pp1.Time = pp0.Time;
+                    Point pp1 = new Point(); pp1.position = point1.position; pp1.Time = pp0.Time;
                     ᙃ.Add(pp1);
                     ᙄ++;
                 }
@@ -426,7 +447,7 @@ namespace EasyRoads3D
             aw = 0;
             bool abrupt = false;
             Vector3 pos = Vector3.zero; ax = 0; int c00i = 0; cb = 7;
-            foreach (PointER p in ᙃ)
+            foreach (Point p in ᙃ)
             {
                 if (idx >= start)
                 {
@@ -448,7 +469,7 @@ namespace EasyRoads3D
                     // own position.
                     if (ᙃ.Count > cnt + 1)
                     {
-                        PointER p1 = ᙃ[cnt + 1];
+                        Point p1 = ᙃ[cnt + 1];
                         pos = p1.position;
                     }
                     else { pos = p.position; }

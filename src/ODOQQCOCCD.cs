@@ -66,7 +66,7 @@ public class ODOQQCOCCD : MonoBehaviour
                             if (meshinfo[7] == "True"){flipfaces = true;}
                             // Only x and y are offset. For example, fields "0.5" and "1" give
                             // (0.5, 1, 0).
-                            offsetP = new Vector3(ODQDQDCQQC.flParse(meshinfo[3]), ODQDQDCQQC.flParse(meshinfo[4]), 0);
+                            offsetP = new Vector3(OODDCDCOQO.flParse(meshinfo[3]), OODDCDCOQO.flParse(meshinfo[4]), 0);
 
                             ODQDCQCQCC(i, traceInt, ref mesh,  horzInvert, vertInvert, depthInvert, flipfaces,  offsetP);
                         }
@@ -90,7 +90,7 @@ public class ODOQQCOCCD : MonoBehaviour
                             if (meshinfo[2] == "True"){vertInvert = true;}
                             if (meshinfo[6] == "True"){depthInvert = true;}
                             if (meshinfo[7] == "True"){flipfaces = true;}
-                            offsetP = new Vector3(ODQDQDCQQC.flParse(meshinfo[3]), ODQDQDCQQC.flParse(meshinfo[4]), 0);
+                            offsetP = new Vector3(OODDCDCOQO.flParse(meshinfo[3]), OODDCDCOQO.flParse(meshinfo[4]), 0);
                             ODQDCQCQCC(i, traceInt, ref mesh, horzInvert, vertInvert, depthInvert, flipfaces, offsetP);
                         }
                     }
@@ -114,7 +114,7 @@ public class ODOQQCOCCD : MonoBehaviour
                             if (meshinfo[2] == "True") { vertInvert = true; }
                             if (meshinfo[6] == "True") { depthInvert = true; }
                             if (meshinfo[7] == "True") { flipfaces = true; }
-                            offsetP = new Vector3(ODQDQDCQQC.flParse(meshinfo[3]), ODQDQDCQQC.flParse(meshinfo[4]), 0);
+                            offsetP = new Vector3(OODDCDCOQO.flParse(meshinfo[3]), OODDCDCOQO.flParse(meshinfo[4]), 0);
                             ODQDCQCQCC(i, traceInt, ref mesh, horzInvert, vertInvert, depthInvert, flipfaces, offsetP);
                         }
                     }

@@ -683,7 +683,7 @@ namespace EasyRoads3D
             sourceList.Add((object)OQDDQCDDOC.position);
             sourceList.Add((object)OCDOQCODQQ.position);
             sourceList.Add((object)p5.position);
-            Vector3[] splinePoints = OQDQODCOOQ.OQQOOCDQCO(sourceList, faceDist);
+            Vector3[] splinePoints = SplineUtility.CalculatePoints(sourceList, faceDist);
             // The first sample has no previous point, so it uses the direction of the first
             // segment. This call needs at least two spline points.
             direction = (splinePoints[1] - splinePoints[0]).normalized;

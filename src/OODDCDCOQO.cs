@@ -89,14 +89,14 @@ public class OODDCDCOQO
 			string folder="";
 			bool dta = false;
 			// The last entry matching the terrain decides the backup folder.
-			foreach (Terrains entry in ODDOOQOCCD.terrainList) {
+			foreach (Terrains entry in OCQDDQOCOO.terrainList) {
 				if (entry.terrain==terrain) {
 					folder = entry.id;
 					dta = true;
 				}
 			}
 			// Checked after the loop, since an empty list simply leaves dta false.
-			if (ODDOOQOCCD.terrainList.Count==0) {
+			if (OCQDDQOCOO.terrainList.Count==0) {
 				Debug.LogError("There are currently no terrains stored in the EasyRoads object, select an easyroads object first before running this procedure!");
 				return 0;
 			}
@@ -130,7 +130,7 @@ public class OODDCDCOQO
 			}
 			// Files are named splatMap0.png, splatMap1.png and so on, the names the restore reads
 			// back.
-			OCCDCCOCOQ.OOQQDQDOQQ(path+k+".png", tex);
+			ERFileManager.texToDFile(path+k+".png", tex);
 		}
 		Debug.Log("Terrain splatmap saved");
 		return length;
@@ -149,13 +149,13 @@ public class OODDCDCOQO
 		if (path == "") {
 			string folder="";
 			bool dta = false;
-			foreach (Terrains entry in ODDOOQOCCD.terrainList) {
+			foreach (Terrains entry in OCQDDQOCOO.terrainList) {
 				if (entry.terrain==terrain) {
 					folder = entry.id;
 					dta = true;
 				}
 			}
-			if (ODDOOQOCCD.terrainList.Count==0) {
+			if (OCQDDQOCOO.terrainList.Count==0) {
 				Debug.LogError("There are currently no terrains stored in the EasyRoads object, select an easyroads object first before running this procedure!");
 				return;
 			}
@@ -171,10 +171,10 @@ public class OODDCDCOQO
 			path = path + "/splatMap";	
 		}
 		
-		terTex[0] = OCCDCCOCOQ.OCDDQOODCC(path+"0.png", terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
+		terTex[0] = ERFileManager.dFileToTex(path+"0.png", terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
 		// The second texture is optional; if its file is missing the entry stays null and layers 5
 		// to 8 are handled as zero.
-		if (terrain.terrainData.alphamapLayers>4 && File.Exists(path+"1.png")) terTex[1] = OCCDCCOCOQ.OCDDQOODCC(path+"1.png", terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
+		if (terrain.terrainData.alphamapLayers>4 && File.Exists(path+"1.png")) terTex[1] = ERFileManager.dFileToTex(path+"1.png", terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
 		
 		OQQCDCCDDD(msg, terrain, path, roadSplat, opacity, splatmapLayer, terTex, null);
 	}
@@ -393,13 +393,13 @@ public class OODDCDCOQO
 		if (path == "") {
 			string folder="";
 			bool dta = false;
-			foreach (Terrains entry in ODDOOQOCCD.terrainList) {
+			foreach (Terrains entry in OCQDDQOCOO.terrainList) {
 				if (entry.terrain==tobject) {
 					folder = entry.id;
 					dta = true;
 				}
 			}
-			if (ODDOOQOCCD.terrainList.Count==0) {
+			if (OCQDDQOCOO.terrainList.Count==0) {
 				Debug.LogError("There are currently no terrains stored in the EasyRoads object, select an easyroads object first before running this procedure!");
 				return;
 			}
@@ -440,13 +440,13 @@ public class OODDCDCOQO
 	{
 		string folder="";
 		bool dta = false;
-		foreach (Terrains entry in ODDOOQOCCD.terrainList) {
+		foreach (Terrains entry in OCQDDQOCOO.terrainList) {
 			if (entry.terrain==tobject) {
 				folder = entry.id;
 				dta = true;
 			}
 		}
-		if (ODDOOQOCCD.terrainList.Count==0) {
+		if (OCQDDQOCOO.terrainList.Count==0) {
 			Debug.LogError("There are currently no terrains stored in the EasyRoads object, select an easyroads object first before running this procedure!");
 			return;
 		}
@@ -549,13 +549,13 @@ public class OODDCDCOQO
 		string folder="";
 		bool dta = false;
 		if (selTerrain != null) {
-			foreach (Terrains entry in ODDOOQOCCD.terrainList) {
+			foreach (Terrains entry in OCQDDQOCOO.terrainList) {
 				if (entry.terrain==selTerrain) {
 					folder = entry.id;
 					dta = true;
 				}
 			}
-			if (ODDOOQOCCD.terrainList.Count==0) {
+			if (OCQDDQOCOO.terrainList.Count==0) {
 				Debug.LogError("There are currently no terrains stored in the EasyRoads object, select an easyroads object first before running this procedure!");
 				return;
 			}
@@ -609,13 +609,13 @@ public class OODDCDCOQO
 		bool dta = false;
 		if (selTerrain != null) {
 			StreamReader reader = null;
-			foreach (Terrains entry in ODDOOQOCCD.terrainList) {
+			foreach (Terrains entry in OCQDDQOCOO.terrainList) {
 				if (entry.terrain==selTerrain) {
 					folder = entry.id;
 					dta = true;
 				}
 			}
-			if (ODDOOQOCCD.terrainList.Count==0) {
+			if (OCQDDQOCOO.terrainList.Count==0) {
 				Debug.LogError("There are currently no terrains stored in the EasyRoads object, select an easyroads object first before running this procedure!");
 				return;
 			}
@@ -694,6 +694,72 @@ public class OODDCDCOQO
 			}
 			if (reader != null) reader.Close();
 		}
+	}
+	
+	/// <summary>
+	/// The id of the terrain's backup folder, from the backup identity script on the terrain.
+	/// </summary>
+	public static string ODDQCQQCQD(Terrain terrain)
+	{
+		EasyRoads3DTerrainID identity = terrain.GetComponent<EasyRoads3DTerrainID>();
+		if (identity == null) {
+			Debug.LogError("The selected terrain does not have an EasyRoads3D backup identity script attached!");
+			return "";
+		}
+		return identity.terrainid;
+	}
+	
+	/// <summary>
+	/// The splatmap backup that the road bv saved before it was rendered (bv_splatMap0.png and
+	/// bv_splatMap1.png in the terrain's backup folder), as an alphamap.
+	/// </summary>
+	public static float[,,] OQCDOQQDCO(Terrain terrain, string bv)
+	{
+		string path = Directory.GetCurrentDirectory()+"/EasyRoads3D/" + ODDQCQQCQD(terrain) + "/" + bv + "_splatMap";
+		int layers = terrain.terrainData.alphamapLayers;
+		int width = terrain.terrainData.alphamapWidth;
+		int height = terrain.terrainData.alphamapHeight;
+		float[,,] map = new float[height, width, layers];
+		for (int k=0; k*4<layers; k++) {
+			if (k>0 && !File.Exists(path+k+".png")) break;
+			Texture2D tex = ERFileManager.dFileToTex(path+k+".png", width, height);
+			for (int y=0; y<height; y++) {
+				for (int x=0; x<width; x++) {
+					Color col = tex.GetPixel(x,y);
+					map[y,x,k*4] = col.r;
+					if (k*4+1<layers) map[y,x,k*4+1] = col.g;
+					if (k*4+2<layers) map[y,x,k*4+2] = col.b;
+					if (k*4+3<layers) map[y,x,k*4+3] = col.a;
+				}
+			}
+		}
+		return map;
+	}
+	
+	/// <summary>
+	/// Saves the trees and the grass taken away under a road into its folder: treeData.txt as
+	/// ODOCODDDDQ writes it, and detailData.txt with one line per detail layer of "x z count"
+	/// cells.
+	/// </summary>
+	public static void OOQDQCQQOD(TreeInstance[] trees, System.Collections.Generic.List<System.Collections.Generic.List<tPoint>> details, string folderName)
+	{
+		Directory.CreateDirectory(folderName);
+		StringBuilder sb = new StringBuilder();
+		foreach (TreeInstance tree in trees) {
+			sb.Append(tree.position.x.ToString()+" "+tree.position.y.ToString()+" "+tree.position.z.ToString()+"|");
+			sb.Append(tree.widthScale.ToString()+"|"+tree.heightScale.ToString()+"|");
+			sb.Append(tree.color.r+" "+tree.color.g+" "+tree.color.b+" "+tree.color.a+"|");
+			sb.Append(tree.lightmapColor.r+" "+tree.lightmapColor.g+" "+tree.lightmapColor.b+" "+tree.lightmapColor.a+"|");
+			sb.Append(tree.prototypeIndex.ToString()+"||");
+			sb.Append("\n");
+		}
+		File.WriteAllText(folderName+"/treeData.txt", sb.ToString());
+		sb = new StringBuilder();
+		foreach (System.Collections.Generic.List<tPoint> layer in details) {
+			foreach (tPoint p in layer) sb.Append(p.x+" "+p.z+" "+p.v+" ");
+			sb.Append("\n");
+		}
+		File.WriteAllText(folderName+"/detailData.txt", sb.ToString());
 	}
 	
 	public static float flParse(string str)

@@ -114,6 +114,10 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+		public Component[] GetComponents(Type type)
+		{
+			return components.FindAll(type.IsInstanceOfType).ToArray();
+		}
 		public Component GetComponent(string type)
 		{
 			foreach (Component c in components) if (c.GetType().Name == type) return c;
@@ -191,6 +195,7 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
 		public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
 
 		internal override void DestroyObject()

@@ -102,8 +102,8 @@ namespace UnityEngine
 		}
 
 		public bool isDone { get { return true; } }
-		public byte[] data { get { return bytes; } }
-		public string text { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
+		/// <summary>The answer as text; empty when there is none.</summary>
+		public string data { get { return bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes); } }
 		public void LoadImageIntoTexture(Texture2D tex)
 		{
 			if (bytes != null) tex.LoadImage(bytes);
