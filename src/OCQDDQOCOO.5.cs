@@ -117,7 +117,7 @@ namespace EasyRoads3D
 				if( ᙄ == 0 )
 				{
 					new ERFileManager( );
-					ᙄ = new ERFileManager( ).totalptsFileRead( scene, bv );
+					ᙄ = new ERFileManager( ).totalptsFileRead( C2AA1, bv );
 				}
 
 				// Too few markers for a mesh; nothing more is built, but old child meshes may

@@ -169,6 +169,13 @@ namespace EasyRoads3D
 		
 		public bool OCOCCQQQOC()
 		{
+			// A road seen for the first time has no folder yet: it gets one named after the road.
+			if (this.bv == null)
+			{
+				this.bv = this.obj.name;
+				this.C2AA1 = Directory.GetCurrentDirectory()+"/EasyRoads3D/"+this.bv;
+				Directory.CreateDirectory(this.C2AA1);
+			}
 			if (this.obj.name.ToUpper() != this.bv.ToUpper())
 			{
 				string newFolder = Directory.GetCurrentDirectory()+"/EasyRoads3D/"+this.obj.name;

@@ -43,7 +43,7 @@ namespace EasyRoads3D
 
 		public float roadWidth = 5f;
 		public float roadResolution = 1f;
-		public float geoResolution = 5f;
+		public float geoResolution = 1f;
 		public float indent = 3f;
 		public float surrounding = 5f;
 		public float tuw = 15f;
@@ -54,5 +54,38 @@ namespace EasyRoads3D
 		public bool OOQDOOQQ;
 		public bool deadStart;
 		public bool deadEnd;
+
+		/// <summary>
+		/// The engine's start message: creates the road's builder, hands it this road, its network
+		/// root and one marker node per child of "Markers" in child order, and sets it up.
+		/// </summary>
+		void Start()
+		{
+			OOOCOCOQDD = new OCQDDQOCOO();
+			OOOCOCOQDD.obj = transform;
+			OOOCOCOQDD.roadObjectScript = this;
+			OOOCOCOQDD.OQQDQQDOCQ = roadWidth;
+			OOOCOCOQDD.OQOOQQCDQD = OQOOQQCDQD;
+			if (transform.parent) erController = transform.parent.GetComponent<ER3DControllerScript>();
+			OOOCOCOQDD.erController = erController;
+			foreach (Transform child in transform)
+			{
+				if (child.name != "Markers") continue;
+				OOCCCQDQCC = child;
+				foreach (Transform marker in child)
+				{
+					OQCOCDCODC node = new OQCOCDCODC();
+					node.position = marker.position;
+					node.num = OQOOQQCDQD.Count;
+					node.object1 = marker;
+					OQOOQQCDQD.Add(node);
+				}
+			}
+			OOOCOCOQDD.OCOCCQQQOC();
+			OOOCOCOQDD.OCOQQOQCQD();
+			OOOCOCOQDD.OOQDDDOCDC();
+			OOOCOCOQDD.ODCCDCQDCD(OOOCOCOQDD.objectType, transform);
+			OOOCOCOQDD.OQQDCDDODC(geoResolution, transform, OOQDOOQQ, false, false, OOOCOCOQDD.objectType);
+		}
 	}
 }

@@ -1,12 +1,17 @@
 using System;
 using System.IO;
+using EasyRoads3D;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Roads.Tests
 {
-	/// <summary>Runs each test in a fresh working directory, where the scripts keep their files.</summary>
+	/// <summary>
+	/// Runs each test in a fresh working directory, where the scripts keep their files, and
+	/// leaves an empty scene and closed gates behind.
+	/// </summary>
 	public abstract class TestWorkDir : IDisposable
 	{
 		readonly string previous = Directory.GetCurrentDirectory();
@@ -18,8 +23,25 @@ namespace Roads.Tests
 			Directory.SetCurrentDirectory(dir);
 		}
 
+		/// <summary>Sets the licence check values as a licensed editor has them; only tests do this.</summary>
+		protected static void OpenGates()
+		{
+			OCCDCDCODQ.OCQQOCOQDC = 1;
+			OCCDCDCODQ.ODCCQCODDC = 14;
+			OCQDDQOCOO.OQOCQCDQOC = 14;
+			OCQDDQOCOO.ODQOCQCCCQ = 14;
+			OCQDDQOCOO.ODCCQCODDC = -2;
+		}
+
 		public virtual void Dispose()
 		{
+			foreach (GameObject go in (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) UnityEngine.Object.DestroyImmediate(go);
+			OCQDDQOCOO.terrainList.Clear();
+			OCCDCDCODQ.OCQQOCOQDC = 0;
+			OCCDCDCODQ.ODCCQCODDC = 0;
+			OCQDDQOCOO.OQOCQCDQOC = 0;
+			OCQDDQOCOO.ODQOCQCCCQ = 0;
+			OCQDDQOCOO.ODCCQCODDC = 0;
 			Directory.SetCurrentDirectory(previous);
 			Directory.Delete(dir, true);
 		}

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -157,6 +158,21 @@ namespace UnityEngine
 				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Calls the named method, public or not, on every script of this object that has it. An
+		/// exception in a script is logged, as the engine logs it, and the next script goes on.
+		/// </summary>
+		public void SendMessage(string methodName)
+		{
+			foreach (Component c in components.ToArray())
+			{
+				MethodInfo m = c.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+				if (!(c is MonoBehaviour) || m == null) continue;
+				try { m.Invoke(c, null); }
+				catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
+			}
 		}
 
 		public static GameObject CreatePrimitive(PrimitiveType type)
