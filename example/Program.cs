@@ -36,7 +36,34 @@ namespace Example
 				Console.WriteLine("last left/right edge: " + last.OQCCODCCOC[last.OQCCODCCOC.Count - 1] + " " + last.OQCOODCCCQ[last.OQCOODCCCQ.Count - 1]);
 			}
 			if (OCCDCDCODQ.OCQQOCOQDC == -1) Console.WriteLine("protection: no licence; the builder refuses further steps");
+
+			// The meshes the editor builds next: the edit surface came with the set-up; then the
+			// segment meshes, the final road and the side walls.
+			PrintMesh("edit surface", builder.roadSurface);
+			builder.OOCQOQODQD();
+			int segmentVertices = 0;
+			foreach (OQCOCDCODC node in builder.OQOOQQCDQD)
+			{
+				Mesh segment = node.object1.GetChild(0).GetComponent<MeshFilter>().sharedMesh;
+				if (segment != null && node.object1.GetChild(0).gameObject.layer == 31) segmentVertices += segment.vertices.Length;
+			}
+			Console.WriteLine("segment meshes: " + (segmentVertices > 0 ? segmentVertices + " vertices" : "refused by the licence check"));
+			builder.RoadOOCQOQODQD(1, 12, "", true);
+			PrintMesh("final road", builder.road);
+			System.Collections.ArrayList left = new System.Collections.ArrayList(), right = new System.Collections.ArrayList();
+			foreach (OQCOCDCODC node in builder.OQOOQQCDQD) { left.AddRange(node.OQCCODCCOC); right.AddRange(node.OQCOODCCCQ); }
+			builder.OCQQCCCODD(left, "leftWall");
+			builder.OCQQCCCODD(right, "rightWall");
+			PrintMesh("left wall", builder.leftWall);
+			PrintMesh("right wall", builder.rightWall);
 			return 0;
+		}
+
+		static void PrintMesh(string what, GameObject go)
+		{
+			Mesh mesh = go == null ? null : go.GetComponent<MeshFilter>().sharedMesh;
+			if (mesh == null || mesh.vertices.Length == 0) Console.WriteLine(what + ": refused by the licence check");
+			else Console.WriteLine(what + ": " + mesh.vertices.Length + " vertices, " + mesh.triangles.Length / 3 + " triangles");
 		}
 	}
 }

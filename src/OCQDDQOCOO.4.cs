@@ -302,9 +302,6 @@ namespace EasyRoads3D
                 quadMesh.triangles = am;
                 quadMesh.RecalculateNormals();
 
-                // Clear runs after the arrays are assigned, so the mesh handed to the filter and
-                // collider has no geometry.
-                quadMesh.Clear();
                 mf = (MeshFilter)go.GetComponent(typeof(MeshFilter));
                 // The old shared mesh is destroyed before it is replaced so it does not leak; this
                 // only happens in the loop, not in the final hand-off below.
@@ -382,7 +379,6 @@ namespace EasyRoads3D
                 mesh2.triangles = am;
                 mesh2.RecalculateNormals();
 
-                mesh2.Clear();
                 mf = (MeshFilter)go2.GetComponent(typeof(MeshFilter));
                 mf.sharedMesh = mesh2;
                 go2.layer = 31;
@@ -431,7 +427,6 @@ namespace EasyRoads3D
                 mesh2.triangles = am;
                 mesh2.RecalculateNormals();
 
-                mesh2.Clear();
                 mf = (MeshFilter)go.GetComponent(typeof(MeshFilter));
                 mf.sharedMesh = mesh2;
                 go.layer = 31;

@@ -13,8 +13,8 @@ namespace EasyRoads3D
 
 		public void RoadOOCQOQODQD( int level, int OQOCQOODQD, string path, bool renderBridges )
 		{
-			// These five lists are filled row by row only in the two-vertex branch, so they are
-			// cleared first to keep only the rows of this build.
+			// These five lists are filled row by row, so they are cleared first to keep only the
+			// rows of this build.
 			roadObjectScript.ptsArray.Clear ();
 			roadObjectScript.OOOQOOOODO.Clear ();
 			roadObjectScript.OCCDOQDDOD.Clear ();
@@ -310,12 +310,6 @@ namespace EasyRoads3D
 								uv2.y = pathPos;
 
 								aj[rowCount * rowVerts + 1] = uv2;
-
-								roadObjectScript.ptsArray.Add( marker.ptsArray[pointIndex] );
-								roadObjectScript.OOOQOOOODO.Add( C0AA1[rowCount * 2 + 1] );
-								roadObjectScript.OCCDOQDDOD.Add( C0AA1[rowCount * 2] );
-								roadObjectScript.ODCOCQOQCD.Add( aj[rowCount * rowVerts + 1] );
-								roadObjectScript.OOOOOODDDO.Add( aj[rowCount * rowVerts] );
 							}
 							else
 							{
@@ -395,6 +389,13 @@ namespace EasyRoads3D
 									aj[rowCount * rowVerts + c2] = uv2;
 								}
 							}
+
+							// The row's outer columns are the road's edges in every layout.
+							roadObjectScript.ptsArray.Add( marker.ptsArray[pointIndex] );
+							roadObjectScript.OOOQOOOODO.Add( C0AA1[rowCount * rowVerts + rowVerts - 1] );
+							roadObjectScript.OCCDOQDDOD.Add( C0AA1[rowCount * rowVerts] );
+							roadObjectScript.ODCOCQOQCD.Add( aj[rowCount * rowVerts + rowVerts - 1] );
+							roadObjectScript.OOOOOODDDO.Add( aj[rowCount * rowVerts] );
 						}
 						else if( OQDCDOQODQ == 1 )
 						{
@@ -501,7 +502,7 @@ namespace EasyRoads3D
 				// Create New Vertices array and copy vertices from BP to it 
 				Vector3[] newVerts = new Vector3[usedVertices2 + OQOCQOODQD];
 				Vector2[] newUVs = new Vector2[usedVertices2 + OQOCQOODQD];
-				int[] newTris = new int[( rowVerts - 1 ) * ( nr - 1 ) * 6];
+				int[] newTris = new int[( rowVerts - 1 ) * ( nr - 1 ) * 6 + OQOCQOODQD];
 				Color[] newColors = new Color[usedVertices2 + OQOCQOODQD];
 
 				int count = 0;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EasyRoads3D;
-using Example;
 using UnityEngine;
 using Xunit;
 
@@ -8,15 +7,10 @@ namespace Roads.Tests
 {
 	public class RoadSetupTests : TestWorkDir
 	{
-		static readonly Vector3[] Markers = { new Vector3(40, 7, 40), new Vector3(70, 7, 55), new Vector3(100, 7.5f, 65), new Vector3(130, 7.5f, 90) };
-
 		[Fact]
 		public void StartLaysSplinePointsThroughTheMarkersWithEdgesAtTheRoadWidth()
 		{
-			OpenGates();
-			Scene.BuildTerrain();
-			RoadObjectScript road = Scene.BuildRoad("Road1", Markers, Scene.BuildNetwork());
-			road.gameObject.SendMessage("Start");
+			RoadObjectScript road = StartedRoad();
 
 			List<Vector3> points = new List<Vector3>();
 			foreach (OQCOCDCODC node in road.OOOCOCOQDD.OQOOQQCDQD)
