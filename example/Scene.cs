@@ -79,10 +79,10 @@ namespace Example
 			return terrain;
 		}
 
-		/// <summary>The road network's root object.</summary>
+		/// <summary>The road network's root object, under the name the intersection controller looks up.</summary>
 		public static ER3DControllerScript BuildNetwork()
 		{
-			return new GameObject("Road Network").AddComponent<ER3DControllerScript>();
+			return new GameObject(typeof(ER3DControllerScript).Namespace + " Road Network").AddComponent<ER3DControllerScript>();
 		}
 
 		/// <summary>
