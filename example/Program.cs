@@ -56,6 +56,18 @@ namespace Example
 			builder.OCQQCCCODD(right, "rightWall");
 			PrintMesh("left wall", builder.leftWall);
 			PrintMesh("right wall", builder.rightWall);
+
+			// The terrain: shaped to the road with its grass and trees cleared, the road painted
+			// into the second texture layer, then restored.
+			Vector3 middle = builder.OQOOQQCDQD[builder.OQOOQQCDQD.Count / 2].position;
+			Console.WriteLine("terrain height under the road's middle: " + terrain.SampleHeight(middle));
+			System.Collections.Generic.List<Transform> roads = new System.Collections.Generic.List<Transform> { road.transform };
+			builder.OOOQCOQCDD(Vector3.zero, 0f, road.transform, false, roads, true);
+			Console.WriteLine("after shaping: " + terrain.SampleHeight(middle) + (OCCDCDCODQ.OCQQOCOQDC == -1 ? " (refused by the licence check)" : ""));
+			bool painted = builder.ODQQDDOQOQ(true, 0, true, builder.tuwY, builder.roadResolution, builder.raise, 1f, 0, 0, 0, false, 2, builder.OdQODQOD, 0f, 0f, 0f);
+			Console.WriteLine("painted into layer 2: " + painted);
+			builder.OOQOOQQQQO(roads);
+			Console.WriteLine("after restoring: " + terrain.SampleHeight(middle));
 			return 0;
 		}
 

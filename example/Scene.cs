@@ -29,7 +29,8 @@ namespace Example
 		/// <summary>
 		/// A 200 by 200 terrain, 50 high, with a gentle slope; three texture layers with the
 		/// first everywhere, one grass layer of density 1 everywhere, and a row of trees. It
-		/// carries its backup identity and is registered with the road builders.
+		/// carries its backup identity, has its backup folder, and is registered with the road
+		/// builders.
 		/// </summary>
 		public static Terrain BuildTerrain()
 		{
@@ -60,7 +61,7 @@ namespace Example
 			TreeInstance[] trees = new TreeInstance[10];
 			for (int i = 0; i < trees.Length; i++)
 			{
-				trees[i].position = new Vector3(0.1f * i + 0.05f, 0f, 0.3f);
+				trees[i].position = new Vector3(0.1f * i + 0.05f, 0f, 0.28f);
 				trees[i].widthScale = 1f;
 				trees[i].heightScale = 1f;
 				trees[i].color = Color.white;
@@ -72,6 +73,7 @@ namespace Example
 			Terrain terrain = go.AddComponent<Terrain>();
 			terrain.terrainData = data;
 			go.AddComponent<EasyRoads3DTerrainID>().terrainid = "terrain1";
+			Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/EasyRoads3D/terrain1");
 			Terrains entry = new Terrains();
 			entry.terrain = terrain;
 			entry.id = "terrain1";

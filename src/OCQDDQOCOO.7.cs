@@ -108,11 +108,10 @@ namespace EasyRoads3D
 				float[,] heights = null;
 				if(objectType == 0)//if object is a road mesh
 				{
-					// Road meshes (objectType 0) use a shared fixed backup name, while other
-					// objects use a backup named after bv.
-					if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup"))//check if heightmap backup exisits
+					// Road meshes read the backups their own rendering (OOOQCOQCDD) wrote under bv.
+					if(File.Exists( Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_heightmap.backup"))//check if heightmap backup exisits
 					{
-						OODDCDCOQO.OQDDQODDOQ(terrain,  Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_heightmap.backup");//load heightmap from backup
+						OODDCDCOQO.OQDDQODDOQ(terrain,  Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/"+ bv + "_heightmap.backup");//load heightmap from backup
 					}
 					else
 					{
@@ -140,7 +139,7 @@ namespace EasyRoads3D
 				}
 				if(objectType == 0)//if object is a road mesh
 				{
-					OODDCDCOQO.OQCCOOQDQC(false, terrain ,Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/OOQCDQCODC_splatMap",null,0,0); //reset the texture using the backup
+					OODDCDCOQO.OQCCOOQDQC(false, terrain ,Directory.GetCurrentDirectory() + "/EasyRoads3D/"+OODDCDCOQO.ODDQCQQCQD(terrain) + "/" + bv + "_splatMap",null,0,0); //reset the texture using the backup
 				}
 				else
 				{

@@ -55,6 +55,18 @@ namespace EasyRoads3D
                 ODQDCQQDOD.SetDetailLayer(0, 0, d, data);
             }
 
+            // Trees standing on the road are taken away too and kept in cf.
+            cf.Clear();
+            List<TreeInstance> standing = new List<TreeInstance>();
+            foreach (TreeInstance tree in ODQDCQQDOD.treeInstances)
+            {
+                if (CheckTreesPointStatic(Vector3.Scale(tree.position, ODQDCQQDOD.size) + terrain.transform.position))
+                    standing.Add(tree);
+                else
+                    cf.Add(tree);
+            }
+            ODQDCQQDOD.treeInstances = standing.ToArray();
+
             string folderName = Directory.GetCurrentDirectory() + "/EasyRoads3D/" + OODDCDCOQO.ODDQCQQCQD(terrain) + "/" + B4AAA.ODODQCOQOD;
             OODDCDCOQO.OOQDQCQQOD(cf.ToArray(), cg, folderName);
         }

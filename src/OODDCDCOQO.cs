@@ -106,8 +106,6 @@ public class OODDCDCOQO
 			}
 			// Backups live under the working directory in a folder named by the terrain's id.
 			path = Directory.GetCurrentDirectory()+"/EasyRoads3D/" + folder + "/splatMap";		
-		} else {
-			path = path + "/splatMap";	
 		}
 		
 		// Four layers are packed per RGBA texture: 4 layers give one file, 5 to 8 give two.
@@ -167,8 +165,6 @@ public class OODDCDCOQO
 			// Backslashes are turned into forward slashes before the path is used to load the
 			// images.
 			path = path.Replace("\\", "/");
-		} else {
-			path = path + "/splatMap";	
 		}
 		
 		terTex[0] = ERFileManager.dFileToTex(path+"0.png", terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
@@ -408,8 +404,6 @@ public class OODDCDCOQO
 				return;
 			}
 			path = Directory.GetCurrentDirectory()+"/EasyRoads3D/" + folder + "/heightdata";		
-		} else {
-			path = path + "/heightdata";	
 		}
 		
 		TerrainData data = tobject.terrainData;
@@ -438,6 +432,7 @@ public class OODDCDCOQO
 	
 	public static void OQDDQODDOQ(Terrain tobject, string path)	
 	{
+		if (path == "") {
 		string folder="";
 		bool dta = false;
 		foreach (Terrains entry in OCQDDQOCOO.terrainList) {
@@ -455,6 +450,7 @@ public class OODDCDCOQO
 			return;
 		}
 		path = Directory.GetCurrentDirectory()+"/EasyRoads3D/" + folder + "/heightdata";
+		}
 		
 		if (File.Exists(path)) {
 			StreamReader reader = File.OpenText(path);
@@ -536,9 +532,9 @@ public class OODDCDCOQO
 			if (path.Length != 0) {
 			WWW www = new WWW("file:// "+path);
 			www.LoadImageIntoTexture(splatTex);
-			OQCCOOQDQC(msg, terrain, "", splatTex, opacity, tLayer);
+			OQCCOOQDQC(msg, selTerrain, "", splatTex, opacity, tLayer);
 				} else {
-			OQCCOOQDQC(msg, terrain, "", null, opacity, tLayer);
+			OQCCOOQDQC(msg, selTerrain, "", null, opacity, tLayer);
 			}
 		}
 	}

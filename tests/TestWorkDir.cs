@@ -49,6 +49,7 @@ namespace Roads.Tests
 		{
 			foreach (GameObject go in (GameObject[])UnityEngine.Object.FindObjectsOfType(typeof(GameObject))) UnityEngine.Object.DestroyImmediate(go);
 			OCQDDQOCOO.terrainList.Clear();
+			OODDCDCOQO.terrain = null;
 			OCCDCDCODQ.OCQQOCOQDC = 0;
 			OCCDCDCODQ.ODCCQCODDC = 0;
 			OCQDDQOCOO.OQOCQCDQOC = 0;

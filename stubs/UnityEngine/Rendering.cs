@@ -11,13 +11,13 @@ namespace UnityEngine
 	/// </summary>
 	public class Mesh : Object
 	{
-		Vector3[] verts = new Vector3[0];
+		internal Vector3[] verts = new Vector3[0];
 		Vector3[] norms = new Vector3[0];
 		Vector2[] uvs = new Vector2[0];
 		Vector2[] uvs2 = new Vector2[0];
 		Vector4[] tans = new Vector4[0];
 		Color[] cols = new Color[0];
-		List<int[]> subMeshes = new List<int[]> { new int[0] };
+		internal List<int[]> subMeshes = new List<int[]> { new int[0] };
 		Bounds box;
 
 		public Vector3[] vertices

@@ -210,7 +210,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Rays hit the mesh's triangles from either side.</summary>
+	/// <summary>Rays hit a triangle only from its front, the side its clockwise winding faces, as the engine's mesh colliders do.</summary>
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
@@ -219,38 +219,63 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			if (sharedMesh == null) return false;
-			Vector3[] v = sharedMesh.vertices;
-			for (int i = 0; i < v.Length; i++) v[i] = transform.TransformPoint(v[i]);
-			int[] t = sharedMesh.triangles;
+			// The ray is taken into the mesh's space, where distances along it stay those of the world.
+			Vector3 o = transform.InverseTransformPoint(ray.origin);
+			Vector3 d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+			if (!HitsBox(o, d, sharedMesh.bounds, maxDistance)) return false;
+			Vector3[] v = sharedMesh.verts;
 			bool hit = false;
 			float best = maxDistance;
-			for (int i = 0; i + 2 < t.Length; i += 3)
+			foreach (int[] t in sharedMesh.subMeshes)
 			{
-				float d;
-				if (!RayTriangle(ray, v[t[i]], v[t[i + 1]], v[t[i + 2]], out d) || d > best) continue;
-				best = d;
-				hit = true;
-				hitInfo.distance = d;
-				hitInfo.point = ray.origin + ray.direction * d;
-				hitInfo.normal = Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]]).normalized;
-				hitInfo.triangleIndex = i / 3;
-				hitInfo.collider = this;
+				for (int i = 0; i + 2 < t.Length; i += 3)
+				{
+					float dist;
+					if (!RayTriangle(o, d, v[t[i]], v[t[i + 1]], v[t[i + 2]], out dist) || dist > best) continue;
+					best = dist;
+					hit = true;
+					hitInfo.distance = dist;
+					hitInfo.point = ray.origin + ray.direction * dist;
+					hitInfo.normal = (transform.rotation * Vector3.Cross(v[t[i + 1]] - v[t[i]], v[t[i + 2]] - v[t[i]])).normalized;
+					hitInfo.triangleIndex = i / 3;
+					hitInfo.collider = this;
+				}
 			}
 			return hit;
 		}
 
-		static bool RayTriangle(Ray ray, Vector3 a, Vector3 b, Vector3 c, out float distance)
+		static bool HitsBox(Vector3 o, Vector3 d, Bounds box, float maxDistance)
+		{
+			float near = 0f, far = maxDistance;
+			float[] origin = { o.x, o.y, o.z }, dir = { d.x, d.y, d.z };
+			float[] min = { box.min.x, box.min.y, box.min.z }, max = { box.max.x, box.max.y, box.max.z };
+			for (int axis = 0; axis < 3; axis++)
+			{
+				if (Math.Abs(dir[axis]) < 1e-12f)
+				{
+					if (origin[axis] < min[axis] || origin[axis] > max[axis]) return false;
+					continue;
+				}
+				float t1 = (min[axis] - origin[axis]) / dir[axis], t2 = (max[axis] - origin[axis]) / dir[axis];
+				near = Math.Max(near, Math.Min(t1, t2));
+				far = Math.Min(far, Math.Max(t1, t2));
+				if (near > far + 1e-4f) return false;
+			}
+			return true;
+		}
+
+		static bool RayTriangle(Vector3 origin, Vector3 direction, Vector3 a, Vector3 b, Vector3 c, out float distance)
 		{
 			distance = 0f;
 			Vector3 e1 = b - a, e2 = c - a;
-			Vector3 p = Vector3.Cross(ray.direction, e2);
+			Vector3 p = Vector3.Cross(direction, e2);
 			float det = Vector3.Dot(e1, p);
-			if (Math.Abs(det) < 1e-9f) return false;
-			Vector3 s = ray.origin - a;
+			if (det < 1e-9f) return false;
+			Vector3 s = origin - a;
 			float u = Vector3.Dot(s, p) / det;
 			if (u < 0f || u > 1f) return false;
 			Vector3 q = Vector3.Cross(s, e1);
-			float w = Vector3.Dot(ray.direction, q) / det;
+			float w = Vector3.Dot(direction, q) / det;
 			if (w < 0f || u + w > 1f) return false;
 			distance = Vector3.Dot(e2, q) / det;
 			return distance >= 0f;
