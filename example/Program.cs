@@ -56,6 +56,20 @@ namespace Example
 			builder.OCQQCCCODD(right, "rightWall");
 			PrintMesh("left wall", builder.leftWall);
 			PrintMesh("right wall", builder.rightWall);
+
+			// The fly-over: the main camera flies along the road, half a marker span a step.
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			builder.camScript = new OCDQDCQDQQ();
+			if (builder.camScript.ODOQQQQDOC(true, 0f, new System.Collections.ArrayList(), -1, road.geoResolution, builder))
+			{
+				for (int i = 0; i < 11; i++)
+				{
+					builder.camScript.OQOODCCQDD(0.5f);
+					Console.WriteLine("fly-over camera: " + Camera.main.transform.position);
+				}
+			}
 			return 0;
 		}
 

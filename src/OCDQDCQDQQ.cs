@@ -374,8 +374,8 @@ namespace EasyRoads3D
 			}
 			// A point 0.01 further along the curve serves as the look-at target.
 			this.flybyLookAhead = this.flybyProgress + 0.01f;
-			// Past segment Count-5 both positions stay at zero.
-			if (this.flybySegment < this.flybyPoints.Count - 4)
+			// Past the last usable segment (Count-3) both positions stay at zero.
+			if (this.flybySegment < this.flybyPoints.Count - 2)
 			{
 				vector31 = this.Interpolate((Vector3)this.flybyPoints[this.flybySegment - 1], (Vector3)this.flybyPoints[this.flybySegment], (Vector3)this.flybyPoints[this.flybySegment + 1], (Vector3)this.flybyPoints[this.flybySegment + 2], this.flybyProgress, tension);
 				vector32 = this.Interpolate((Vector3)this.flybyPoints[this.flybySegment - 1], (Vector3)this.flybyPoints[this.flybySegment], (Vector3)this.flybyPoints[this.flybySegment + 1], (Vector3)this.flybyPoints[this.flybySegment + 2], this.flybyLookAhead, tension);

@@ -80,10 +80,12 @@ namespace EasyRoads3D
 
         /// <summary>
         /// One fly-over step: the main camera goes to pos and looks at lookAt. lastSegment tells
-        /// that the last usable segment of the path has been reached.
+        /// that the last usable segment of the path has been reached; past it both points come
+        /// as zero and the camera stays where it is.
         /// </summary>
         public void OCCOQDDOOQ(Vector3 pos, Vector3 lookAt, bool lastSegment)
         {
+            if (pos == lookAt) return;
             Camera cam = Camera.main;
             cam.transform.position = pos;
             cam.transform.forward = lookAt - pos;
@@ -420,7 +422,8 @@ namespace EasyRoads3D
             // traveled advances by speed times deltaT; el keeps the segment found last time, so
             // the search resumes there instead of at the start.
             float delta = deltaT * speed;
-            float t1 = traveled; // this is the point before the point (where the target is positioned)
+            float t1 = 0; // this is the point before the point (where the target is positioned)
+            for (int i = 1; i < el; i++) t1 += Vector3.Distance(flyOverPoints[i], flyOverPoints[i + 1]);
             float t2 = traveled; // this the last point (where the target is positioned)
 
             traveled += delta;
@@ -443,9 +446,9 @@ namespace EasyRoads3D
                     t2 += moveBy;
                     newPos += dir * moveBy;
 
-                    // This assignment overrides the increment just above, so newPos is placed from
-                    // the segment start point.
-                    newPos = flyOverPoints[i] + dir * moveBy;
+                    // This assignment overrides the increment just above: moveBy is what is left
+                    // of the segment, so newPos is placed back from the segment's end point.
+                    newPos = flyOverPoints[i + 1] - dir * moveBy;
 
                     el = i;
                     break;
@@ -472,7 +475,7 @@ namespace EasyRoads3D
         {
             // first determine the exact location
             float traveled = offset * B6AAA;
-            int curPoint = 0;
+            int curPoint = OOQCQCOOQOs.Count - 2;
             for (int i = 0; i < OOQCQCOOQOs.Count; i++)
             {
                 // OOQCQCOOQOs holds cumulative distances, so the segment is the last one whose
