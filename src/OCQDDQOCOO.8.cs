@@ -276,6 +276,7 @@ namespace EasyRoads3D
 		{
 			Color color = Color.white;
 			color.a = opacity;
+			this.B3AAA = opacity;
 			
 			if(this.roadSurface == null)
 			{

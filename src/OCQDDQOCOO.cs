@@ -68,7 +68,7 @@ namespace EasyRoads3D
         private float[] cm;
         private float B6AAA;
         private float bn;
-        private float B3AAA;
+        private float B3AAA = 1f;
         private List<int> o = new List<int>();
         private List<int> q = new List<int>();
         private List<int> u = new List<int>();

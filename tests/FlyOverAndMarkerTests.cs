@@ -40,6 +40,70 @@ namespace Roads.Tests
 		}
 
 		[Fact]
+		public void ClickBetweenTwoMarkersGivesTheIndexBetweenThemAndNoneNextToAMarker()
+		{
+			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
+			Vector3 pos = Vector3.Lerp(Markers[1], Markers[2], 0.5f), tmp = Vector3.zero;
+			int first = -1, second = -1;
+			float d1 = 0, d2 = 0;
+			OQCOCDCODC k1 = null, k2 = null;
+			b.OQCODQQDQC(ref pos, ref first, ref second, ref d1, ref d2, ref k1, ref k2, ref tmp);
+			Assert.Equal(new[] { 1, 2 }, new[] { first, second });
+			Assert.Equal(2, b.GetMarkerIndex(k2.object1));
+			pos = Vector3.Lerp(Markers[1], Markers[2], 0.9f);
+			first = -1;
+			b.OQCODQQDQC(ref pos, ref first, ref second, ref d1, ref d2, ref k1, ref k2, ref tmp);
+			Assert.Equal(-1, first);
+		}
+
+		[Fact]
+		public void HidingMarkersDisablesTheirRenderersAndShowingEnablesThem()
+		{
+			RoadObjectScript road = StartedRoad();
+			foreach (bool show in new[] { false, true })
+			{
+				road.OOOCOCOQDD.OCDQCQOQDQ(show, null);
+				foreach (Transform m in road.OOCCCQDQCC)
+				{
+					Assert.Equal(show, m.GetComponent<Renderer>().enabled);
+					Assert.Equal(show, m.GetChild(0).GetComponent<Renderer>().enabled);
+				}
+			}
+		}
+
+		[Fact]
+		public void MarkerSurfacesTakeTheSurfaceOpacityAndFadeAroundTheSelectedMarker()
+		{
+			RoadObjectScript road = StartedRoad();
+			OCQDDQOCOO b = road.OOOCOCOQDD;
+			Transform markers = road.OOCCCQDQCC;
+			b.OCOQOCQOOO(0.4f, null);
+			foreach (Transform m in markers) b.OOQOQOCDDO(m);
+			Transform[] faded;
+			float[] left;
+			b.OQDCOOQOOO(markers.GetChild(1), new GameObject[0], true, 40f, markers, out faded, out left, new GameObject[0]);
+			Assert.Equal(new[] { markers.GetChild(0), markers.GetChild(2) }, faded);
+			Color c = markers.GetChild(2).GetChild(0).GetComponent<Renderer>().sharedMaterial.color;
+			Assert.Equal(0.4f, c.a);
+			Assert.Equal(1f - left[1], c.g, 4);
+		}
+
+		[Fact]
+		public void SideObjectSettingsMirrorXAndFlipFacesUnlessAskedToKeepThem()
+		{
+			GameObject a = GameObject.CreatePrimitive(PrimitiveType.Cube), c = GameObject.CreatePrimitive(PrimitiveType.Cube);
+			Mesh before = a.GetComponent<MeshFilter>().sharedMesh;
+			GameObject[] gois = { a }, p1 = { c }, p2 = { null };
+			ODOQQCOCCD.ODQQOOCODC(ref gois, ref p1, ref p2, "2~True~False~0~0~0~False~True/-/2~True~False~0.5~0~0~False~False");
+			Mesh m = a.GetComponent<MeshFilter>().sharedMesh;
+			for (int i = 0; i < m.vertices.Length; i++) Assert.Equal(new Vector3(0.5f - before.vertices[i].x, before.vertices[i].y, before.vertices[i].z), m.vertices[i]);
+			Assert.Equal(new[] { before.triangles[1], before.triangles[0], before.triangles[2] }, new[] { m.triangles[0], m.triangles[1], m.triangles[2] });
+			Assert.Equal(before.triangles, c.GetComponent<MeshFilter>().sharedMesh.triangles);
+			ODOQQCOCCD.CleanMeshes(a.transform.parent.gameObject);
+			Assert.Equal(0, GameObject.Find("EasyRoads3D temp container").transform.childCount);
+		}
+
+		[Fact]
 		public void RegistrationWithoutAServerReturnsItsEmptyAnswerAndSetsNoRegisteredFlag()
 		{
 			Assert.Equal("", OCQDDQOCOO.OOODQQCQCO("user name", "mail@host", "serial"));
