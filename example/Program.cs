@@ -8,13 +8,16 @@ namespace Example
 	/// <summary>
 	/// The start: builds a terrain, the road network and one road from a marker file (the first
 	/// argument, or markers.txt beside the program), sends the engine's start message, and prints
-	/// what the road builder made. Files go under the working directory's EasyRoads3D folder.
+	/// what the road builder made. It works in work/ beside the program, where the scripts keep
+	/// their files.
 	/// </summary>
 	public static class Program
 	{
 		public static int Main(string[] args)
 		{
-			string path = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "markers.txt");
+			string path = args.Length > 0 ? Path.GetFullPath(args[0]) : Path.Combine(AppContext.BaseDirectory, "markers.txt");
+			Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "work"));
+			Directory.SetCurrentDirectory(Path.Combine(AppContext.BaseDirectory, "work"));
 			Vector3[] markers = Scene.ReadMarkers(path);
 			Console.WriteLine("markers: " + markers.Length);
 			foreach (Vector3 m in markers) Console.WriteLine("  " + m);
@@ -68,6 +71,20 @@ namespace Example
 			Console.WriteLine("painted into layer 2: " + painted);
 			builder.OOQOOQQQQO(roads);
 			Console.WriteLine("after restoring: " + terrain.SampleHeight(middle));
+
+			// The fly-over: the main camera flies along the road, half a marker span a step.
+			GameObject camera = new GameObject("Main Camera");
+			camera.tag = "MainCamera";
+			camera.AddComponent<Camera>();
+			builder.camScript = new OCDQDCQDQQ();
+			if (builder.camScript.ODOQQQQDOC(true, 0f, new System.Collections.ArrayList(), -1, road.geoResolution, builder))
+			{
+				for (int i = 0; i < 11; i++)
+				{
+					builder.camScript.OQOODCCQDD(0.5f);
+					Console.WriteLine("fly-over camera: " + Camera.main.transform.position);
+				}
+			}
 			return 0;
 		}
 

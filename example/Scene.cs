@@ -73,7 +73,7 @@ namespace Example
 			Terrain terrain = go.AddComponent<Terrain>();
 			terrain.terrainData = data;
 			go.AddComponent<EasyRoads3DTerrainID>().terrainid = "terrain1";
-			Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/EasyRoads3D/terrain1");
+			Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/" + typeof(Terrains).Namespace + "/terrain1");
 			Terrains entry = new Terrains();
 			entry.terrain = terrain;
 			entry.id = "terrain1";

@@ -35,15 +35,15 @@ namespace Roads.Tests
 		[Fact]
 		public void WriteFilePutsTheTextUnderTheDataFolder()
 		{
-			Directory.CreateDirectory("EasyRoads3D/Road_Network");
+			Directory.CreateDirectory(Data + "Road_Network");
 			ERFileManager.writeFile("v 1 2 3", "Road_Network", "net");
-			Assert.Equal("v 1 2 3", File.ReadAllText("EasyRoads3D/Road_Network/net.obj").Trim());
+			Assert.Equal("v 1 2 3", File.ReadAllText(Data + "Road_Network/net.obj").Trim());
 		}
 
 		[Fact]
 		public void SaveRoadObjectWritesTheMeshAsObj()
 		{
-			Directory.CreateDirectory("EasyRoads3D/out");
+			Directory.CreateDirectory(Data + "out");
 			GameObject go = new GameObject("quad");
 			Mesh mesh = new Mesh();
 			mesh.vertices = new[] { new Vector3(0, 0, 0), new Vector3(0, 0, 1), new Vector3(1, 0, 0), new Vector3(1, 0, 1) };
@@ -53,7 +53,7 @@ namespace Roads.Tests
 			go.AddComponent<MeshFilter>().sharedMesh = mesh;
 			go.AddComponent<MeshRenderer>();
 			ERFileManager.saveRoadObject(0, go, "out", new ODManager());
-			string[] lines = File.ReadAllLines("EasyRoads3D/out/quad.obj");
+			string[] lines = File.ReadAllLines(Data + "out/quad.obj");
 			Assert.Equal(4, lines.Count(l => l.StartsWith("v ")));
 			Assert.Equal(4, lines.Count(l => l.StartsWith("vt ")));
 			Assert.Contains("v 1 1 0", lines);

@@ -38,8 +38,8 @@ namespace Roads.Tests
 			Assert.Equal(far, terrain.SampleHeight(Far));
 			Assert.True(road.OOOCOCOQDD.terrainRendered);
 			Assert.Same(road.OOOCOCOQDD, road.erController.ODQQQCQCQO.Single().OOOCOCOQDD);
-			Assert.True(File.Exists("EasyRoads3D/terrain1/Road1_heightmap.backup"));
-			Assert.True(File.Exists("EasyRoads3D/terrain1/Road1_splatMap0.png"));
+			Assert.True(File.Exists(Data + "terrain1/Road1_heightmap.backup"));
+			Assert.True(File.Exists(Data + "terrain1/Road1_splatMap0.png"));
 		}
 
 		[Fact]
@@ -64,7 +64,7 @@ namespace Roads.Tests
 			Assert.Equal(new[] { 0f, 1f, 0f }, new[] { map[z, x, 0], map[z, x, 1], map[z, x, 2] });
 			Assert.Equal(1f, map[60, 5, 0]);
 			for (int i = 0; i < 64; i++) for (int j = 0; j < 64; j++) Assert.Equal(1f, map[i, j, 0] + map[i, j, 1] + map[i, j, 2], 5);
-			Texture2D mask = ERFileManager.dFileToTex("EasyRoads3D/Road1/roadSplatMap.png", 64, 64);
+			Texture2D mask = ERFileManager.dFileToTex(Data + "Road1/roadSplatMap.png", 64, 64);
 			Assert.Equal(1f, mask.GetPixel(x, z).a);
 			Assert.Equal(0f, mask.GetPixel(5, 60).a);
 		}
@@ -88,8 +88,8 @@ namespace Roads.Tests
 			Assert.Equal(map, data.GetAlphamaps(0, 0, 64, 64));
 			Assert.All(data.GetDetailLayer(0, 0, 64, 64, 0).Cast<int>(), v => Assert.Equal(1, v));
 			Assert.Equal(10, data.treeInstances.Length);
-			Assert.False(File.Exists("EasyRoads3D/Road1/roadSplatMap_tmp.png"));
-			Assert.False(File.Exists("EasyRoads3D/terrain1/Road1_splatMap0.png"));
+			Assert.False(File.Exists(Data + "Road1/roadSplatMap_tmp.png"));
+			Assert.False(File.Exists(Data + "terrain1/Road1_splatMap0.png"));
 			Assert.False(b.terrainRendered);
 		}
 
@@ -98,7 +98,7 @@ namespace Roads.Tests
 		{
 			RoadObjectScript road = Shape(StartedRoad());
 			float shaped = Terrain.activeTerrain.SampleHeight(RoadPoint(road.OOOCOCOQDD));
-			File.Delete("EasyRoads3D/terrain1/Road1_heightmap.backup");
+			File.Delete(Data + "terrain1/Road1_heightmap.backup");
 			road.OOOCOCOQDD.OOQOOQQQQO(new List<Transform> { road.transform });
 			Assert.Equal(shaped, Terrain.activeTerrain.SampleHeight(RoadPoint(road.OOOCOCOQDD)));
 		}
@@ -139,7 +139,7 @@ namespace Roads.Tests
 			OODDCDCOQO.OCODCCDCOD(new GameObject("not a terrain"));
 			OCQDDQOCOO.terrainList.Clear();
 			OODDCDCOQO.OCDCCOOCCD(terrain.gameObject);
-			Assert.False(File.Exists("EasyRoads3D/terrain1/heightdata"));
+			Assert.False(File.Exists(Data + "terrain1/heightdata"));
 			Assert.Equal(heights, terrain.terrainData.GetHeights(0, 0, 129, 129));
 		}
 

@@ -15,6 +15,8 @@ namespace Roads.Tests
 	public abstract class TestWorkDir : IDisposable
 	{
 		readonly string previous = Directory.GetCurrentDirectory();
+		/// <summary>The scripts' data folder under the working directory, named as their namespace.</summary>
+		protected static readonly string Data = typeof(OCQDDQOCOO).Namespace + "/";
 		protected readonly string dir = Path.Combine(Path.GetTempPath(), "roads-test-" + Guid.NewGuid().ToString("N"));
 
 		protected TestWorkDir()
