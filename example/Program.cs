@@ -72,6 +72,19 @@ namespace Example
 			builder.OOQOOQQQQO(roads);
 			Console.WriteLine("after restoring: " + terrain.SampleHeight(middle));
 
+			// Export: the road, and the network of its one road, as OBJ files.
+			if (builder.road.GetComponent<MeshFilter>().sharedMesh == null) Console.WriteLine("export: no road mesh to export (refused by the licence check)");
+			else
+			{
+				builder.OQDQDQQQQO(0);
+				builder.OCCDQODCOC("Scenes/Example.unity", new System.Collections.ArrayList(), new System.Collections.ArrayList { new System.Collections.ArrayList { builder.road } });
+			}
+			foreach (string file in Directory.GetFiles(Directory.GetCurrentDirectory(), "*.obj", SearchOption.AllDirectories))
+			{
+				string[] lines = File.ReadAllLines(file);
+				Console.WriteLine("exported " + Path.GetRelativePath(Directory.GetCurrentDirectory(), file) + ": " + Array.FindAll(lines, l => l.StartsWith("v ")).Length + " v lines, " + Array.FindAll(lines, l => l.StartsWith("f ")).Length + " f lines");
+			}
+
 			// The fly-over: the main camera flies along the road, half a marker span a step.
 			GameObject camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
