@@ -400,7 +400,7 @@ public class IntersectionsController:MonoBehaviour{
 			{
 		            storedController.Add(vecs.Length);
 		            storedVecs.AddRange(vecs);
-				vecs=intersection.OODOOCCDQO1;
+				vecs=intersection.OODOOCCDQO2;
 				if(vecs!=null)
 				{
 		            storedController.Add(vecs.Length);
@@ -412,7 +412,7 @@ public class IntersectionsController:MonoBehaviour{
 		    	if(uvs!=null){
 		            storedController.Add(uvs.Length);
 		            storedUVs.AddRange(uvs);
-			    	uvs=intersection.OQQOCCDCQO1;
+			    	uvs=intersection.OQQOCCDCQO2;
 				    	if(uvs!=null){
 				            storedController.Add(uvs.Length);
 				            storedUVs.AddRange(uvs);

@@ -122,8 +122,8 @@ namespace EasyRoads3D
         public static GameObject leftWall2;
         public static GameObject rightWall2;
         /// <summary>
-        /// Set by OCCOOCOCDC before OQDCCCDCQO runs. OQDCCCDCQO dereferences it without a null
-        /// check.
+        /// Set by OCCOOCOCDC before OQDCCCDCQO runs; null in the automatic search (ODDQOOOOCO),
+        /// whose intersections have no marker.
         /// </summary>
         private static InterSectionMarkerScript intersectionMarker;
         /// <summary>
@@ -158,6 +158,7 @@ namespace EasyRoads3D
             otherLeftEnd = -1;
             otherRightEnd = -1;
             intersectionCounter = 0;
+            intersectionMarker = (InterSectionMarkerScript)null;
             currentColliderLeft = (GameObject)null;
             currentColliderRight = (GameObject)null;
             ODQCDQQCQD.Clear();
@@ -405,7 +406,7 @@ namespace EasyRoads3D
             // When the marker already holds a configured intersection, the user's rounding,
             // distance, priority and crosswalk settings carry over to the rebuilt record instead
             // of resetting to defaults.
-            if (intersectionMarker.init)
+            if (intersectionMarker != null && intersectionMarker.init)
             {
                 intersection.roundings = intersectionMarker.scr.roundings;
                 intersection.roundingSegments = intersectionMarker.scr.roundingSegments;
@@ -420,7 +421,8 @@ namespace EasyRoads3D
             }
             // The marker now points at the new record. The old record stays in use only if
             // something else still references it.
-            intersectionMarker.scr = intersection;
+            if (intersectionMarker != null)
+                intersectionMarker.scr = intersection;
             ODQCDDCDOC.Add(intersection);
             // Clears all corner indices and points so the next crossing search starts from "not
             // found". The -1 checks in the search methods depend on this.
