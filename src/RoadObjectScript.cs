@@ -65,6 +65,7 @@ namespace EasyRoads3D
 			OOOCOCOQDD.obj = transform;
 			OOOCOCOQDD.roadObjectScript = this;
 			OOOCOCOQDD.OQQDQQDOCQ = roadWidth;
+			OOOCOCOQDD.roadType = roadType;
 			OOOCOCOQDD.OQOOQQCDQD = OQOOQQCDQD;
 			if (transform.parent) erController = transform.parent.GetComponent<ER3DControllerScript>();
 			OOOCOCOQDD.erController = erController;

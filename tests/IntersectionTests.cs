@@ -95,5 +95,33 @@ namespace Roads.Tests
 				Assert.Equal(road == apart ? 0 : 1, ODQCQQQDCQ.ODQCDDCDOC.Count);
 			}
 		}
+
+		[Fact]
+		public void ADeadEndGetsARoundedCap()
+		{
+			RoadObjectScript road = StartedRoad();
+			road.deadEnd = true;
+			int vertices = MeshOf(road).vertices.Length;
+			ODQCQQQDCQ.OQCDCOCCDC(road.OOOCOCOQDD.road, road.OOOQOOOODO, road.OCCDOQDDOD, new OCDQDOODOC[0], road, false);
+			Assert.Equal(road.deadEndSegments + 2, road.endDeadVecs.Count);
+			Assert.Equal(road.endDeadVecs, MeshOf(road).vertices.Skip(vertices));
+			Assert.All(road.endDeadVecs.Skip(1), p => Assert.Equal(road.OOOCOCOQDD.deadEndRadius, Vector3.Distance(p, road.endDeadVecs[0]), 2));
+			Assert.True(Vector3.Distance(road.OOOQOOOODO.Last(), road.endDeadVecs[1]) < 0.01f);
+			Assert.True(Vector3.Distance(road.OCCDOQDDOD.Last(), road.endDeadVecs.Last()) < 0.01f);
+		}
+
+		[Fact]
+		public void ARoundaboutIsARingOfItsRadiusAroundItsMarkers()
+		{
+			OpenGates();
+			Example.Scene.BuildTerrain();
+			RoadObjectScript road = Example.Scene.BuildRoad("Roundabout", new[] { new Vector3(90, 7, 90), new Vector3(110, 7, 110) }, Example.Scene.BuildNetwork());
+			road.roadType = 1;
+			road.gameObject.SendMessage("Start");
+			Vector3[] v = MeshOf(road).vertices;
+			Assert.Equal(road.ptsArray.Count * 2, v.Length);
+			float r = road.OOOCOCOQDD.roundAboutRadius;
+			for (int i = 0; i < v.Length; i++) Assert.Equal(i % 2 == 0 ? r + 2.5f : r - 2.5f, Vector3.Distance(v[i], new Vector3(100, 7, 100)), 3);
+		}
 	}
 }
