@@ -56,6 +56,24 @@ namespace Example
 			builder.OCQQCCCODD(right, "rightWall");
 			PrintMesh("left wall", builder.leftWall);
 			PrintMesh("right wall", builder.rightWall);
+
+			// A second road across the first through its middle marker, where the editor snaps a
+			// marker of the new road to it and gives it the intersection marker; then the
+			// editor's intersection steps: find where the roads meet, then build the junctions.
+			// Both read the road lists that the final road build fills.
+			if (road.ptsArray.Count == 0) { Console.WriteLine("intersections: refused by the licence check"); return 0; }
+			int mid = markers.Length / 2;
+			Vector3 across = Vector3.Cross(markers[mid + 1] - markers[mid - 1], Vector3.up).normalized * 30f;
+			RoadObjectScript road2 = Scene.BuildRoad("Road2", new[] { markers[mid] - across, markers[mid], markers[mid] + across * 0.5f, markers[mid] + across }, network);
+			road2.gameObject.SendMessage("Start");
+			Transform snapped = road2.OOCCCQDQCC.GetChild(1);
+			snapped.GetComponent<MarkerScript>().snappedMarker = road.OOCCCQDQCC.GetChild(mid);
+			snapped.gameObject.AddComponent<InterSectionMarkerScript>();
+			System.Collections.Generic.List<RoadObjectScript> roads = new System.Collections.Generic.List<RoadObjectScript> { road, road2 };
+			ODQCQQQDCQ.OCCCOQOOOQ(true, road2, roads, 0f);
+			IntersectionsController.OQQDCCQQOQ(road2, roads, true);
+			Console.WriteLine("intersections found: " + ODQCQQQDCQ.ODQCDDCDOC.Count);
+			foreach (OCDQDOODOC found in network.ODQDCOOCQC) Console.WriteLine("  at " + found.OODQOCQQQQ + ", junction mesh: " + (found.OODOOCCDQO1.Length + found.OODOOCCDQO2.Length) + " vertices");
 			return 0;
 		}
 
