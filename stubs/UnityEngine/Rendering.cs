@@ -72,11 +72,6 @@ namespace UnityEngine
 			}
 		}
 		public int[] GetTriangles(int submesh) { return (int[])subMeshes[submesh].Clone(); }
-		public void SetTriangles(int[] tris, int submesh)
-		{
-			if (submesh >= subMeshes.Count) { Debug.LogError("Failed setting triangles. Submesh index is out of bounds."); return; }
-			if (ValidTriangles(tris)) subMeshes[submesh] = (int[])tris.Clone();
-		}
 		bool ValidTriangles(int[] tris)
 		{
 			if (tris.Length % 3 != 0) { Debug.LogError("Failed setting triangles. The number of supplied triangle indices must be a multiple of 3."); return false; }
@@ -140,9 +135,8 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color = Color.white;
-		public Shader shader;
 
-		public Material(Shader shader) { this.shader = shader; }
+		internal Material() { }
 	}
 
 	public class Renderer : Component
@@ -182,7 +176,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get { if (sharedMesh == null) sharedMesh = new Mesh(); return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	/// <summary>Stands in for the asset folder: no art ships, so each material is a blank one of that name.</summary>
@@ -196,7 +189,7 @@ namespace UnityEngine
 			Object asset;
 			if (loaded.TryGetValue(key, out asset) && asset != null) return asset;
 			if (systemTypeInstance != typeof(Material)) return null;
-			asset = new Material(null);
+			asset = new Material();
 			asset.name = path;
 			loaded[key] = asset;
 			return asset;

@@ -80,25 +80,18 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// A web request. Only file:// addresses are read; every other address answers with an error
-	/// and no data. It completes at once.
+	/// A web request. Only file:// addresses are read; every other address, and a missing file,
+	/// answers with no data. It completes at once.
 	/// </summary>
 	public class WWW
 	{
-		public readonly string url;
-		public readonly string error;
 		readonly byte[] bytes;
 
 		public WWW(string url)
 		{
-			this.url = url;
-			if (url.StartsWith("file://"))
-			{
-				string path = url.Substring("file://".Length).Trim();
-				if (File.Exists(path)) bytes = File.ReadAllBytes(path);
-				else error = "Couldn't open file " + path;
-			}
-			else error = "Cannot connect to destination host";
+			if (!url.StartsWith("file://")) return;
+			string path = url.Substring("file://".Length).Trim();
+			if (File.Exists(path)) bytes = File.ReadAllBytes(path);
 		}
 
 		public bool isDone { get { return true; } }

@@ -10,7 +10,6 @@ namespace UnityEngine
 		public float z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) { this.x = x; this.y = y; this.z = 0f; }
 
 		public static Vector3 zero { get { return new Vector3(0f, 0f, 0f); } }
 		public static Vector3 one { get { return new Vector3(1f, 1f, 1f); } }
@@ -79,8 +78,6 @@ namespace UnityEngine
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 		public static bool operator ==(Vector2 a, Vector2 b) { float dx = a.x - b.x, dy = a.y - b.y; return dx * dx + dy * dy < 1e-10f; }
 		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 		public override bool Equals(object o) { return o is Vector2 && this == (Vector2)o; }
@@ -95,7 +92,6 @@ namespace UnityEngine
 		public float z;
 		public float w;
 
-		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 		public Vector4(float x, float y, float z) { this.x = x; this.y = y; this.z = z; this.w = 0f; }
 	}
 
@@ -135,23 +131,6 @@ namespace UnityEngine
 			Quaternion qz = new Quaternion(0f, 0f, Mathf.Sin(e.z * r), (float)Math.Cos(e.z * r));
 			return qy * qx * qz;
 		}
-		public Vector3 eulerAngles
-		{
-			get
-			{
-				Vector3 f = this * Vector3.forward;
-				Vector3 u = this * Vector3.up;
-				float ex = (float)(Math.Asin(Math.Clamp(-f.y, -1f, 1f)) * 180.0 / Math.PI);
-				float ey = (float)(Math.Atan2(f.x, f.z) * 180.0 / Math.PI);
-				Quaternion noRoll = Euler(new Vector3(ex, ey, 0f));
-				Vector3 u0 = noRoll * Vector3.up;
-				Vector3 r0 = noRoll * new Vector3(1f, 0f, 0f);
-				float ez = (float)(Math.Atan2(-Vector3.Dot(u, r0), Vector3.Dot(u, u0)) * 180.0 / Math.PI);
-				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
-			}
-		}
-		static float Wrap(float a) { a %= 360f; return a < 0f ? a + 360f : a; }
-
 		/// <summary>A rotation whose forward is the given direction, with no roll.</summary>
 		public static Quaternion LookRotation(Vector3 forward)
 		{
@@ -171,11 +150,9 @@ namespace UnityEngine
 		public float a;
 
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; this.a = 1f; }
 
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 	}
 
 	public struct Bounds
@@ -187,7 +164,6 @@ namespace UnityEngine
 
 		public Vector3 center { get { return c; } set { c = value; } }
 		public Vector3 size { get { return e * 2f; } set { e = value * 0.5f; } }
-		public Vector3 extents { get { return e; } }
 		public Vector3 min { get { return c - e; } }
 		public Vector3 max { get { return c + e; } }
 	}
