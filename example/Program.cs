@@ -39,6 +39,9 @@ namespace Example
 				Console.WriteLine("last left/right edge: " + last.OQCCODCCOC[last.OQCCODCCOC.Count - 1] + " " + last.OQCOODCCCQ[last.OQCOODCCCQ.Count - 1]);
 			}
 			if (OCCDCDCODQ.OCQQOCOQDC == -1) Console.WriteLine("protection: no licence; the builder refuses further steps");
+			// The set-up reaches the licence check only when it completes; otherwise it has logged
+			// why, and there is nothing to build on.
+			if (OCCDCDCODQ.OCQQOCOQDC == 0) { Console.WriteLine("the road set-up did not complete; nothing more to build"); return 1; }
 
 			// The meshes the editor builds next: the edit surface came with the set-up; then the
 			// segment meshes, the final road and the side walls.
