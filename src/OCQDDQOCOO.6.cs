@@ -149,7 +149,7 @@ namespace EasyRoads3D
 		}
 
 		/// <summary>
-		/// Takes the terrain from ODQDQDCQQC, asking it to reinitialise once if the terrain is
+		/// Takes the terrain from OODDCDCOQO, asking it to reinitialise once if the terrain is
 		/// missing. It then derives heightmap cell sizes and origin offsets used to map world
 		/// positions to heightmap indices.
 		/// </summary>
@@ -581,6 +581,7 @@ namespace EasyRoads3D
 					// of the same B4AAA.
 					this.roadObjectScript.erController.ODQQQCQCQO.Add(this.B4AAA);
 					this.B4AAA.map = this.ODQDCQQDOD.GetAlphamaps(0, 0, this.ODQDCQQDOD.alphamapHeight, this.ODQDCQQDOD.alphamapWidth);
+					this.B4AAA.heightMap = this.ODQDCQQDOD.GetHeights(0, 0, this.ODQDCQQDOD.heightmapWidth, this.ODQDCQQDOD.heightmapHeight);
 					OODDCDCOQO.ODQQDCOCCD(this.terrain, string.Concat(new string[]
 					{
 						Directory.GetCurrentDirectory(),

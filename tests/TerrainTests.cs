@@ -94,6 +94,25 @@ namespace Roads.Tests
 		}
 
 		[Fact]
+		public void RestoringOneRoadKeepsTheRoadsRenderedAfterIt()
+		{
+			RoadObjectScript first = StartedRoad();
+			Terrain terrain = Terrain.activeTerrain;
+			Vector3 p1 = RoadPoint(first.OOOCOCOQDD);
+			float ground = terrain.SampleHeight(p1);
+			RoadObjectScript second = Example.Scene.BuildRoad("Road2", new[] { new Vector3(40, 12, 150), new Vector3(80, 12, 160), new Vector3(120, 12, 150) }, first.erController);
+			second.gameObject.SendMessage("Start");
+			Shape(first);
+			Shape(second);
+			Vector3 p2 = second.OOOCOCOQDD.OQOOQQCDQD[1].ptsArray[5];
+			Assert.Equal(p2.y, terrain.SampleHeight(p2), 1);
+			first.OOOCOCOQDD.OOQOOQQQQO(new List<Transform> { first.transform });
+			Assert.Equal(ground, terrain.SampleHeight(p1), 3);
+			Assert.Equal(p2.y, terrain.SampleHeight(p2), 1);
+			Assert.Same(second.OOOCOCOQDD, first.erController.ODQQQCQCQO.Single().OOOCOCOQDD);
+		}
+
+		[Fact]
 		public void RestoreWithoutItsHeightBackupKeepsTheShapedHeights()
 		{
 			RoadObjectScript road = Shape(StartedRoad());
