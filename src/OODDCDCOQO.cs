@@ -563,15 +563,7 @@ public class OODDCDCOQO
 			StringBuilder sb = new StringBuilder();
 			for (int i=0; i<selTerrain.terrainData.treeInstances.Length; i++) {
 	    		TreeInstance tree = selTerrain.terrainData.treeInstances[i];
-				sb.Append(tree.position.x.ToString()+" "+tree.position.y.ToString()+" "+tree.position.z.ToString()+"|");
-				sb.Append(tree.widthScale.ToString()+"|"+tree.heightScale.ToString()+"|");
-				
-				// One tree per line: position, width scale, height scale, color, lightmap color
-				// and prototype index, split by '|'.
-				sb.Append(tree.color.r+" "+tree.color.g+" "+tree.color.b+" "+tree.color.a+"|");
-				sb.Append(tree.lightmapColor.r+" "+tree.lightmapColor.g+" "+tree.lightmapColor.b+" "+tree.lightmapColor.a+"|");
-				sb.Append(tree.prototypeIndex.ToString()+"||");
-				sb.Append("\n");
+				AppendTree(sb, tree);
 			}
 			StreamWriter writer = new StreamWriter(path+"treeData.txt");
 			writer.WriteLine(sb.ToString());
@@ -741,14 +733,7 @@ public class OODDCDCOQO
 	{
 		Directory.CreateDirectory(folderName);
 		StringBuilder sb = new StringBuilder();
-		foreach (TreeInstance tree in trees) {
-			sb.Append(tree.position.x.ToString()+" "+tree.position.y.ToString()+" "+tree.position.z.ToString()+"|");
-			sb.Append(tree.widthScale.ToString()+"|"+tree.heightScale.ToString()+"|");
-			sb.Append(tree.color.r+" "+tree.color.g+" "+tree.color.b+" "+tree.color.a+"|");
-			sb.Append(tree.lightmapColor.r+" "+tree.lightmapColor.g+" "+tree.lightmapColor.b+" "+tree.lightmapColor.a+"|");
-			sb.Append(tree.prototypeIndex.ToString()+"||");
-			sb.Append("\n");
-		}
+		foreach (TreeInstance tree in trees) AppendTree(sb, tree);
 		File.WriteAllText(folderName+"/treeData.txt", sb.ToString());
 		sb = new StringBuilder();
 		foreach (System.Collections.Generic.List<tPoint> layer in details) {
@@ -756,6 +741,18 @@ public class OODDCDCOQO
 			sb.Append("\n");
 		}
 		File.WriteAllText(folderName+"/detailData.txt", sb.ToString());
+	}
+	
+	// One tree per line: position, width scale, height scale, color, lightmap color and
+	// prototype index, split by '|'.
+	static void AppendTree(StringBuilder sb, TreeInstance tree)
+	{
+		sb.Append(tree.position.x.ToString()+" "+tree.position.y.ToString()+" "+tree.position.z.ToString()+"|");
+		sb.Append(tree.widthScale.ToString()+"|"+tree.heightScale.ToString()+"|");
+		sb.Append(tree.color.r+" "+tree.color.g+" "+tree.color.b+" "+tree.color.a+"|");
+		sb.Append(tree.lightmapColor.r+" "+tree.lightmapColor.g+" "+tree.lightmapColor.b+" "+tree.lightmapColor.a+"|");
+		sb.Append(tree.prototypeIndex.ToString()+"||");
+		sb.Append("\n");
 	}
 	
 	public static float flParse(string str)
