@@ -1475,8 +1475,8 @@ namespace EasyRoads3D
             }
             sb.Append("\n");
             foreach (Vector3 normal in mesh.normals) {
-                // Normals are written with the same centre offset and Y/Z swap as the vertices.
-                Vector3 local = normal - roadCenter;
+                // Normals are written with the same Y/Z swap as the vertices.
+                Vector3 local = normal;
                 sb.Append("vn " + local.x.ToString().Replace(",", ".") + " " + local.z.ToString().Replace(",", ".") + " " + local.y.ToString().Replace(",", ".") + "\n");
             }
             sb.Append("\n");
@@ -2098,34 +2098,34 @@ namespace EasyRoads3D
                 KQK previous2 = (KQK)ka[start - 2];
                 point = (Vector3)previous2.lra[previous2.lra.Count - 1];
                 point.y = point.y + previous2.lt;
-                point = GetTiltingDir(point, (Vector3)previous2.rra[previous2.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)previous2.rra[previous2.lra.Count - 1], point, qW);
                 points.Add(point);
                 point = (Vector3)previous.lra[previous.lra.Count - 1];
                 point.y = point.y + previous.lt;
-                GetTiltingDir(point, (Vector3)previous.rra[previous.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)previous.rra[previous.lra.Count - 1], point, qW);
                 points.Add(point);
             } else {
                 if (closedTrack) {
                     KQK closing = (KQK)ka[ka.Count - 2];
                     point = (Vector3)closing.lra[closing.lra.Count - 1];
                     point.y = point.y + closing.lt;
-                    GetTiltingDir(point, (Vector3)closing.rra[closing.lra.Count - 1], qW);
+                    point = GetTiltingDir((Vector3)closing.rra[closing.lra.Count - 1], point, qW);
                     points.Add(point);
                 } else {
                     point = (Vector3)secondNode.lra[0];
                     point.y = point.y + firstNode.lt;
-                    GetTiltingDir(point, (Vector3)secondNode.rra[0], qW);
+                    point = GetTiltingDir((Vector3)secondNode.rra[0], point, qW);
                     points.Add(point);
                 }
                 if (start < 2) {
                     point = (Vector3)secondNode.lra[0];
                     point.y = point.y + firstNode.lt;
-                    GetTiltingDir(point, (Vector3)secondNode.rra[0], qW);
+                    point = GetTiltingDir((Vector3)secondNode.rra[0], point, qW);
                     points.Add(point);
                 } else {
                     point = (Vector3)previous.lra[previous.rra.Count - 1];
                     point.y = point.y + previous.lt;
-                    GetTiltingDir(point, (Vector3)previous.rra[previous.rra.Count - 1], qW);
+                    point = GetTiltingDir((Vector3)previous.rra[previous.rra.Count - 1], point, qW);
                     points.Add(point);
                 }
             }
@@ -2147,7 +2147,7 @@ namespace EasyRoads3D
                 if (n <= last) {
                     point = (Vector3)node.lra[node.lra.Count - 1];
                     point.y = point.y + node.lt;
-                    GetTiltingDir(point, (Vector3)node.rra[node.lra.Count - 1], qW);
+                    point = GetTiltingDir((Vector3)node.rra[node.lra.Count - 1], point, qW);
                     node.ltc = 0f;
                     points.Add(point);
                 }
@@ -2157,19 +2157,19 @@ namespace EasyRoads3D
                 KQK next = (KQK)ka[end + 1];
                 point = (Vector3)next.lra[next.lra.Count - 1];
                 point.y = point.y + next.lt;
-                GetTiltingDir(point, (Vector3)next.rra[next.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)next.rra[next.lra.Count - 1], point, qW);
                 next.ltc = 0f;
                 points.Add(point);
             } else if (ka.Count > end) {
                 point = (Vector3)lastNode.lra[lastNode.lra.Count - 1];
                 point.y = point.y + lastNode.lt;
-                GetTiltingDir(point, (Vector3)lastNode.rra[lastNode.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)lastNode.rra[lastNode.lra.Count - 1], point, qW);
                 lastNode.ltc = 0f;
                 points.Add(point);
             } else {
                 point = (Vector3)lastNode.lra[lastNode.lra.Count - 1];
                 point.y = point.y + lastNode.lt;
-                GetTiltingDir(point, (Vector3)lastNode.rra[lastNode.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)lastNode.rra[lastNode.lra.Count - 1], point, qW);
                 lastNode.ltc = 0f;
                 points.Add(point);
             }
@@ -2177,25 +2177,25 @@ namespace EasyRoads3D
                 KQK next2 = (KQK)ka[end + 2];
                 point = (Vector3)next2.lra[next2.lra.Count - 1];
                 point.y = point.y + next2.lt;
-                GetTiltingDir(point, (Vector3)next2.rra[next2.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)next2.rra[next2.lra.Count - 1], point, qW);
                 points.Add(point);
             } else if (ka.Count > end + 1) {
                 KQK next = (KQK)ka[end + 1];
                 point = (Vector3)next.lra[next.lra.Count - 1];
                 point.y = point.y + next.lt;
-                GetTiltingDir(point, (Vector3)next.rra[next.lra.Count - 1], qW);
+                point = GetTiltingDir((Vector3)next.rra[next.lra.Count - 1], point, qW);
                 next.ltc = 0f;
                 points.Add(point);
             } else if (ka.Count > end) {
                 if (closedTrack) {
                     point = (Vector3)secondNode.lra[secondNode.lra.Count - 1];
                     point.y = point.y + secondNode.lt;
-                    GetTiltingDir(point, (Vector3)secondNode.rra[secondNode.lra.Count - 1], qW);
+                    point = GetTiltingDir((Vector3)secondNode.rra[secondNode.lra.Count - 1], point, qW);
                     points.Add(point);
                 } else {
                     point = (Vector3)lastNode.lra[lastNode.lra.Count - 1];
                     point.y = point.y + lastNode.lt;
-                    GetTiltingDir(point, (Vector3)lastNode.rra[lastNode.lra.Count - 1], qW);
+                    point = GetTiltingDir((Vector3)lastNode.rra[lastNode.lra.Count - 1], point, qW);
                     points.Add(point);
                 }
             }
@@ -2992,7 +2992,7 @@ namespace EasyRoads3D
                 Vector3 shoulder = (Vector3)node.rsArray[nodePoint];
                 dir = (shoulder - previousShoulder).normalized;
                 // Same hold-back step as on the left shoulder, using the angle test written here.
-                if (k > 0 && Vector3.Angle(dir, previousDir) < 90f) {
+                if (k > 0 && Vector3.Angle(dir, previousDir) > 90f) {
                     node.rsArray[nodePoint] = previousShoulder;
                 }
                 previousDir = dir;
