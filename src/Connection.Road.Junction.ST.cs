@@ -290,9 +290,9 @@ public class ODDCOCCQCD : MonoBehaviour {
        // UV; both lists must be non-empty or this throws.
        uvList.Add(Vector2.Lerp(firstCenterUVs[firstCenterUVs.Count-1], secondCenterUVs[0], 0.5f));
 	  
-       // This index points at center itself, one below the first second-centre vertex, so the
-       // second strip's fans begin from the center vertex.
-       int secondCenterStart = verts.Count-1;
+       // This index points at the first second-centre vertex, one above the center vertex, so the
+       // second strip's fans begin from the first second-centre vertex.
+       int secondCenterStart = verts.Count;
        verts.AddRange(secondCenter);
 		uvList.AddRange(secondCenterUVs);
 		
@@ -468,8 +468,8 @@ public class ODDCOCCQCD : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Builds the mesh for the side == 0 case. The vertex layout matches the other builder except
-	/// that secondCenterStart points at the first second-centre vertex. Triangles are wound the
+	/// Builds the mesh for the side == 0 case. The vertex layout matches the other builder, and
+	/// secondCenterStart also points at the first second-centre vertex. Triangles are wound the
 	/// other way, so the result faces the same way from the mirrored side.
 	/// </summary>
 	public static void OCDCOOOCCC ( ref Vector3[] vertices, ref  Vector2[] uvs, ref  int[] triangles,
