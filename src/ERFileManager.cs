@@ -65,7 +65,7 @@ namespace EasyRoads3D{
 			string inputLine = sr.ReadLine();
 			sr.Close ();			
 			// Only the first line is parsed, as a base-10 integer.
-			return Convert.ToInt32(inputLine,10);
+			return Convert.ToInt32(inputLine.Trim(),10);
 		}
 				
 		private void createFile(StringBuilder stringBuilder, string filename) {
@@ -109,6 +109,7 @@ namespace EasyRoads3D{
 				sw.Close();	
 				// runtime file builder log
 				filename = Directory.GetCurrentDirectory() + "/EasyRoads3D/sideobjectsLog.er3dObjects";
+				Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/EasyRoads3D");
 				sw = new StreamWriter(filename);
 				sw.WriteLine(stringBuilder.ToString());
 				sw.Close();	
