@@ -584,7 +584,7 @@ namespace EasyRoads3D {
 							ae.Add( vertexIndex * OdQODQOD + m );
 							ae.Add( vertexIndex * OdQODQOD + m + 1 );
 							ae.Add( (vertexIndex + step) * OdQODQOD + m + 1 );
-							ae.Add( (vertexIndex + step) * stride + m );
+							ae.Add( (vertexIndex + step) * OdQODQOD + m );
 							ae.Add( vertexIndex * OdQODQOD + m );
 							ae.Add( (vertexIndex + step) * OdQODQOD + m + 1 );
 						}
