@@ -209,7 +209,7 @@ namespace EasyRoads3D {
                 if (!keepStart) {
                     // Leading rows are dropped, starting one row before the carried-over part
                     // ends.
-                    startRow = offset - 1;
+                    startRow = Mathf.Max(offset - 1, 0);
                 }
 
                 if (!keepEnd) {
@@ -219,7 +219,7 @@ namespace EasyRoads3D {
                 int meshWidth = 4; //total ceil mesh faces (mesh width)
                 // Three quads span the four vertices of a row, and each quad needs six indices.
                 // With endRow 8 that is 3 * 7 * 6 = 126 indices.
-                at = new int[(meshWidth - 1) * (endRow - 1) * 6];
+                at = new int[(meshWidth - 1) * Mathf.Max(endRow - 1, 0) * 6];
 
                 int triIndex = 0;
 
