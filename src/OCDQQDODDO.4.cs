@@ -517,7 +517,7 @@ namespace EasyRoads3D
             // built below.
             Vector3[] vertices = new Vector3[vertexCount + ODOOQQQOOC];
             Vector2[] uvs = new Vector2[vertexCount + ODOOQQQOOC];
-            int[] triangles = new int[(pointsPerRow - 1) * (rowTotal - 1) * 6];
+            int[] triangles = new int[(pointsPerRow - 1) * (rowTotal - 1) * 6 + ODOOQQQOOC];
             Color[] colors = new Color[vertexCount + ODOOQQQOOC];
             int target = 0;
             int source = 0;
