@@ -14,7 +14,7 @@ namespace EasyRoads3D
 			// endPoint, then two trailing points. The curve fit depends on this order and count.
 			List<Vector3> anchorPoints= new List<Vector3>();
 			
-			ODOCCCODDC previousMarker= OQOQQQODDQ[start-1];			
+			ODOCCCODDC previousMarker= OQOQQQODDQ[Math.Max(start-1,0)];			
 			ODOCCCODDC firstMarker   = OQOQQQODDQ[0];
 			ODOCCCODDC secondMarker  = OQOQQQODDQ[1];
 			
@@ -386,7 +386,7 @@ namespace EasyRoads3D
 			
 			List<Vector3> anchorPoints= new List<Vector3>();
 			//declare outer constraints
-			ODOCCCODDC previousMarker= OQOQQQODDQ[start-1];		
+			ODOCCCODDC previousMarker= OQOQQQODDQ[Math.Max(start-1,0)];		
 			ODOCCCODDC firstMarker   = OQOQQQODDQ[0];
 			ODOCCCODDC secondMarker  = OQOQQQODDQ[1];
 			ODOCCCODDC lastMarker;
