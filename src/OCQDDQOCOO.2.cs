@@ -15,7 +15,7 @@ namespace EasyRoads3D
 			ArrayList vectorList=new ArrayList();
 		
 			// OQOOQQCDQD must hold at least two markers, since markerOne is read on every path.
-			OQCOCDCODC prevMarker=OQOOQQCDQD[start-1];
+			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
 			OQCOCDCODC markerZero=OQOOQQCDQD[0];
 			OQCOCDCODC markerOne=OQOOQQCDQD[1];
 			
@@ -204,7 +204,7 @@ namespace EasyRoads3D
 		private void OCOQOQOCOD(int start, int end) {
 			ArrayList vectorList=new ArrayList();
 		
-			OQCOCDCODC prevMarker=OQOOQQCDQD[start-1];
+			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
 			OQCOCDCODC markerZero=OQOOQQCDQD[0];
 			OQCOCDCODC markerOne=OQOOQQCDQD[1];
 		
@@ -373,7 +373,7 @@ namespace EasyRoads3D
 			}
 			ArrayList vectorList=new ArrayList();
 			
-			OQCOCDCODC prevMarker=OQOOQQCDQD[start-1];
+			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
 			OQCOCDCODC markerZero=OQOOQQCDQD[0];
 			OQCOCDCODC markerOne=OQOOQQCDQD[1];
 		
@@ -555,7 +555,7 @@ namespace EasyRoads3D
 			}
 			ArrayList vectorList=new ArrayList();
 			
-			OQCOCDCODC prevMarker=OQOOQQCDQD[start-1];
+			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
 			OQCOCDCODC markerZero=OQOOQQCDQD[0];
 			OQCOCDCODC markerOne=OQOOQQCDQD[1];
 		
@@ -716,7 +716,7 @@ namespace EasyRoads3D
 		private void ODCQDDCDDQ(int start, int end) {
 			ArrayList vectorList=new ArrayList();
 			
-			OQCOCDCODC prevMarker=OQOOQQCDQD[start-1];
+			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
 			OQCOCDCODC markerZero=OQOOQQCDQD[0];
 			OQCOCDCODC markerOne=OQOOQQCDQD[1];
 		
