@@ -13,7 +13,7 @@ namespace EasyRoads3D
 		private void OCQQCCQOCQ(int start, int end)
 		{
 			ArrayList controlPoints = new ArrayList();
-			OQCOCDCODC previousNode = OQOOQQCDQD[start - 1];
+			OQCOCDCODC previousNode = OQOOQQCDQD[(start > 0) ? (start - 1) : 0];
 			OQCOCDCODC firstNode = OQOOQQCDQD[0];
 			OQCOCDCODC secondNode = OQOOQQCDQD[1];
 			Vector3 point;
@@ -411,6 +411,10 @@ namespace EasyRoads3D
 		/// </summary>
 		private Vector3 OQOCCDDODO(Vector3 pos, int keyNodeElement, Vector3 lastPos, int curveFlag, int count, bool tiltingLeftFlag, bool tiltingRightFlag, Vector3 nextPos, int vecCount)
 		{
+			if (keyNodeElement == -1)
+			{
+				return Vector3.zero;
+			}
 			OQCOCDCODC node = OQOOQQCDQD[keyNodeElement];
 			node.crossingInt = vecCount;
 			Vector3 rightSide = Vector3.zero;
@@ -418,10 +422,6 @@ namespace EasyRoads3D
 			Vector3 direction = lastPos - nextPos;
 			direction.y = 0f;
 			direction.Normalize();
-			if (keyNodeElement == -1)
-			{
-				return Vector3.zero;
-			}
 			// The side vectors are direction rotated 90 degrees in the XZ plane. Left and right
 			// swap when count is 0 and differs from au.
 			if (au != count && count == 0)
@@ -655,7 +655,7 @@ namespace EasyRoads3D
 							q.Add(vertexIndex * OdQODQOD + k);
 							q.Add(vertexIndex * OdQODQOD + k + 1);
 							q.Add((vertexIndex + step) * OdQODQOD + k + 1);
-							q.Add((vertexIndex + step) * columns + k);
+							q.Add((vertexIndex + step) * OdQODQOD + k);
 							q.Add(vertexIndex * OdQODQOD + k);
 							q.Add((vertexIndex + step) * OdQODQOD + k + 1);
 						}
