@@ -190,8 +190,8 @@ namespace EasyRoads3D
 				{
 					this.ODODDQQODO = Mathf.Sqrt(2f * (this.OOCQCQDCOD * this.OOCQCQDCOD));
 				}
-				this.OOOCQQQQOQ = Terrain.activeTerrain.gameObject.transform.position.x;
-				this.OCDQOODCQC = Terrain.activeTerrain.gameObject.transform.position.z;
+				this.OOOCQQQQOQ = this.terrain.gameObject.transform.position.x;
+				this.OCDQOODCQC = this.terrain.gameObject.transform.position.z;
 			}
 		}
 
@@ -291,29 +291,29 @@ namespace EasyRoads3D
 						foreach (object childObject in parent)
 						{
 							Transform child = (Transform)childObject;
-							if (child.name == "Markers")
+							if (child.name == "Markers" && child.gameObject.GetComponent(typeof(MeshFilter)) != null)
 							{
 								MeshFilter meshFilter = (MeshFilter)child.gameObject.GetComponent(typeof(MeshFilter));
 								Mesh sharedMesh = meshFilter.sharedMesh;
 								Bounds bounds = sharedMesh.bounds;
 								// Bounds start at ±100000, so the -10000 checks never match. The
 								// real test is the min/max comparison. Here the Markers mesh
-								// bounds are taken without adding any transform position.
-								if (bounds.min.x - margin < minX || minX == -10000f)
+								// bounds are offset by the Markers transform position.
+								if (bounds.min.x + child.position.x - margin < minX || minX == -10000f)
 								{
-									minX = bounds.min.x - margin;
+									minX = bounds.min.x + child.position.x - margin;
 								}
-								if (bounds.max.x + margin > maxX || maxX == -10000f)
+								if (bounds.max.x + child.position.x + margin > maxX || maxX == -10000f)
 								{
-									maxX = bounds.max.x + margin;
+									maxX = bounds.max.x + child.position.x + margin;
 								}
-								if (bounds.min.z - margin < minZ || minZ == -10000f)
+								if (bounds.min.z + child.position.z - margin < minZ || minZ == -10000f)
 								{
-									minZ = bounds.min.z - margin;
+									minZ = bounds.min.z + child.position.z - margin;
 								}
-								if (bounds.max.z + margin > maxZ || maxZ == -10000f)
+								if (bounds.max.z + child.position.z + margin > maxZ || maxZ == -10000f)
 								{
-									maxZ = bounds.max.z + margin;
+									maxZ = bounds.max.z + child.position.z + margin;
 								}
 							}
 						}
