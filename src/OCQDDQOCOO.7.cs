@@ -373,13 +373,11 @@ namespace EasyRoads3D
 				ce.Clear();//clear the hit array
 				foreach (tPoint vb in bb) //iterate through the containited indices of the mesh.
 				{
-					// Only the upper bound is checked. Cells left or below the terrain give
-					// negative indices and still pass, which throws when the array is read.
-					if(vb.z * ODQDCQQDOD.alphamapWidth + vb.x < terrainHeightSample.Length)
+					// Cells left of or below the terrain give negative indices and are skipped.
+					if(vb.x >= 0 && vb.z >= 0 && vb.z * ODQDCQQDOD.heightmapWidth + vb.x < terrainHeightSample.Length)
 					{
-						// Indexing uses alphamapWidth while the backup array has heightmap width,
-						// so this lines up only when the two resolutions are equal.
-						float vvc = OQCQOQQQOD[vb.z * ODQDCQQDOD.alphamapWidth + vb.x];//get the heightmap data of the terrain using the current index
+						// Indexing uses the heightmap width, matching the layout of the backup array.
+						float vvc = OQCQOQQQOD[vb.z * ODQDCQQDOD.heightmapWidth + vb.x];//get the heightmap data of the terrain using the current index
 						Vector3 A_1;
 						A_1.x = ((Component) Terrain.activeTerrain).gameObject.transform.position.x + vb.x*scaleStepX; //convert into world terms
 						A_1.y = ((Component) Terrain.activeTerrain).gameObject.transform.position.y + vvc * ODQDCQQDOD.size.y;
@@ -465,7 +463,7 @@ namespace EasyRoads3D
 				int k = 0;
 				foreach (tPoint vb in bb)
 				{
-					if(vb.z * ODQDCQQDOD.alphamapWidth + vb.x < terrainHeightSample.Length) //index check
+					if(vb.x >= 0 && vb.z >= 0 && vb.z * ODQDCQQDOD.alphamapWidth + vb.x < terrainHeightSample.Length) //index check
 					{
 						Vector3 A_1;
 						A_1.x = ((Component) OODDCDCOQO.terrain).gameObject.transform.position.x + vb.x*scaleStepX; //convert into world coordinates
@@ -541,8 +539,11 @@ namespace EasyRoads3D
 			}
 			ODCCQDODCC( ODOOQCOCQQ,31); //show all markers again UNLESS we are using Polybahn - then they stay hided
 			RoadOOCQOQODQD(1,12,"",true);
-			// This runs even when road is null and would then throw.
-			road.transform.position = Vector3.zero;
+			// The position is reset only when a road exists.
+			if(road != null)
+			{
+				road.transform.position = Vector3.zero;
+			}
 			return texture;
 		}
 
@@ -786,9 +787,8 @@ namespace EasyRoads3D
 						chomd.y = chomd.y - raise/100;
 						road.transform.position = chomd;
 						raise = ODQCDDCCDQ;
-						// OdQODQOD is stored one higher than its argument, so on the next call
-						// this comparison differs and the road rebuilds again.
-						OdQODQOD =  OCDODQQCDD +1;
+						// OdQODQOD stores its argument, so the next comparison sees the cached value.
+						OdQODQOD =  OCDODQQCDD;
 						OOQQQDOD = OQDQOCDQOQ;
 						OOQQQDODOffset = OQDQOCDQOQOffset;
 						OOQQQDODLength = OQDQOCDQOQLength;
