@@ -322,9 +322,8 @@ namespace EasyRoads3D
                     temp2 = OQOOQQCDQD[1];
                     OQDDCCCCOQ = temp2.position;
                     endFloorDepth = temp2.floorDepth;
-                    // This writes sharpCorner onto marker 1, the object temp2 now points to, not
-                    // onto the appended copy.
-                    temp2.sharpCorner = temp1.sharpCorner;
+                    // This writes marker 0's sharpCorner onto the appended closing copy.
+                    OQOOQQCDQD[OQOOQQCDQD.Count - 1].sharpCorner = temp1.sharpCorner;
                 }
                 else
                 {
