@@ -220,11 +220,11 @@ namespace EasyRoads3D
 				OQQOQCDQQO beforePrevious = (OQQOQCDQQO)ODQDOCOCQQ[start - 2];
 				Vector3 value = (Vector3)beforePrevious.OCQQQQDQCC[beforePrevious.OCQQQQDQCC.Count - 1];
 				value.y += (float)beforePrevious.lt;
-				value = OOCOOQDQQC(value, (Vector3)beforePrevious.OCCCDCCOQC[beforePrevious.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)beforePrevious.OCCCDCCOQC[beforePrevious.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				points.Add(value);
 				value = (Vector3)previous.OCQQQQDQCC[previous.OCQQQQDQCC.Count - 1];
 				value.y += (float)previous.lt;
-				OOCOOQDQQC(value, (Vector3)previous.OCCCDCCOQC[previous.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)previous.OCCCDCCOQC[previous.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				points.Add(value);
 			}
 			else
@@ -234,28 +234,28 @@ namespace EasyRoads3D
 					OQQOQCDQQO wrapSegment = (OQQOQCDQQO)ODQDOCOCQQ[ODQDOCOCQQ.Count - 2];
 					Vector3 value = (Vector3)wrapSegment.OCQQQQDQCC[wrapSegment.OCQQQQDQCC.Count - 1];
 					value.y += (float)wrapSegment.lt;
-					OOCOOQDQQC(value, (Vector3)wrapSegment.OCCCDCCOQC[wrapSegment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)wrapSegment.OCCCDCCOQC[wrapSegment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 					points.Add(value);
 				}
 				else
 				{
 					Vector3 value = (Vector3)second.OCQQQQDQCC[0];
 					value.y += (float)first.lt;
-					OOCOOQDQQC(value, (Vector3)second.OCCCDCCOQC[0], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)second.OCCCDCCOQC[0], value, OOOOQOQOOD);
 					points.Add(value);
 				}
 				if (start < 2)
 				{
 					Vector3 value = (Vector3)second.OCQQQQDQCC[0];
 					value.y += (float)first.lt;
-					OOCOOQDQQC(value, (Vector3)second.OCCCDCCOQC[0], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)second.OCCCDCCOQC[0], value, OOOOQOQOOD);
 					points.Add(value);
 				}
 				else
 				{
 					Vector3 value = (Vector3)previous.OCQQQQDQCC[previous.OCCCDCCOQC.Count - 1];
 					value.y += previous.lt;
-					OOCOOQDQQC(value, (Vector3)previous.OCCCDCCOQC[previous.OCCCDCCOQC.Count - 1], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)previous.OCCCDCCOQC[previous.OCCCDCCOQC.Count - 1], value, OOOOQOQOOD);
 					points.Add(value);
 				}
 			}
@@ -287,7 +287,7 @@ namespace EasyRoads3D
 				{
 					Vector3 value = (Vector3)segment.OCQQQQDQCC[segment.OCQQQQDQCC.Count - 1];
 					value.y += segment.lt;
-					OOCOOQDQQC(value, (Vector3)segment.OCCCDCCOQC[segment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)segment.OCCCDCCOQC[segment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 					// OCOCQCCOQQ is cleared on every segment whose end point joins the curve.
 					segment.OCOCQCCOQQ = 0f;
 					points.Add(value);
@@ -300,7 +300,7 @@ namespace EasyRoads3D
 				OQQOQCDQQO nextSegment = (OQQOQCDQQO)ODQDOCOCQQ[end + 1];
 				Vector3 value = (Vector3)nextSegment.OCQQQQDQCC[nextSegment.OCQQQQDQCC.Count - 1];
 				value.y += nextSegment.lt;
-				OOCOOQDQQC(value, (Vector3)nextSegment.OCCCDCCOQC[nextSegment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)nextSegment.OCCCDCCOQC[nextSegment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				nextSegment.OCOCQCCOQQ = 0f;
 				points.Add(value);
 			}
@@ -308,7 +308,7 @@ namespace EasyRoads3D
 			{
 				Vector3 value = (Vector3)lastSegment.OCQQQQDQCC[lastSegment.OCQQQQDQCC.Count - 1];
 				value.y += (float)lastSegment.lt;
-				OOCOOQDQQC(value, (Vector3)lastSegment.OCCCDCCOQC[lastSegment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)lastSegment.OCCCDCCOQC[lastSegment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				lastSegment.OCOCQCCOQQ = 0f;
 				points.Add(value);
 			}
@@ -316,7 +316,7 @@ namespace EasyRoads3D
 			{
 				Vector3 value = (Vector3)lastSegment.OCQQQQDQCC[lastSegment.OCQQQQDQCC.Count - 1];
 				value.y += (float)lastSegment.lt;
-				OOCOOQDQQC(value, (Vector3)lastSegment.OCCCDCCOQC[lastSegment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)lastSegment.OCCCDCCOQC[lastSegment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				lastSegment.OCOCQCCOQQ = 0f;
 				points.Add(value);
 			}
@@ -325,7 +325,7 @@ namespace EasyRoads3D
 				OQQOQCDQQO afterNext = (OQQOQCDQQO)ODQDOCOCQQ[end + 2];
 				Vector3 value = (Vector3)afterNext.OCQQQQDQCC[afterNext.OCQQQQDQCC.Count - 1];
 				value.y += (float)afterNext.lt;
-				OOCOOQDQQC(value, (Vector3)afterNext.OCCCDCCOQC[afterNext.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)afterNext.OCCCDCCOQC[afterNext.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				points.Add(value);
 			}
 			else if (ODQDOCOCQQ.Count > end + 1)
@@ -333,7 +333,7 @@ namespace EasyRoads3D
 				OQQOQCDQQO nextSegment = (OQQOQCDQQO)ODQDOCOCQQ[end + 1];
 				Vector3 value = (Vector3)nextSegment.OCQQQQDQCC[nextSegment.OCQQQQDQCC.Count - 1];
 				value.y += (float)nextSegment.lt;
-				OOCOOQDQQC(value, (Vector3)nextSegment.OCCCDCCOQC[nextSegment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+				value = OOCOOQDQQC((Vector3)nextSegment.OCCCDCCOQC[nextSegment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 				nextSegment.OCOCQCCOQQ = 0f;
 				points.Add(value);
 			}
@@ -343,14 +343,14 @@ namespace EasyRoads3D
 				{
 					Vector3 value = (Vector3)second.OCQQQQDQCC[second.OCQQQQDQCC.Count - 1];
 					value.y += (float)second.lt;
-					OOCOOQDQQC(value, (Vector3)second.OCCCDCCOQC[second.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)second.OCCCDCCOQC[second.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 					points.Add(value);
 				}
 				else
 				{
 					Vector3 value = (Vector3)lastSegment.OCQQQQDQCC[lastSegment.OCQQQQDQCC.Count - 1];
 					value.y += (float)lastSegment.lt;
-					OOCOOQDQQC(value, (Vector3)lastSegment.OCCCDCCOQC[lastSegment.OCQQQQDQCC.Count - 1], OOOOQOQOOD);
+					value = OOCOOQDQQC((Vector3)lastSegment.OCCCDCCOQC[lastSegment.OCQQQQDQCC.Count - 1], value, OOOOQOQOOD);
 					points.Add(value);
 				}
 			}
