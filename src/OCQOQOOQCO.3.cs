@@ -185,7 +185,7 @@ namespace EasyRoads3D
                 interpol[j] = pt2;
                 kn3.lsNodeArray[sCount] = Vector3.Distance((Vector3)kn3.OCQCQQODDO[sCount], (Vector3)interpol[j]);
                 CalcRightSidewalkPos(kn3, sCount);
-                cvPt = (Vector3)kn3.rsArray[sCount];
+                cvPt = (Vector3)kn3.lsArray[sCount];
                 Vector3 v2 = (cvPt - kPt).normalized;
 
                 // From the second point on, a step that turns more than 90 degrees from the
@@ -196,11 +196,11 @@ namespace EasyRoads3D
                     float angle = Vector3.Angle(v2, xAxis);
 
                     if (angle > 90)
-                        kn3.rsArray[sCount] = kPt;
+                        kn3.lsArray[sCount] = kPt;
                 }
 
                 xAxis = v2;
-                kPt = (Vector3)kn3.rsArray[sCount];
+                kPt = (Vector3)kn3.lsArray[sCount];
 
                 if (sCount == kn3.lsArray.Count - 1)
                 {
@@ -351,7 +351,7 @@ namespace EasyRoads3D
                 if (bv)
                 {
                     frontvector = GetFrontVector2(keyNode3);
-                    pos = (Vector3)keyNode3.ODDODOOODD[keyNode3.OCCCDCCOQC.Count - 1] + (float)keyNode3.rs * frontvector;
+                    pos = (Vector3)keyNode3.ODDODOOODD[keyNode3.OCCCDCCOQC.Count - 1] + (float)keyNode3.rs * -frontvector;
                     positions.Add(pos);
                 }
                 else
@@ -388,9 +388,9 @@ namespace EasyRoads3D
                 {
                     float angle = Vector3.Angle(v2, xAxis);
 
-                    // Here the point is put back on the previous one when the turn is under 90
+                    // Here the point is put back on the previous one when the turn is over 90
                     // degrees.
-                    if (angle < 90)
+                    if (angle > 90)
                         kn3.rsArray[sCount] = kPt;
                 }
 
@@ -931,7 +931,7 @@ namespace EasyRoads3D
                             al.Add(aCount * OdQODQOD + m + 1);
                             al.Add((aCount + index) * OdQODQOD + m + 1);
 
-                            al.Add((aCount + index) * division + m);
+                            al.Add((aCount + index) * OdQODQOD + m);
                             al.Add(aCount * OdQODQOD + m);
                             al.Add((aCount + index) * OdQODQOD + m + 1);
                         }
