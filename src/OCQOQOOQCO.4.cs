@@ -382,7 +382,7 @@ namespace EasyRoads3D
                 // at row last - 1 rather than row 0.
                 if (!first)
                 {
-                    a = last - 1;
+                    a = Mathf.Max(last - 1, 0);
                 }
 
                 // If this point takes part in the same way, the last hGroups + 1 rows get no
@@ -396,7 +396,7 @@ namespace EasyRoads3D
                 int hSteps = 4;
 
                 // Sized for rows up to b. For example, b = 5 gives 3 × 4 × 6 = 72 indices.
-                int y = (hSteps - 1) * (b - 1) * 6;
+                int y = (hSteps - 1) * Mathf.Max(b - 1, 0) * 6;
                 ba = new int[y];
 
                 // Create triangles
