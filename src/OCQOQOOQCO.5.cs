@@ -245,7 +245,7 @@ public partial class OCQOQOOQCO
             // corner block further down.
             Vector3[] vertices = new Vector3[vertexCount + OOCODQOOQC];
             Vector2[] uvs = new Vector2[vertexCount + OOCODQOOQC];
-            int[] triangles = new int[((columns - 1) * (triangleRows - 1)) * 6];
+            int[] triangles = new int[(((columns - 1) * (triangleRows - 1)) * 6) + OOCODQOOQC];
             Color[] colors = new Color[vertexCount + OOCODQOOQC];
             int targetIndex = 0;
             int sourceIndex = 0;
