@@ -291,9 +291,9 @@ namespace EasyRoads3D
 				
 				foreach (tPoint point in points)
 				{
-					if (point.z * bx.alphamapWidth + point.x < i.Length)
+					if (point.z * bx.heightmapWidth + point.x < i.Length)
 					{
-						float height2 = ci[(int)(point.z * bx.alphamapWidth + point.x)];
+						float height2 = ci[(int)(point.z * bx.heightmapWidth + point.x)];
 						
 						Vector3 origin;
 						origin.x = Terrain.activeTerrain.gameObject.transform.position.x + (float)point.x * h;
@@ -392,7 +392,7 @@ namespace EasyRoads3D
 				
 				foreach (tPoint point in points)
 				{
-					if (point.z * bx.alphamapWidth + point.x < i.Length)
+					if (point.x >= 0 && point.z >= 0 && point.z * bx.alphamapWidth + point.x < i.Length)
 					{
 						Vector3 origin;
 						origin.x = OOODCOOOOQ.terrain.gameObject.transform.position.x + (float)point.x * h;
@@ -625,7 +625,7 @@ namespace EasyRoads3D
 						position.y -= C4AA0 / 100;
 						road.transform.position = position;
 						C4AA0 = OCOQQQDQCO;
-						this.OdQODQOD = OQDODCCDCO + 1;
+						this.OdQODQOD = OQDODCCDCO;
 						this.OOQQQDOD = OOOCDODDOO;
 						this.OOQQQDODOffset = OOOCDODDOOOffset;
 						this.OOQQQDODLength = OOOCDODDOOLength;
