@@ -172,8 +172,11 @@ namespace EasyRoads3D
                 {
                     if (p[point.z, point.x] != 0)
                     {
-                        point.v = p[point.z, point.x];
-                        points.Add(point);
+                        tPoint stored = new tPoint();
+                        stored.x = point.x;
+                        stored.z = point.z;
+                        stored.v = p[point.z, point.x];
+                        points.Add(stored);
                         p[point.z, point.x] = 0;
                     }
                 }
@@ -234,8 +237,8 @@ namespace EasyRoads3D
             LayerMask mask;
             foreach (tPoint p in vals)
             {
-                // Cells at or past the resolution are skipped before sampling.
-                if (p.z < bx.detailResolution && p.x < bx.detailResolution)
+                // Cells below zero or at or past the resolution are skipped before sampling.
+                if (p.z >= 0 && p.x >= 0 && p.z < bx.detailResolution && p.x < bx.detailResolution)
                 {
                     pos2 = Vector3.zero;
                     pos2.x = Terrain.activeTerrain.gameObject.transform.position.x + p.x * width;
