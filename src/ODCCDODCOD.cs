@@ -395,6 +395,7 @@ namespace EasyRoads3D
 		{
 			OnPositionChanged();
 
+			float oldRi = ri;
 			ri = l;
 			if (l < OQQDCQOQOQ.OODCOOQQDO)
 			{
@@ -403,7 +404,7 @@ namespace EasyRoads3D
 			}
 			else
 			{
-				ODCQQCCCOO = l - ri;
+				ODCQQCCCOO = l - oldRi;
 				ri = l;
 			}
 
@@ -427,6 +428,7 @@ namespace EasyRoads3D
 		{
 			OnPositionChanged();
 
+			float oldLi = li;
 			li = r;
 			if(r < OQQDCQOQOQ.OODCOOQQDO)
 			{
@@ -438,7 +440,7 @@ namespace EasyRoads3D
 			}
 			else
 			{
-				OCDDDCQDOO = r-li;
+				OCDDDCQDOO = r-oldLi;
 				li = r;
 			}
 
