@@ -203,10 +203,10 @@ namespace EasyRoads3D
             PrepareUpdate();
             if (OQCODQOQOO.OQDQCQCQDD == "ODDCCQOCCC") { ri += dist * OOQQDQDDOOPerc; if (ri < OQCODQOQOO.OOQCCOOQQQ) ri = OQCODQOQOO.OOQCCOOQQQ; }
             if (OQCODQOQOO.OQDQCQCQDD == "OCQOQOQOCC") { li += dist * OOQQDQDDOOPerc; if (li < OQCODQOQOO.OOQCCOOQQQ) li = OQCODQOQOO.OOQCCOOQQQ; }
-            // Only the bounds test uses the scaled step. Inside the range, rt grows by the full
-            // dist while the temp value records the scaled one.
-            if (OQCODQOQOO.OQDQCQCQDD == "OCCCCCDOCC") { if (rt + (dist * OOQQDQDDOOPerc) < 0) { OQQDQQDDDQ = -rt; rt = 0; } else if (rt + (dist * OOQQDQDDOOPerc) < OQCODQOQOO.OCOOCCCCDD - 1) { OQQDQQDDDQ = dist * OOQQDQDDOOPerc; rt += dist; } else { OQQDQQDDDQ = OQCODQOQOO.OCOOCCCCDD - 1 - rt; rt = OQCODQOQOO.OCOOCCCCDD - 1; dist = OQCODQOQOO.OCOOCCCCDD - 1 - rt; } }
-            if (OQCODQOQOO.OQDQCQCQDD == "OCODDCCCQC") { if (lt + (dist * OOQQDQDDOOPerc) < 0) { OQDOQDCODC = -lt; lt = 0; } else if (lt + (dist * OOQQDQDDOOPerc) < OQCODQOQOO.OCOOCCCCDD - 1) { OQDOQDCODC = dist * OOQQDQDDOOPerc; lt += dist; } else { OQDOQDCODC = OQCODQOQOO.OCOOCCCCDD - 1 - lt; lt = OQCODQOQOO.OCOOCCCCDD - 1; dist = OQCODQOQOO.OCOOCCCCDD - 1 - lt; } }
+            // The bounds test uses the scaled step. Inside the range, rt grows by the scaled
+            // step, which the temp value also records.
+            if (OQCODQOQOO.OQDQCQCQDD == "OCCCCCDOCC") { if (rt + (dist * OOQQDQDDOOPerc) < 0) { OQQDQQDDDQ = -rt; rt = 0; } else if (rt + (dist * OOQQDQDDOOPerc) < OQCODQOQOO.OCOOCCCCDD - 1) { OQQDQQDDDQ = dist * OOQQDQDDOOPerc; rt += dist * OOQQDQDDOOPerc; } else { OQQDQQDDDQ = OQCODQOQOO.OCOOCCCCDD - 1 - rt; rt = OQCODQOQOO.OCOOCCCCDD - 1; dist = OQCODQOQOO.OCOOCCCCDD - 1 - rt; } }
+            if (OQCODQOQOO.OQDQCQCQDD == "OCODDCCCQC") { if (lt + (dist * OOQQDQDDOOPerc) < 0) { OQDOQDCODC = -lt; lt = 0; } else if (lt + (dist * OOQQDQDDOOPerc) < OQCODQOQOO.OCOOCCCCDD - 1) { OQDOQDCODC = dist * OOQQDQDDOOPerc; lt += dist * OOQQDQDDOOPerc; } else { OQDOQDCODC = OQCODQOQOO.OCOOCCCCDD - 1 - lt; lt = OQCODQOQOO.OCOOCCCCDD - 1; dist = OQCODQOQOO.OCOOCCCCDD - 1 - lt; } }
             if (OQCODQOQOO.OQDQCQCQDD == "OCDQCODCOD") { rs += dist * OOQQDQDDOOPerc; if (rs < OCDDCCDQDO) rs = OCDDCCDQDO; }
             if (OQCODQOQOO.OQDQCQCQDD == "OOOQOOQQOQ") { ls += dist * OOQQDQDDOOPerc; if (ls < OQQQQOOCCC) ls = OQQQQOOCCC; }
         }
