@@ -485,14 +485,14 @@ namespace EasyRoads3D
 				// ode and tu bound the rows triangulated. Erased sides drop their rows from the
 				// start or the end.
 				if (rsErase == false)
-					ode = geometryPositionGap - 1;
+					ode = Mathf.Max (geometryPositionGap - 1, 0);
 
 				if (lsErase == false)
 					tu -= vertexCount + 1;
 
 				int shoulderWidthCount = 4;
 
-				ba = new int[(shoulderWidthCount - 1) * (tu - 1) * 6];
+				ba = new int[(shoulderWidthCount - 1) * Mathf.Max (tu - 1, 0) * 6];
 				int myTunnelMeshTriangleCount = 0;
                 
 				// <-- make rows -->
