@@ -484,7 +484,7 @@ namespace EasyRoads3D
             // for terrain edge pieces.
             var vertices = new Vector3[vertexCount + ODOOQCOQQQ];
             var uvs = new Vector2[vertexCount + ODOOQCOQQQ];
-            var triangles = new int[(columns - 1) * (vertexRows - 1) * 6];
+            var triangles = new int[(columns - 1) * (vertexRows - 1) * 6 + ODOOQCOQQQ];
             var colors = new Color[vertexCount + ODOOQCOQQQ];
             var target = 0;
             for (var source = 0; source < C0AA1.Length; source += columns)
