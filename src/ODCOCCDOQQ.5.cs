@@ -107,7 +107,9 @@ namespace EasyRoads3D {
 		}
 		
 		public void ShowSurfaces(Transform tr, bool flag) {	
-			foreach (Transform child in tr) {
+			List<Transform> kids = new List<Transform>();
+			foreach (Transform c in tr) kids.Add(c);
+			foreach (Transform child in kids) {
 				if(child.name=="Markers") {
 					// Only grandchildren of "Markers" are toggled; direct children stay as they
 					// are.
