@@ -308,8 +308,8 @@ namespace EasyRoads3D
                     node = (ODOCODQDOO)this.OCCQCQDOQC[1];
                     this.OCCCOOOQQC = node.position;
                     this.endFloorDepth = node.floorDepth;
-                    // node refers to node 1 here, not to the appended copy.
-                    node.sharpCorner = firstNode.sharpCorner;
+                    // The sharp-corner setting goes to the appended copy, not to node 1.
+                    ((ODOCODQDOO)this.OCCQCQDOQC[this.OCCQCQDOQC.Count - 1]).sharpCorner = firstNode.sharpCorner;
                 }
                 else
                 {
