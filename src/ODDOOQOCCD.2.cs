@@ -170,18 +170,18 @@ namespace EasyRoads3D {
 				// OQQOQQCCDO rebuilds both lsArray and rsArray for this sample from the stored
 				// distances and drapes them on the terrain.
 				OQQOQQCCDO(keyNode,j1);
-				vector2 = (UnityEngine.Vector3)keyNode.rsArray[j1];
-				// The angle check below reads and overwrites rsArray on this left-side pass. A
+				vector2 = (UnityEngine.Vector3)keyNode.lsArray[j1];
+				// The angle check below reads and overwrites lsArray on this left-side pass. A
 				// turn sharper than 90 degrees between steps reuses the previous point.
 				dir=(vector2-vector).normalized;
 				if (j2>0) {
 					float num3=UnityEngine.Vector3.Angle(dir,vector3);
 					if (num3>90f) {
-						keyNode.rsArray[j1]=vector;
+						keyNode.lsArray[j1]=vector;
 					}
 				}
 				vector3=dir;
-				vector=(UnityEngine.Vector3)keyNode.rsArray[j1];
+				vector=(UnityEngine.Vector3)keyNode.lsArray[j1];
 				// Moves to the next key node after its last sample. This assumes every key node's
 				// lsArray has as many entries as its sample lists.
 				if (j1==keyNode.lsArray.Count-1) {
@@ -293,7 +293,7 @@ namespace EasyRoads3D {
 					dir = ODQCOQOQDD(keyNode1);
 					pos = 
 						(UnityEngine.Vector3)keyNode1.ODQQQOOOCQ[keyNode1.OCCDQOCCOQ.Count-1]+ 
-							keyNode1.rs*dir;
+							keyNode1.rs*-dir;
 					rightArray.Add(pos);
 				} else {
 					dir = ODQCOQOQDD(currentNode);
@@ -325,9 +325,8 @@ namespace EasyRoads3D {
 				dir=(vector2-vector1).normalized;
 				if (j2>0) {
 					float num3=UnityEngine.Vector3.Angle(dir,vector3);
-					// The test is num3 < 90 here, while the left side tests num3 > 90, so the
-					// conditions are not symmetric.
-					if (num3<90.0) {
+					// The test is num3 > 90 here, the same as on the left side.
+					if (num3>90.0) {
 						keyNode.rsArray[j1]=vector1;
 					}
 				}
