@@ -102,7 +102,7 @@ namespace EasyRoads3D
 								al.Add(vertexIndex*OdQODQOD+z);
 								al.Add(vertexIndex*OdQODQOD+z+step);
 								al.Add((vertexIndex+step)*OdQODQOD+z+step);
-								al.Add((vertexIndex+step)*rowWidth+z);
+								al.Add((vertexIndex+step)*OdQODQOD+z);
 								al.Add(vertexIndex*OdQODQOD+z);
 								al.Add((vertexIndex+step)*OdQODQOD+z+step);
 							}
