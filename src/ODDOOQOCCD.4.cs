@@ -310,7 +310,7 @@ namespace EasyRoads3D {
 			// appended below.
 			Vector3[] pPts = new Vector3[size + OCQODCQODQ];
 			Vector2[] pUpts = new Vector2[size + OCQODCQODQ];
-			int[] pIndices = new int[(seg - 1) * (vertCount2 - 1) * 6];
+			int[] pIndices = new int[(seg - 1) * (vertCount2 - 1) * 6 + OCQODCQODQ];
 			Color[] rength = new Color[size + OCQODCQODQ];
 			
 			boneWeights = new BoneWeight[size + OCQODCQODQ];
