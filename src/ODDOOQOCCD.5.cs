@@ -145,7 +145,7 @@ namespace EasyRoads3D
 				cv = OOQDDOCCCD;
 				if (road != null)
 				{
-					if (cm != OOQCOOQCCD || cl != OQOQDCCOOD || ODQCOOQOCO != B4AAA || OOOQQCDCCO != OdQODQOD || OCODDDCOCO != OOQQQDOD || OCODDDCOCOOffset != OOQQQDODOffset || OCODDDCOCOLength != OOQQQDODLength)
+					if (cm != OOQCOOQCCD || cl != OQOQDCCOOD || ODQCOOQOCO != B4AAA || OOOQQCDCCO + 1 != OdQODQOD || OCODDDCOCO != OOQQQDOD || OCODDDCOCOOffset != OOQQQDODOffset || OCODDDCOCOLength != OOQQQDODLength)
 					{
 						Vector3 position = road.transform.position;
 						position.y -= B4AAA / 100f;
