@@ -186,14 +186,14 @@ namespace EasyRoads3D
 				OCQCQDOQOQ beforePrevious = (OCQCQDOQOQ)OCCOCCODDO[start - 2];
 				point = (Vector3)beforePrevious.ODDCCDCOOC[beforePrevious.ODDCCDCOOC.Count - 1];
 				point.y += beforePrevious.lt;
-				point = OOQOQOQDQQ(point, (Vector3)beforePrevious.OCCDQOCCOQ[beforePrevious.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+				point = OOQOQOQDQQ((Vector3)beforePrevious.OCCDQOCCOQ[beforePrevious.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 				points.Add(point);
 				
 				point = (Vector3)previous.ODDCCDCOOC[previous.ODDCCDCOOC.Count - 1];
 				point.y += previous.lt;
-				// The return value of OOQOQOQDQQ is discarded in this method, so the control point
-				// keeps the raised edge position unchanged.
-				OOQOQOQDQQ(point, (Vector3)previous.OCCDQOCCOQ[previous.ODDCCDCOOC.Count -1], OCOCQCCDCC);
+				// Each raised left edge point is pushed outward, away from the matching right edge
+				// point, before becoming a control point.
+				point = OOQOQOQDQQ((Vector3)previous.OCCDQOCCOQ[previous.ODDCCDCOOC.Count -1], point, OCOCQCCDCC);
 				points.Add(point);
 			} else {
 				
@@ -201,23 +201,23 @@ namespace EasyRoads3D
 					OCQCQDOQOQ closing = (OCQCQDOQOQ)OCCOCCODDO[OCCOCCODDO.Count - 2];
 					point = (Vector3)closing.ODDCCDCOOC[closing.ODDCCDCOOC.Count - 1];
 					point.y += closing.lt;
-					OOQOQOQDQQ(point, (Vector3)closing.OCCDQOCCOQ[closing.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)closing.OCCDQOCCOQ[closing.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 					points.Add(point);
 				} else {
 					point = (Vector3)second.ODDCCDCOOC[0];
 					point.y += first.lt;
-					OOQOQOQDQQ(point, (Vector3)second.OCCDQOCCOQ[0], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)second.OCCDQOCCOQ[0], point, OCOCQCCDCC);
 					points.Add(point);
 				}
 				if (start < 2) {
 					point = (Vector3)second.ODDCCDCOOC[0];
 					point.y += first.lt;
-					OOQOQOQDQQ(point, (Vector3)second.OCCDQOCCOQ[0], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)second.OCCDQOCCOQ[0], point, OCOCQCCDCC);
 					points.Add(point);
 				} else {
 					point = (Vector3)previous.ODDCCDCOOC[previous.OCCDQOCCOQ.Count - 1];
 					point.y += previous.lt;
-					OOQOQOQDQQ(point, (Vector3)previous.OCCDQOCCOQ[previous.OCCDQOCCOQ.Count - 1], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)previous.OCCDQOCCOQ[previous.OCCDQOCCOQ.Count - 1], point, OCOCQCCDCC);
 					points.Add(point);
 				}
 			}
@@ -243,7 +243,7 @@ namespace EasyRoads3D
 				if (segmentIndex <= last) {
 					point = (Vector3)current.ODDCCDCOOC[current.ODDCCDCOOC.Count - 1];
 					point.y += current.lt;
-					OOQOQOQDQQ(point, (Vector3)current.OCCDQOCCOQ[current.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)current.OCCDQOCCOQ[current.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 					current.OQOQOCCQOC = 0;
 					points.Add(point);
 				}
@@ -255,19 +255,19 @@ namespace EasyRoads3D
 				OCQCQDOQOQ nextSegment = (OCQCQDOQOQ)OCCOCCODDO[end + 1];
 				point = (Vector3)nextSegment.ODDCCDCOOC[nextSegment.ODDCCDCOOC.Count - 1];
 				point.y += nextSegment.lt;
-				OOQOQOQDQQ(point, (Vector3)nextSegment.OCCDQOCCOQ[nextSegment.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+				point = OOQOQOQDQQ((Vector3)nextSegment.OCCDQOCCOQ[nextSegment.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 				nextSegment.OQOQOCCQOC = 0;
 				points.Add(point);
 			} else if (OCCOCCODDO.Count > end) {
 				point = (Vector3)lastSegment.ODDCCDCOOC[lastSegment.ODDCCDCOOC.Count - 1];
 				point.y += lastSegment.lt;
-				OOQOQOQDQQ(point, (Vector3)lastSegment.OCCDQOCCOQ[lastSegment.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+				point = OOQOQOQDQQ((Vector3)lastSegment.OCCDQOCCOQ[lastSegment.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 				lastSegment.OQOQOCCQOC = 0;
 				points.Add(point);
 			} else {
 				point = (Vector3)lastSegment.ODDCCDCOOC[lastSegment.ODDCCDCOOC.Count - 1];
 				point.y += lastSegment.lt;
-				OOQOQOQDQQ(point, (Vector3)lastSegment.OCCDQOCCOQ[lastSegment.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+				point = OOQOQOQDQQ((Vector3)lastSegment.OCCDQOCCOQ[lastSegment.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 				lastSegment.OQOQOCCQOC = 0;
 				points.Add(point);
 			}
@@ -277,25 +277,25 @@ namespace EasyRoads3D
 				afterNext = (OCQCQDOQOQ)OCCOCCODDO[end + 2];
 				point = (Vector3)afterNext.ODDCCDCOOC[afterNext.ODDCCDCOOC.Count - 1];
 				point.y += afterNext.lt;
-				OOQOQOQDQQ(point, (Vector3)afterNext.OCCDQOCCOQ[afterNext.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+				point = OOQOQOQDQQ((Vector3)afterNext.OCCDQOCCOQ[afterNext.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 				points.Add(point);
 			} else if (OCCOCCODDO.Count > end + 1) {
 				following = (OCQCQDOQOQ)OCCOCCODDO[end + 1];
 				point = (Vector3)following.ODDCCDCOOC[following.ODDCCDCOOC.Count - 1];
 				point.y += following.lt;
-				OOQOQOQDQQ(point, (Vector3)following.OCCDQOCCOQ[following.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+				point = OOQOQOQDQQ((Vector3)following.OCCDQOCCOQ[following.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 				following.OQOQOCCQOC = 0;
 				points.Add(point);
 			} else if (OCCOCCODDO.Count > end) {
 				if (OOQDOOQQ) {
 					point = (Vector3)second.ODDCCDCOOC[second.ODDCCDCOOC.Count - 1];
 					point.y += second.lt;
-					OOQOQOQDQQ(point, (Vector3)second.OCCDQOCCOQ[second.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)second.OCCDQOCCOQ[second.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 					points.Add(point);
 				} else {
 					point = (Vector3)lastSegment.ODDCCDCOOC[lastSegment.ODDCCDCOOC.Count - 1];
 					point.y += lastSegment.lt;
-					OOQOQOQDQQ(point, (Vector3)lastSegment.OCCDQOCCOQ[lastSegment.ODDCCDCOOC.Count - 1], OCOCQCCDCC);
+					point = OOQOQOQDQQ((Vector3)lastSegment.OCCDQOCCOQ[lastSegment.ODDCCDCOOC.Count - 1], point, OCOCQCCDCC);
 					points.Add(point);
 				}
 			}
