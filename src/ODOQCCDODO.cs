@@ -68,7 +68,7 @@ namespace EasyRoads3D
 				{
 					totalLength += Vector3.Distance((Vector3)arrayList[num - 2], (Vector3)arrayList[num - 1]);
 				}
-				else if (num > road.ODQDOCOCQQ.Count - 2)
+				else if (num > road.ODQDOCOCQQ.Count - 2 && arrayList.Count > 1)
 				{
 					totalLength += Vector3.Distance((Vector3)arrayList[arrayList.Count - 2], (Vector3)arrayList[arrayList.Count - 1]);
 				}
@@ -331,7 +331,7 @@ namespace EasyRoads3D
 			Vector3 lio = Vector3.zero;
 			Vector3 rio = Vector3.zero;
 			// Near the end of the node list no interpolation is done and both points stay at zero.
-			if (segmentIndex < flybyNodes.Count - 4)
+			if (segmentIndex < flybyNodes.Count - 2)
 			{
 				lio = Interpolate((Vector3)flybyNodes[segmentIndex - 1], (Vector3)flybyNodes[segmentIndex], (Vector3)flybyNodes[segmentIndex + 1], (Vector3)flybyNodes[segmentIndex + 2], segmentParam, tension);
 				rio = Interpolate((Vector3)flybyNodes[segmentIndex - 1], (Vector3)flybyNodes[segmentIndex], (Vector3)flybyNodes[segmentIndex + 1], (Vector3)flybyNodes[segmentIndex + 2], lookAheadParam, tension);
