@@ -205,12 +205,12 @@ public class ODOQQCOCCD : MonoBehaviour
 
         int count = 0;
         if (mirrorHorz) { OCCOCCQOQD(ref newVertices, 0); count++; }
-        if (mirrorVert) { OCCOCCQOQD(ref newVertices, 1); }
+        if (mirrorVert) { OCCOCCQOQD(ref newVertices, 1); count++; }
         if (mirrorDepth) { OCCOCCQOQD(ref newVertices, 2); count++; }
         if (offset != Vector3.zero) { for (i = 0; i < mesh.vertices.Length; i++) { newVertices[i] = newVertices[i] + offset; } }
-        // One horizontal or depth mirror reverses triangle winding. Swapping the first two indices
+        // An odd number of mirrors reverses triangle winding. Swapping the first two indices
         // restores it unless flipfaces asks to keep it. Two mirrors cancel out.
-        if (count == 1 && flipfaces==false)
+        if (count % 2 == 1 && flipfaces==false)
         {
             int[] tris = mesh.triangles;
             for (i = 0; i < mesh.triangles.Length; i += 3)
