@@ -699,11 +699,11 @@ namespace EasyRoads3D {
 				if (direction < 2) {
 					for (int i = num + 1; i < OQOQDOOCQD.OQDDDQOCCO.Count; i +=  1) {
 						node = (OOOOOOOCOC)OQOQDOOCQD.OQDDDQOCCO[i];
-						// The distance keeps adding up the straight-line gaps from this point, not
-						// from the previous one, so points further along use up the range faster.
+						// The distance adds up the straight-line gaps between each point and the
+						// previous one, so it measures the length along the road from this point.
 						// For example, gaps of 3 and then 5 give 3 and 8. With maxDistance 10, the
-						// next point is included only if 8 plus its distance stays at 10 or less.
-						distance += Vector3.Distance(position, node.position);
+						// next point is included only if 8 plus its gap stays at 10 or less.
+						distance += Vector3.Distance(((OOOOOOOCOC)OQOQDOOCQD.OQDDDQOCCO[i - 1]).position, node.position);
 						if (distance <= maxDistance) {
 							// distance / maxDistance runs from 0 to 1, and OOQDCCOOOQ stores 1
 							// minus it. A point 2 units away with maxDistance 10 gets factor 0.8
@@ -721,7 +721,7 @@ namespace EasyRoads3D {
 				if (direction == 0 || direction == 2) {
 					for (int i = num - 1; i >= 0; i -=  1) {
 						node = (OOOOOOOCOC)OQOQDOOCQD.OQDDDQOCCO[i];
-						distance += Vector3.Distance(position, node.position);
+						distance += Vector3.Distance(((OOOOOOOCOC)OQOQDOOCQD.OQDDDQOCCO[i + 1]).position, node.position);
 						if (distance <= maxDistance) {
 							node.OOQDCCOOOQ(distance / maxDistance, updateMats);
 							ODDODQDCCQ.Add(i);
