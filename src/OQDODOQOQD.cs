@@ -519,7 +519,7 @@ public static class OQDODOQOQD {
                     if( !draw )
                       keepSpawning = false;
                     if( so.objectType == 0 && so.randomObjects && arrOb.Length > 1 )
-                      objSpawned = (GameObject) UnityEngine.Object.Instantiate(arrOb[UnityEngine.Random.Range( 0, arrOb.Length-1 )]);
+                      objSpawned = (GameObject) UnityEngine.Object.Instantiate(arrOb[UnityEngine.Random.Range( 0, arrOb.Length )]);
                     else objSpawned = (GameObject) UnityEngine.Object.Instantiate(goi);
                     
                     if( so.terrainTree > 0 ){
@@ -747,6 +747,9 @@ public static class OQDODOQOQD {
 					        goChild = child.gameObject;
 					        break;
 					      }
+              if( mf == null )
+                Debug.LogError("This object does not have a meshfilter component!");
+              else{
               Mesh meshx = mf.sharedMesh;
 
               // This is the same nearest-vertex snap as for the end piece, here applied to the
@@ -777,6 +780,7 @@ public static class OQDODOQOQD {
                 objectTriangles.Add( meshx.triangles[l] + vertexOffset );
               }
               vertexOffset += meshx.vertices.Length;
+              }
             }
           }
 
