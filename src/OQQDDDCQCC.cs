@@ -300,7 +300,7 @@ namespace EasyRoads3D
                 else if (rt + dist * OCQOQQCDCQPerc < OQDOOCCQDO.OQDQQDDCQQ - 1)
                 {
                     OCQQOCODQC = dist * OCQOQQCDCQPerc;
-                    rt = rt + dist;
+                    rt = rt + dist * OCQOQQCDCQPerc;
                 }
                 else
                 {
@@ -321,7 +321,7 @@ namespace EasyRoads3D
                 else if (lt + dist * OCQOQQCDCQPerc < OQDOOCCQDO.OQDQQDDCQQ - 1)
                 {
                     OCOQQOOODO = dist * OCQOQQCDCQPerc;
-                    lt = lt + dist;
+                    lt = lt + dist * OCQOQQCDCQPerc;
                 }
                 else
                 {
