@@ -295,7 +295,7 @@ namespace EasyRoads3D
 					rt = 0;
 				}else if(rt + dist * OCQDCQCDOOPerc < OOOODQOOOO.OOOOQOQOOD - 1 ){
 					OCOODQOCCC = dist * OCQDCQCDOOPerc;
-					rt += dist;
+					rt += dist * OCQDCQCDOOPerc;
 				}else{
 					OCOODQOCCC = OOOODQOOOO.OOOOQOQOOD - 1 - rt;
 					rt = OOOODQOOOO.OOOOQOQOOD - 1;
@@ -309,7 +309,7 @@ namespace EasyRoads3D
 					lt = 0;
 				}else if(lt + dist * OCQDCQCDOOPerc < OOOODQOOOO.OOOOQOQOOD - 1 ){
 					OCOCQCCOQQ = dist * OCQDCQCDOOPerc;
-					lt += dist;
+					lt += dist * OCQDCQCDOOPerc;
 				}else{
 					OCOCQCCOQQ = OOOODQOOOO.OOOOQOQOOD - 1 - lt;
 					lt = OOOODQOOOO.OOOOQOQOOD - 1;
@@ -350,12 +350,13 @@ namespace EasyRoads3D
 		public void ODQOCDQQQQ(float l){
 			RefreshNode();
 			
+			float oldRi = ri;
 			ri = l;
 			if(l < OOOODQOOOO.OCQCQQOQQD){
 				OQODCOCOCD = ri-OOOODQOOOO.OCQCQQOQQD;
 				ri = OOOODQOOOO.OCQCQQOQQD;
 			}else{
-				OQODCOCOCD = l-ri;
+				OQODCOCOCD = l-oldRi;
 				ri = l;
 			}
 			if(OCDDOQQCDC.Count>0){
@@ -371,6 +372,7 @@ namespace EasyRoads3D
 		
 		public void OQQOCODDDD(float r){
 			RefreshNode();
+			float oldLi = li;
 			li = r;
 			if(r < OOOODQOOOO.OCQCQQOQQD){
 				Debug.Log("indent < 1 "+r);
@@ -378,7 +380,7 @@ namespace EasyRoads3D
 				li = OOOODQOOOO.OCQCQQOQQD;
 				Debug.Log("li "+li);
 			}else{
-				OQCCOODOQQ = r-li;
+				OQCCOODOQQ = r-oldLi;
 				li = r;
 			}
 			if(OCDDOQQCDC.Count>0){
@@ -396,23 +398,25 @@ namespace EasyRoads3D
 		/// A follower with share 0.5 asked for 6 ends at 3, unless that falls below OCQCQQOQQD.
 		/// </summary>
 		public void OCOCCCODDC(float l){
+			float oldRi = ri;
 			ri = l;
 			if(l * OCQDCQCDOOPerc < OOOODQOOOO.OCQCQQOQQD){
 				OQODCOCOCD = ri - OOOODQOOOO.OCQCQQOQQD;
 				ri = OOOODQOOOO.OCQCQQOQQD;
 			}else{
-				OQODCOCOCD = l * OCQDCQCDOOPerc-ri;
+				OQODCOCOCD = l * OCQDCQCDOOPerc-oldRi;
 				ri = l * OCQDCQCDOOPerc;
 			}
 		}
 		
 		public void OQDQDOCDQC(float r){
+			float oldLi = li;
 			li = r;
 			if(r * OCQDCQCDOOPerc < OOOODQOOOO.OCQCQQOQQD){
 				OQCCOODOQQ = li - OOOODQOOOO.OCQCQQOQQD;
 				li = OOOODQOOOO.OCQCQQOQQD;
 			}else{
-				OQCCOODOQQ = r * OCQDCQCDOOPerc-li;
+				OQCCOODOQQ = r * OCQDCQCDOOPerc-oldLi;
 				li = r * OCQDCQCDOOPerc;
 			}
 		}
