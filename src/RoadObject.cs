@@ -255,8 +255,8 @@ namespace EasyRoads3D{
 					foreach(tPoint p in pA){
 						// Only cells whose flat index lies inside ch are sampled. ch is row-major:
 						// index = z * width + x.
-						if(p.z * bw.heightmapHeight + p.x < ch.Length && p.z * bw.heightmapWidth + p.x >= 0){
-							float terrainy = ch[p.z * bw.heightmapHeight + p.x];
+						if(p.x >= 0 && p.x < bw.heightmapWidth && p.z >= 0 && p.z < bw.heightmapHeight){
+							float terrainy = ch[p.z * bw.heightmapWidth + p.x];
 							Vector3 pos2 = Vector3.zero;
 							pos2.x = bv.gameObject.transform.position.x + p.x * cc;
 							pos2.y = bv.gameObject.transform.position.y + terrainy * bw.size.y;
@@ -418,8 +418,8 @@ namespace EasyRoads3D{
 								string texturePath = Directory.GetCurrentDirectory() + "/EasyRoads3D/" + ri.OOOODDDQOD + "/roadSplatMap_tmp.png";
 								if(File.Exists(texturePath)){
 									texturePath = texturePath.Replace("\\", "/");
-									Texture2D tex = new Texture2D(width, height, TextureFormat.ARGB32, false);
-									tex = OCCDCCOCOQ.OCDDQOODCC(texturePath, width, height);
+									Texture2D tex = new Texture2D(bw.alphamapWidth, bw.alphamapHeight, TextureFormat.ARGB32, false);
+									tex = OCCDCCOCOQ.OCDDQOODCC(texturePath, bw.alphamapWidth, bw.alphamapHeight);
 									OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain, "", tex, ri.ODQOCCCQDC.co, ri.ODQOCCCQDC.cw, null, da.map);
 								}
 							}
@@ -514,8 +514,8 @@ namespace EasyRoads3D{
 				Debug.Log("length " + pA.Count);
 				dh.Clear();
 				foreach (tPoint p in pA) {
-					if(p.z * bw.alphamapWidth + p.x < terrainPoints.Length){
-						float terrainy = ch[p.z * bw.alphamapWidth + p.x];
+					if(p.z * bw.heightmapWidth + p.x < terrainPoints.Length){
+						float terrainy = ch[p.z * bw.heightmapWidth + p.x];
 						Vector3 pos2 = Vector3.zero;
 						pos2.x = Terrain.activeTerrain.gameObject.transform.position.x + p.x * sizex;
 						pos2.y = Terrain.activeTerrain.gameObject.transform.position.y + terrainy*bw.size.y;
@@ -583,7 +583,7 @@ namespace EasyRoads3D{
 				int yl = 0;				
 				int splatCount = 0;				
 				foreach (tPoint p in pA) {					
-					if((p.z) * bw.alphamapWidth + (p.x) < terrainSplats.Length){
+					if((p.z) * bw.alphamapWidth + (p.x) < terrainSplats.Length && p.x >= 0 && p.z >= 0){
 						Vector3 pos2 = Vector3.zero;						
 						pos2.x = OODDCDCOQO.terrain.gameObject.transform.position.x + p.x * sizex;						
 						pos2.y = 0;						
