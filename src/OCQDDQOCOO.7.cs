@@ -379,9 +379,9 @@ namespace EasyRoads3D
 						// Indexing uses the heightmap width, matching the layout of the backup array.
 						float vvc = OQCQOQQQOD[vb.z * ODQDCQQDOD.heightmapWidth + vb.x];//get the heightmap data of the terrain using the current index
 						Vector3 A_1;
-						A_1.x = ((Component) Terrain.activeTerrain).gameObject.transform.position.x + vb.x*scaleStepX; //convert into world terms
-						A_1.y = ((Component) Terrain.activeTerrain).gameObject.transform.position.y + vvc * ODQDCQQDOD.size.y;
-						A_1.z = ((Component) Terrain.activeTerrain).gameObject.transform.position.z + vb.z*scaleStepZ;
+						A_1.x = ((Component) terrain).gameObject.transform.position.x + vb.x*scaleStepX; //convert into world terms
+						A_1.y = ((Component) terrain).gameObject.transform.position.y + vvc * ODQDCQQDOD.size.y;
+						A_1.z = ((Component) terrain).gameObject.transform.position.z + vb.z*scaleStepZ;
 
 						// The mask 0x80000000 selects layer 31 only, so the rays hit only the road
 						// mesh kept on that layer.
