@@ -38,11 +38,12 @@ namespace EasyRoads3D
                     // original density in v so the layer can be rebuilt later.
                     if (data[p.z, p.x] != 0)
                     {
-                        p.v = data[p.z, p.x];
-                        // The same tPoint instance is added to every layer's list, so v ends up
-                        // holding the value from the last layer that had detail there; earlier
-                        // lists see that overwritten value.
-                        detList.Add(p);
+                        // Each layer keeps its own copy of the cell, so every layer's density is kept.
+                        tPoint stored = new tPoint();
+                        stored.x = p.x;
+                        stored.z = p.z;
+                        stored.v = data[p.z, p.x];
+                        detList.Add(stored);
                         // Zeroing the cell is what clears the grass under the road once
                         // SetDetailLayer writes the array back.
                         data[p.z, p.x] = 0;
@@ -284,9 +285,8 @@ namespace EasyRoads3D
 
             foreach (tPoint p in corners)
             {
-                // Only the upper bound is tested, so a grid that runs past the low edge of the
-                // terrain can still yield negative indices.
-                if (p.z < ODQDCQQDOD.detailResolution && p.x < ODQDCQQDOD.detailResolution)
+                // Cells below zero or at or past the resolution are skipped before sampling.
+                if (p.z >= 0 && p.x >= 0 && p.z < ODQDCQQDOD.detailResolution && p.x < ODQDCQQDOD.detailResolution)
                 {
                     Vector3 vect = Vector3.zero;
                     vect.x = Terrain.activeTerrain.gameObject.transform.position.x + p.x * dX;
