@@ -24,12 +24,14 @@ namespace Roads.Tests
 		}
 
 		[Fact]
-		public void PointCountIsWrittenAndReadBack()
+		public void PointCountIsWrittenAndReadBackAndIsZeroBeforeAnyWrite()
 		{
 			ERFileManager fm = new ERFileManager();
 			Directory.CreateDirectory("road1");
 			fm.totalptsFileWrite("42", "road1", "ignored");
 			Assert.Equal(42, fm.totalptsFileRead("road1", "other"));
+			Directory.CreateDirectory("road2");
+			Assert.Equal(0, fm.totalptsFileRead("road2", "other"));
 		}
 
 		[Fact]

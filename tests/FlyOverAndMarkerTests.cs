@@ -89,7 +89,7 @@ namespace Roads.Tests
 		}
 
 		[Fact]
-		public void SideObjectSettingsMirrorXAndFlipFacesUnlessAskedToKeepThem()
+		public void SideObjectSettingsMirrorAndFlipFacesUnlessAskedToKeepThem()
 		{
 			GameObject a = GameObject.CreatePrimitive(PrimitiveType.Cube), c = GameObject.CreatePrimitive(PrimitiveType.Cube);
 			Mesh before = a.GetComponent<MeshFilter>().sharedMesh;
@@ -99,6 +99,9 @@ namespace Roads.Tests
 			for (int i = 0; i < m.vertices.Length; i++) Assert.Equal(new Vector3(0.5f - before.vertices[i].x, before.vertices[i].y, before.vertices[i].z), m.vertices[i]);
 			Assert.Equal(new[] { before.triangles[1], before.triangles[0], before.triangles[2] }, new[] { m.triangles[0], m.triangles[1], m.triangles[2] });
 			Assert.Equal(before.triangles, c.GetComponent<MeshFilter>().sharedMesh.triangles);
+			GameObject[] upsideDown = { GameObject.CreatePrimitive(PrimitiveType.Cube) };
+			ODOQQCOCCD.ODQQOOCODC(ref upsideDown, ref p2, ref p2, "-/-/2~False~True~0~0~0~False~False");
+			Assert.Equal(before.triangles[1], upsideDown[0].GetComponent<MeshFilter>().sharedMesh.triangles[0]);
 			ODOQQCOCCD.CleanMeshes(a.transform.parent.gameObject);
 			Assert.Equal(0, GameObject.Find(typeof(ODOQQCOCCD).Namespace + " temp container").transform.childCount);
 		}

@@ -47,6 +47,9 @@ namespace Roads.Tests
 			Assert.Equal((columns - 1) * (rows - 1) * 6 + 12, t.Length);
 			int last = (rows - 2) * columns + columns - 2;
 			Assert.Equal(new[] { last, last + 1, last + columns + 1 }, t.Skip(t.Length - 12 - 6).Take(3));
+			b.OQQQCOOOQD(true, b.tuwY, b.roadResolution, b.raise + 50, false, columns, 0f, 0f, 0f);
+			Assert.Equal(columns, b.OdQODQOD);
+			Assert.Equal(rows * columns, MeshOf(b.road).vertices.Length);
 		}
 
 		[Fact]

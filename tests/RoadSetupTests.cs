@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using EasyRoads3D;
 using UnityEngine;
 using Xunit;
@@ -24,6 +25,16 @@ namespace Roads.Tests
 			}
 			Assert.True(points.Count > 50);
 			foreach (Vector3 m in Markers) Assert.Contains(points, p => Vector3.Distance(p, m) <= road.geoResolution);
+		}
+
+		[Fact]
+		public void AdjustingTheFirstMarkerRebuildsEverySideAndTarget()
+		{
+			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
+			for (int target = 0; target < 3; target++)
+				for (int side = 0; side < 2; side++) b.OQDDQDOOCO(b.OQOOQQCDQD[0], new List<int>(), target, side);
+			OQCOCDCODC second = b.OQOOQQCDQD[1];
+			foreach (Vector3 p in second.OQCCODCCOC.Concat(second.OQCOODCCCQ)) Assert.InRange(p.y, Markers[0].y - 0.1f, Markers[2].y + 0.1f);
 		}
 	}
 }
