@@ -258,12 +258,12 @@ namespace EasyRoads3D
                 int aa = segments2;
                 // A neighbor that is drawn and not flagged trims the overlapping rows from the
                 // start (aFlag) or end (aFlag2) of the strip.
-                if (!aFlag) a = preSegments2 - 1;
+                if (!aFlag) a = Mathf.Max(preSegments2 - 1, 0);
                 if (!aFlag2) aa -= (segments + 1);
 
                 int widthSegments = 4;
 
-                am = new int[(widthSegments - 1) * (aa - 1) * 6];
+                am = new int[(widthSegments - 1) * Mathf.Max(aa - 1, 0) * 6];
 
                 int index = 0;
                 // Each pair of neighboring cross-sections with 4 vertices gives 3 quads of 2

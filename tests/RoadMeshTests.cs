@@ -68,6 +68,15 @@ namespace Roads.Tests
 		}
 
 		[Fact]
+		public void SegmentMeshesAreBuiltWhenTheFirstMarkersAreRendered()
+		{
+			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
+			b.OQOOQQCDQD[0].renderFlag = b.OQOOQQCDQD[1].renderFlag = true;
+			b.OOCQOQODQD();
+			Assert.All(b.OQOOQQCDQD.Skip(1), n => Assert.NotNull(MeshOf(n.object1.GetChild(0).gameObject)));
+		}
+
+		[Fact]
 		public void RiverWavesLiftTheInnerColumnsAlongTheRiver()
 		{
 			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
