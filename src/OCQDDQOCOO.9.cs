@@ -674,7 +674,9 @@ namespace EasyRoads3D
 
         public void ShowSurfaces(Transform tr, bool flag)
         {
-            foreach (Transform child in tr)
+            List<Transform> kids = new List<Transform>();
+            foreach (Transform c in tr) kids.Add(c);
+            foreach (Transform child in kids)
             {
                 if (child.name == "Markers")
                 {
@@ -697,7 +699,7 @@ namespace EasyRoads3D
                 }
                 if (child.name == "Side Objects")
                 {
-                    // Side objects are destroyed while iterating over the parent's children.
+                    // Side objects are destroyed; the children were listed first, so no sibling is skipped.
                     if (flag)
                         GameObject.DestroyImmediate(child.gameObject);
                 }
