@@ -215,12 +215,12 @@ namespace EasyRoads3D
 				OQCOCDCODC prePrevMarker=OQOOQQCDQD[start-2];
 				tmp=prePrevMarker.OQCCODCCOC[prePrevMarker.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+prePrevMarker.lt;
-				tmp=this.OQOOQCODOQ(tmp,prePrevMarker.OQCOODCCCQ[prePrevMarker.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+				tmp=this.OQOOQCODOQ(prePrevMarker.OQCOODCCCQ[prePrevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 				
 				tmp=prevMarker.OQCCODCCOC[prevMarker.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+(prevMarker.lt);
-				OQOOQCODOQ(tmp,prevMarker.OQCOODCCCQ[prevMarker.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+				tmp=OQOOQCODOQ(prevMarker.OQCOODCCCQ[prevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 				
 			} else {
@@ -228,24 +228,24 @@ namespace EasyRoads3D
 					OQCOCDCODC last=OQOOQQCDQD[OQOOQQCDQD.Count-2];
 					tmp=last.OQCCODCCOC[last.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+(last.lt);
-					OQOOQCODOQ(tmp,last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+					tmp=OQOOQCODOQ(last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=markerOne.OQCCODCCOC[0];
 					tmp.y=tmp.y+(markerZero.lt);
-					this.OQOOQCODOQ(tmp,markerOne.OQCOODCCCQ[0],this.OQQDQQDOCQ);
+					tmp=this.OQOOQCODOQ(markerOne.OQCOODCCCQ[0],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 				
 				if (start<2) {
 					tmp=markerOne.OQCCODCCOC[0];
 					tmp.y=tmp.y+(markerZero.lt);
-					OQOOQCODOQ(tmp,markerOne.OQCOODCCCQ[0],this.OQQDQQDOCQ);
+					tmp=OQOOQCODOQ(markerOne.OQCOODCCCQ[0],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=prevMarker.OQCCODCCOC[prevMarker.OQCOODCCCQ.Count-1];
 					tmp.y=tmp.y+prevMarker.lt;
-					this.OQOOQCODOQ(tmp,prevMarker.OQCOODCCCQ[prevMarker.OQCOODCCCQ.Count-1],this.OQQDQQDOCQ);
+					tmp=this.OQOOQCODOQ(prevMarker.OQCOODCCCQ[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 				
@@ -277,7 +277,7 @@ namespace EasyRoads3D
 				if (j<=endd) {
 					tmp=itm.OQCCODCCOC[itm.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+itm.lt;
-					OQOOQCODOQ(tmp,itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+					tmp=OQOOQCODOQ(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					// Each marker that feeds a control point has OCODCOODCQ reset to 0.
 					itm.OCODCOODCQ=0;
 					vectorList.Add(tmp);
@@ -291,19 +291,19 @@ namespace EasyRoads3D
 				itm=OQOOQQCDQD[end+1];
 				tmp=itm.OQCCODCCOC[itm.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+itm.lt;
-				OQOOQCODOQ(tmp,itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);	
+				tmp=OQOOQCODOQ(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
 				itm.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end) {
 				tmp=itm2.OQCCODCCOC[itm2.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+itm2.lt;
-				OQOOQCODOQ(tmp,itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);	
+				tmp=OQOOQCODOQ(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
 				itm2.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			} else {
 				tmp=itm2.OQCCODCCOC[itm2.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+itm2.lt;
-				OQOOQCODOQ(tmp,itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+				tmp=OQOOQCODOQ(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				itm2.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			}
@@ -312,25 +312,25 @@ namespace EasyRoads3D
 				itm=OQOOQQCDQD[end+2];
 				tmp=itm.OQCCODCCOC[itm.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+(itm.lt);
-				OQOOQCODOQ(tmp,itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+				tmp=OQOOQCODOQ(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end+1) {
 				OQCOCDCODC last=OQOOQQCDQD[end+1];
 				tmp=last.OQCCODCCOC[last.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+last.lt;
-				OQOOQCODOQ(tmp,last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);	
+				tmp=OQOOQCODOQ(last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
 				last.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end) {
 				if (this.OOQDOOQQ) {
 					tmp=markerOne.OQCCODCCOC[markerOne.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+markerOne.lt;
-					OQOOQCODOQ(tmp,markerOne.OQCOODCCCQ[markerOne.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+					tmp=OQOOQCODOQ(markerOne.OQCOODCCCQ[markerOne.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=itm2.OQCCODCCOC[itm2.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+itm2.lt;
-					OQOOQCODOQ(tmp,itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],this.OQQDQQDOCQ);
+					tmp=OQOOQCODOQ(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 			}
