@@ -7,12 +7,12 @@ namespace EasyRoads3D {
 		/// Smooths the left verge widths over the nodes from start to end. Each control point takes
 		/// its XZ from a node's last ptsArray sample, and its y carries that node's width li + ls
 		/// rather than a height. The spline returns one width per edge sample; each is written back
-		/// to lsFloatArray, and the verge point is rebuilt on the terrain. Line 12 reads start - 1,
-		/// so start must be at least 1.
+		/// to lsFloatArray, and the verge point is rebuilt on the terrain. The node before start is
+		/// read as node 0 when start is 0.
 		/// </summary>
 		private void OODDODOQQD( int start , int end ) {
 			var points = new List<Vector3>();
-			var previousNode = OQOQQQODDQ[start - 1];
+			var previousNode = OQOQQQODDQ[Mathf.Max(start - 1, 0)];
 			var firstNode = OQOQQQODDQ[0];
 			var secondNode = OQOQQQODDQ[1];
 			// Two lead-in points from the two nodes before start give the spline a run-up. start -
@@ -173,7 +173,7 @@ namespace EasyRoads3D {
 		/// </summary>
 		private void ODQCOQQQQO( int start , int end ) {
 			var points = new List<Vector3>();
-			var previousNode = OQOQQQODDQ[start - 1];
+			var previousNode = OQOQQQODDQ[Mathf.Max(start - 1, 0)];
 			var firstNode = OQOQQQODDQ[0];
 			var secondNode = OQOQQQODDQ[1];
 			if (start > 2) {

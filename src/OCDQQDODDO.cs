@@ -206,7 +206,7 @@ namespace EasyRoads3D
 			
 			List<Vector3> anchorPoints= new List<Vector3>();
 			//declare outer constraints
-			ODOCCCODDC previousMarker= OQOQQQODDQ[start-1];			
+			ODOCCCODDC previousMarker= OQOQQQODDQ[Math.Max(start-1,0)];			
 			ODOCCCODDC firstMarker   = OQOQQQODDQ[0];
 			ODOCCCODDC secondMarker  = OQOQQQODDQ[1];
 
@@ -566,7 +566,7 @@ namespace EasyRoads3D
 			
 			List<Vector3> anchorPoints= new List<Vector3>();
 			//declare outer constraints
-			ODOCCCODDC previousMarker= OQOQQQODDQ[start-1];			
+			ODOCCCODDC previousMarker= OQOQQQODDQ[Math.Max(start-1,0)];			
 			ODOCCCODDC firstMarker   = OQOQQQODDQ[0];
 			ODOCCCODDC secondMarker  = OQOQQQODDQ[1];
 			Vector3 newVector, direction;
