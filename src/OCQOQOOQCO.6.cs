@@ -291,7 +291,7 @@ namespace EasyRoads3D
 				
 				foreach (tPoint point in points)
 				{
-					if (point.z * bx.heightmapWidth + point.x < i.Length)
+					if (point.x >= 0 && point.z >= 0 && point.z * bx.heightmapWidth + point.x < i.Length)
 					{
 						float height2 = ci[(int)(point.z * bx.heightmapWidth + point.x)];
 						

@@ -514,7 +514,7 @@ namespace EasyRoads3D{
 				Debug.Log("length " + pA.Count);
 				dh.Clear();
 				foreach (tPoint p in pA) {
-					if(p.z * bw.heightmapWidth + p.x < terrainPoints.Length){
+					if(p.z * bw.heightmapWidth + p.x < terrainPoints.Length && p.x >= 0 && p.z >= 0){
 						float terrainy = ch[p.z * bw.heightmapWidth + p.x];
 						Vector3 pos2 = Vector3.zero;
 						pos2.x = Terrain.activeTerrain.gameObject.transform.position.x + p.x * sizex;
