@@ -465,6 +465,7 @@ namespace EasyRoads3D
 		/// </summary>
 		public void ODCCQOQDCD( float l )
 		{
+			float oldRi = ri;
 			ri = l;
 
 			if( l * OCCDCDCCQOPerc < OQQDCQOQOQ.OODCOOQQDO )
@@ -474,13 +475,14 @@ namespace EasyRoads3D
 			}
 			else
 			{
-				ODCQQCCCOO = l*OCCDCDCCQOPerc - ri;
+				ODCQQCCCOO = l*OCCDCDCCQOPerc - oldRi;
 				ri = l*OCCDCDCCQOPerc;
 			}
 		}
 
 		public void OODCCOCCOQ( float r )
 		{
+			float oldLi = li;
 			li = r;
 			if( r * OCCDCDCCQOPerc < OQQDCQOQOQ.OODCOOQQDO)
 			{
@@ -489,7 +491,7 @@ namespace EasyRoads3D
 			}
 			else
 			{
-				OCDDDCQDOO = r*OCCDCDCCQOPerc-li;
+				OCDDDCQDOO = r*OCCDCDCCQOPerc-oldLi;
 				li = r*OCCDCDCCQOPerc;
 			}
 		}

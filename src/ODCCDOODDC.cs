@@ -227,6 +227,7 @@ namespace EasyRoads3D
         public void OCCOOCCQQO(float l)
         {
             PrepareUpdate();
+            float oldRi = ri;
             ri = l;
             if (l < OQCODQOQOO.OOQCCOOQQQ)
             {
@@ -237,8 +238,7 @@ namespace EasyRoads3D
             }
             else
             {
-                // ri was set to l above, so this difference is always 0.
-                OQOQQDDOCO = l - ri;
+                OQOQQDDOCO = l - oldRi;
                 ri = l;
             }
             if (OQDQCCQOCQ.Count > 0)
@@ -257,6 +257,7 @@ namespace EasyRoads3D
         public void OQODQCQCCQ(float r)
         {
             PrepareUpdate();
+            float oldLi = li;
             li = r;
             if (r < OQCODQOQOO.OOQCCOOQQQ)
             {
@@ -267,7 +268,7 @@ namespace EasyRoads3D
             }
             else
             {
-                OQQDQDOCQO = r - li;
+                OQQDQDOCQO = r - oldLi;
                 li = r;
             }
             if (OQDQCCQOCQ.Count > 0)
@@ -285,6 +286,7 @@ namespace EasyRoads3D
         // right indent for connected nodes
         public void OOCQQDOCCO(float l)
         {
+            float oldRi = ri;
             ri = l;
             if (l * OOQQDQDDOOPerc < OQCODQOQOO.OOQCCOOQQQ)
             {
@@ -293,7 +295,7 @@ namespace EasyRoads3D
             }
             else
             {
-                OQOQQDDOCO = l * OOQQDQDDOOPerc - ri;
+                OQOQQDDOCO = l * OOQQDQDDOOPerc - oldRi;
                 ri = l * OOQQDQDDOOPerc;
             }
         }
@@ -301,6 +303,7 @@ namespace EasyRoads3D
         // left indent for connected nodes
         public void ODCCDCQCCQ(float r)
         {
+            float oldLi = li;
             li = r;
             if (r * OOQQDQDDOOPerc < OQCODQOQOO.OOQCCOOQQQ)
             {
@@ -309,7 +312,7 @@ namespace EasyRoads3D
             }
             else
             {
-                OQQDQDOCQO = r * OOQQDQDDOOPerc - li;
+                OQQDQDOCQO = r * OOQQDQDDOOPerc - oldLi;
                 li = r * OOQQDQDDOOPerc;
             }
         }

@@ -381,13 +381,13 @@ namespace EasyRoads3D {
 		public void ODQDQODCQQ(float l)
 		{
 			BeforeChange();
+			float oldRi = ri;
 			ri = l;
 			if (l < OQOQDOOCQD.ODCDQCOQDQ) {
 				ODOCOCQQCO = ri - OQOQDOOCQD.ODCDQCOQDQ;
 				ri = OQOQDOOCQD.ODCDQCOQDQ;
 			} else {
-				// ri was already set to l above, so this difference is always 0.
-				ODOCOCQQCO = l - ri;
+				ODOCOCQQCO = l - oldRi;
 				ri = l;
 			}
 			if (ODDODQDCCQ.Count > 0) {
@@ -404,6 +404,7 @@ namespace EasyRoads3D {
 		public void ODOCDODCOQ(float r)
 		{
 			BeforeChange();
+			float oldLi = li;
 			li = r;
 			if (r < OQOQDOOCQD.ODCDQCOQDQ) {
 				Debug.Log("indent < 1 " + r);
@@ -411,7 +412,7 @@ namespace EasyRoads3D {
 				li = OQOQDOOCQD.ODCDQCOQDQ;
 				Debug.Log("li " + li);
 			} else {
-				OCCCQCDDDD = r - li;
+				OCCCQCDDDD = r - oldLi;
 				li = r;
 			}
 			if (ODDODQDCCQ.Count > 0) {
@@ -431,24 +432,26 @@ namespace EasyRoads3D {
 		/// </summary>
 		public void OCCCDODDOC(float l)
 		{
+			float oldRi = ri;
 			ri = l;
 			if (l * OOCDQDQCCQPerc < OQOQDOOCQD.ODCDQCOQDQ) {
 				ODOCOCQQCO = ri - OQOQDOOCQD.ODCDQCOQDQ;
 				ri = OQOQDOOCQD.ODCDQCOQDQ;
 			} else {
-				ODOCOCQQCO = l * OOCDQDQCCQPerc - ri;
+				ODOCOCQQCO = l * OOCDQDQCCQPerc - oldRi;
 				ri = l * OOCDQDQCCQPerc;
 			}
 		}
 
 		public void ODDCCQQQQD(float r)
 		{
+			float oldLi = li;
 			li = r;
 			if (r * OOCDQDQCCQPerc < OQOQDOOCQD.ODCDQCOQDQ) {
 				OCCCQCDDDD = li - OQOQDOOCQD.ODCDQCOQDQ;
 				li = OQOQDOOCQD.ODCDQCOQDQ;
 			} else {
-				OCCCQCDDDD = r * OOCDQDQCCQPerc - li;
+				OCCCQCDDDD = r * OOCDQDQCCQPerc - oldLi;
 				li = r * OOCDQDQCCQPerc;
 			}
 		}
