@@ -357,6 +357,7 @@ namespace EasyRoads3D
         public void OOQDOCCOQD(float l)
         {
             PrepareChange();
+            float oldRi = ri;
             ri = l;
             if (l < OQDOOCCQDO.ODCCDQOQQD)
             {
@@ -365,7 +366,7 @@ namespace EasyRoads3D
             }
             else
             {
-                ODQOCQCCQD = l - ri;
+                ODQOCQCCQD = l - oldRi;
                 ri = l;
             }
 
@@ -389,6 +390,7 @@ namespace EasyRoads3D
         public void OCCOCQOCQD(float r)
         {
             PrepareChange();
+            float oldLi = li;
             li = r;
             if (r < OQDOOCCQDO.ODCCDQOQQD)
             {
@@ -399,7 +401,7 @@ namespace EasyRoads3D
             }
             else
             {
-                OOQDQCCCQC = r - li;
+                OOQDQCCCQC = r - oldLi;
                 li = r;
             }
             if (OCDDQCODCD.Count > 0)
@@ -419,6 +421,7 @@ namespace EasyRoads3D
         // slider for decal width, only affected roads
         public void OOODQCQQCD(float l)
         {
+            float oldRi = ri;
             ri = l;
             if (l * OCQOQQCDCQPerc < OQDOOCCQDO.ODCCDQOQQD)
             {
@@ -427,7 +430,7 @@ namespace EasyRoads3D
             }
             else
             {
-                ODQOCQCCQD = ((l * OCQOQQCDCQPerc) - ri);
+                ODQOCQCCQD = ((l * OCQOQQCDCQPerc) - oldRi);
                 ri = l * OCQOQQCDCQPerc;
             }
         }
@@ -435,6 +438,7 @@ namespace EasyRoads3D
         // slider for indent width, only affected roads
         public void OQODCQODQO(float r)
         {
+            float oldLi = li;
             li = r;
             if (r * OCQOQQCDCQPerc < OQDOOCCQDO.ODCCDQOQQD)
             {
@@ -443,7 +447,7 @@ namespace EasyRoads3D
             }
             else
             {
-                OOQDQCCCQC = (r * OCQOQQCDCQPerc) - li;
+                OOQDQCCCQC = (r * OCQOQQCDCQPerc) - oldLi;
                 li = r * OCQOQQCDCQPerc;
             }
         }
@@ -729,10 +733,9 @@ namespace EasyRoads3D
                     for (int i = num + 1; i < OQDOOCCQDO.OCOOQQQQQC.Count; i++)
                     {
                         thisNode = OQDOOCCQDO.OCOOQQQQQC[i];
-                        // totalLength adds up distances from this node to each visited node, not
-                        // the lengths between consecutive nodes. The running sum therefore grows
-                        // faster than the path length.
-                        totalLength += Vector3.Distance(position, thisNode.position);
+                        // totalLength adds up the gaps between consecutive nodes, so it measures the
+                        // length along the road from this node.
+                        totalLength += Vector3.Distance(OQDOOCCQDO.OCOOQQQQQC[i - 1].position, thisNode.position);
                         // The search stops at the first node past maxDistance, so no farther node
                         // on that side is ever included, even if it lies closer.
                         if (!(totalLength <= maxDistance)) { break; }
@@ -749,7 +752,7 @@ namespace EasyRoads3D
                     for (int i = num - 1; i >= 0; i--)
                     {
                         thisNode = OQDOOCCQDO.OCOOQQQQQC[i];
-                        totalLength += Vector3.Distance(position, thisNode.position);
+                        totalLength += Vector3.Distance(OQDOOCCQDO.OCOOQQQQQC[i + 1].position, thisNode.position);
                         if (!(totalLength <= maxDistance)) { break; }
                         thisNode.ODQQOOCDDD(totalLength / maxDistance, updateMats);
                         OCDDQCODCD.Add(i);

@@ -656,10 +656,10 @@ namespace EasyRoads3D
 				if(direction < 2){//include ahead
 					for(int i=num+1; i<OOOODQOOOO.ODQDOCOCQQ.Count; i++){
 						node = (OQQOQCDQQO)OOOODQOOOO.ODQDOCOCQQ[i];
-						// dist is a running sum of straight-line distances from this point to each
-						// visited point, not the length along the road. With maxDistance 10 and
-						// sums of 3 then 7, the shares are 0.7 and 0.3.
-						dist += Vector3.Distance(position, node.position);
+						// dist adds up the straight-line gaps between each visited point and the
+						// previous one, so it measures the length along the road from this point.
+						// With maxDistance 10 and sums of 3 then 7, the shares are 0.7 and 0.3.
+						dist += Vector3.Distance(((OQQOQCDQQO)OOOODQOOOO.ODQDOCOCQQ[i - 1]).position, node.position);
 						// Written as !(<=) so a NaN sum also ends the walk. The walk stops at the
 						// first point past maxDistance, even if a later point would be closer.
 						if(!(dist <= maxDistance))break;
@@ -672,7 +672,7 @@ namespace EasyRoads3D
 				if(direction == 0 || direction == 2){
 					for(int i=num-1; i>=0; i--){
 					   node = (OQQOQCDQQO)OOOODQOOOO.ODQDOCOCQQ[i];
-					   dist += Vector3.Distance(position, node.position);
+					   dist += Vector3.Distance(((OQQOQCDQQO)OOOODQOOOO.ODQDOCOCQQ[i + 1]).position, node.position);
 					   if(!(dist <= maxDistance))break;
 					   node.OQOQOCCCOO(dist/maxDistance, updateMats);
 					   OCDDOQQCDC.Add(i);
