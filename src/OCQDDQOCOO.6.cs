@@ -372,11 +372,9 @@ namespace EasyRoads3D
 					int hitCount = 0;
 					foreach (tPoint point in points)
 					{
-						// The bound check uses heightmapHeight as the row stride, while the write
-						// uses heightmapWidth. These agree only on square heightmaps.
-						if (point.z * this.ODQDCQQDOD.heightmapHeight + point.x < this.OQCQOQQQOD.Length && point.z * this.ODQDCQQDOD.heightmapWidth + point.x >= 0)
+						if (point.x >= 0 && point.x < this.ODQDCQQDOD.heightmapWidth && point.z >= 0 && point.z < this.ODQDCQQDOD.heightmapHeight)
 						{
-							float height = this.OQCQOQQQOD[point.z * this.ODQDCQQDOD.heightmapHeight + point.x];
+							float height = this.OQCQOQQQOD[point.z * this.ODQDCQQDOD.heightmapWidth + point.x];
 							Vector3 rayOrigin;
 							rayOrigin.x = this.terrain.gameObject.transform.position.x + (float)point.x * this.OCCQODCCOQ;
 							rayOrigin.y = this.terrain.gameObject.transform.position.y + height * this.ODQDCQQDOD.size.y;
@@ -714,9 +712,9 @@ namespace EasyRoads3D
 					Vector3 change = Vector3.zero;
 					foreach (tPoint point in points)
 					{
-						if (point.z * this.ODQDCQQDOD.heightmapHeight + point.x < this.OQCQOQQQOD.Length && point.z * this.ODQDCQQDOD.heightmapWidth + point.x >= 0)
+						if (point.x >= 0 && point.x < this.ODQDCQQDOD.heightmapWidth && point.z >= 0 && point.z < this.ODQDCQQDOD.heightmapHeight)
 						{
-							float height = this.OQCQOQQQOD[point.z * this.ODQDCQQDOD.heightmapHeight + point.x];
+							float height = this.OQCQOQQQOD[point.z * this.ODQDCQQDOD.heightmapWidth + point.x];
 							Vector3 rayOrigin;
 							rayOrigin.x = this.terrain.gameObject.transform.position.x + (float)point.x * this.OCCQODCCOQ;
 							rayOrigin.y = this.terrain.gameObject.transform.position.y + height * this.ODQDCQQDOD.size.y;
