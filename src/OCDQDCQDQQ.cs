@@ -81,7 +81,7 @@ namespace EasyRoads3D
 				{
 					this.totalDistance+=Vector3.Distance((Vector3)arrayLists[num - 2], (Vector3)arrayLists[num - 1]);
 				}
-				else if (num > this.roadController.OQOOQQCDQD.Count - 2)
+				else if (num > this.roadController.OQOOQQCDQD.Count - 2 && arrayLists.Count > 1)
 				{
 					this.totalDistance+=Vector3.Distance((Vector3)arrayLists[arrayLists.Count - 2], (Vector3)arrayLists[arrayLists.Count - 1]);
 				}
