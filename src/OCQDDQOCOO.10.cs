@@ -8,7 +8,7 @@ namespace EasyRoads3D
 {
 	public partial class OCQDDQOCOO
 	{
-		List<Point> ᙃ = new List<Point>();
+		List<Point> points = new List<Point>();
 
 		public List<OQCOCDCODC> OQOOQQCDQD = new List<OQCOCDCODC> ();
 		List<Vector2> vertices2D = new List<Vector2>();

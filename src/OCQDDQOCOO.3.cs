@@ -491,7 +491,7 @@ namespace EasyRoads3D
 			node.OQOOCQOCQQ.Add(ax);
 			// Every list below gains exactly one entry per sample, so a single index addresses the
 			// same sample in all of them.
-			if (ᙃ.Count > 0)
+			if (points.Count > 0)
 			{
 				node.OQCOODCCCQ.Add(rightEdge);
 				node.ODCOOCCQQD.Add(rightEdge);
@@ -701,22 +701,22 @@ namespace EasyRoads3D
 		public void OOCOQOCCQD()
 		{
 			Vector3[] vertices = new Vector3[0];
-			if (ᙄ > 0)
+			if (totalPoints > 0)
 			{
-				C0AA1 = new Vector3[ᙄ * 2];
-				aj = new Vector2[ᙄ * 2];
-				ak = new int[(ᙄ - 1) * 6];
-				al = new Color[ᙄ * 2];
-				an = new Vector3[ᙄ * 2];
-				ao = new Vector2[ᙄ * 2];
-				ap = new int[(ᙄ - 1) * 6];
-				aq = new Color[ᙄ * 2];
-				ar = new Vector3[ᙄ * 2];
-				at = new Vector2[ᙄ * 2];
-				B1AAA = new int[(ᙄ - 1) * 6];
-				C1AA1 = new Color[ᙄ * 2];
-				vertices = new Vector3[ᙄ * 6];
-				am = new int[(ᙄ - 1) * 18];
+				C0AA1 = new Vector3[totalPoints * 2];
+				aj = new Vector2[totalPoints * 2];
+				ak = new int[(totalPoints - 1) * 6];
+				al = new Color[totalPoints * 2];
+				an = new Vector3[totalPoints * 2];
+				ao = new Vector2[totalPoints * 2];
+				ap = new int[(totalPoints - 1) * 6];
+				aq = new Color[totalPoints * 2];
+				ar = new Vector3[totalPoints * 2];
+				at = new Vector2[totalPoints * 2];
+				B1AAA = new int[(totalPoints - 1) * 6];
+				C1AA1 = new Color[totalPoints * 2];
+				vertices = new Vector3[totalPoints * 6];
+				am = new int[(totalPoints - 1) * 18];
 			}
 			// For a closed loop, the last sample copies the first sample of node 1, so the seam
 			// shares positions.
@@ -755,9 +755,9 @@ namespace EasyRoads3D
 					vertexIndex++;
 				}
 			}
-			int nodeCount = ᙄ;
+			int nodeCount = totalPoints;
 			int columns = 4;
-			// Three quads between each pair of samples at 6 indices each. For example, ᙄ of 10
+			// Three quads between each pair of samples at 6 indices each. For example, totalPoints of 10
 			// gives 3 * 9 * 6 = 162.
 			am = new int[(columns - 1) * (nodeCount - 1) * 6];
 			int triangleIndex = 0;

@@ -11,27 +11,27 @@ namespace EasyRoads3D
             // Runs only while ODCCQCODDC equals OODOODDOCC; GetCheckValue1 is one place that sets
             // OODOODDOCC.
             if (ODCCQCODDC != OODOODDOCC) return;
-            // Each per-segment buffer holds two vertices per point, and (ᙄ - 1) * 2 triangles of 3
-            // indices each; with ᙄ = 5 that is 10 vertices and 24 indices. When ᙄ is 0 or less the
+            // Each per-segment buffer holds two vertices per point, and (totalPoints - 1) * 2 triangles of 3
+            // indices each; with totalPoints = 5 that is 10 vertices and 24 indices. When totalPoints is 0 or less the
             // old buffers are kept.
-            if (ᙄ > 0)
+            if (totalPoints > 0)
             {
-                C0AA1 = new Vector3[ᙄ * 2];
-                aj = new Vector2[ᙄ * 2];
-                ak = new int[(ᙄ - 1) * 2 * 3];
-                al = new Color[ᙄ * 2];
+                C0AA1 = new Vector3[totalPoints * 2];
+                aj = new Vector2[totalPoints * 2];
+                ak = new int[(totalPoints - 1) * 2 * 3];
+                al = new Color[totalPoints * 2];
 
-                an = new Vector3[ᙄ * 2];
-                ao = new Vector2[ᙄ * 2];
-                ap = new int[(ᙄ - 1) * 2 * 3];
-                aq = new Color[ᙄ * 2];
+                an = new Vector3[totalPoints * 2];
+                ao = new Vector2[totalPoints * 2];
+                ap = new int[(totalPoints - 1) * 2 * 3];
+                aq = new Color[totalPoints * 2];
 
-                ar = new Vector3[ᙄ * 2];
-                at = new Vector2[ᙄ * 2];
-                B1AAA = new int[(ᙄ - 1) * 2 * 3];
-                C1AA1 = new Color[ᙄ * 2];
+                ar = new Vector3[totalPoints * 2];
+                at = new Vector2[totalPoints * 2];
+                B1AAA = new int[(totalPoints - 1) * 2 * 3];
+                C1AA1 = new Color[totalPoints * 2];
 
-                am = new int[(ᙄ - 1) * (2 + 1) * 6];
+                am = new int[(totalPoints - 1) * (2 + 1) * 6];
             }
             if (debugFlag) Debug.Log("debug: step 9");
             if (OOQDOOQQ)
@@ -440,7 +440,7 @@ namespace EasyRoads3D
             }
 
             ERFileManager helper = new ERFileManager();
-            helper.totalptsFileWrite(ᙄ.ToString(), C2AA1, bv);
+            helper.totalptsFileWrite(totalPoints.ToString(), C2AA1, bv);
             // With more than two entries the method ends here. With two or fewer, every later
             // entry is overwritten with entry 0 in ascending order.
             if (OQOOQQCDQD.Count > overlaps) return;

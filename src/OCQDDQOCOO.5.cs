@@ -114,10 +114,10 @@ namespace EasyRoads3D
 				int rowVerts = OdQODQOD;
 				if( !renderBridges ) rowVerts = 2;
 
-				if( ᙄ == 0 )
+				if( totalPoints == 0 )
 				{
 					new ERFileManager( );
-					ᙄ = new ERFileManager( ).totalptsFileRead( C2AA1, bv );
+					totalPoints = new ERFileManager( ).totalptsFileRead( C2AA1, bv );
 				}
 
 				// Too few markers for a mesh; nothing more is built, but old child meshes may
@@ -126,17 +126,17 @@ namespace EasyRoads3D
 
 				if( OQDCDOQODQ == 0 )
 				{
-					C0AA1 = new Vector3[ᙄ * rowVerts];
-					aj = new Vector2[ᙄ * rowVerts];
-					ak = new int[ᙄ * rowVerts * 3];
-					al = new Color[ᙄ * rowVerts];
+					C0AA1 = new Vector3[totalPoints * rowVerts];
+					aj = new Vector2[totalPoints * rowVerts];
+					ak = new int[totalPoints * rowVerts * 3];
+					al = new Color[totalPoints * rowVerts];
 				}
 				else
 				{
-					C0AA1 = new Vector3[ᙄ * 2];
-					aj = new Vector2[ᙄ * 2];
-					ak = new int[( ᙄ - 1 ) * 6];
-					al = new Color[ᙄ * 2];
+					C0AA1 = new Vector3[totalPoints * 2];
+					aj = new Vector2[totalPoints * 2];
+					ak = new int[( totalPoints - 1 ) * 6];
+					al = new Color[totalPoints * 2];
 					rowVerts = 2;
 				}
 		

@@ -7,7 +7,7 @@ namespace EasyRoads3D
 {
     public partial class OCQDDQOCOO
     {
-        private int ᙄ;
+        private int totalPoints;
         private int h;
         private int j;
         private int au;
@@ -334,7 +334,7 @@ namespace EasyRoads3D
                     OQDDCCCCOQ = wi0Cw.position;
                     endFloorDepth = wi0Cw.floorDepth;
                 }
-                ᙄ = 0;
+                totalPoints = 0;
                 // In camera mode only the markers and end positions are prepared; the path points
                 // are not rebuilt.
                 if (!camMode)
@@ -350,7 +350,7 @@ namespace EasyRoads3D
         public static void OCQQOOQQOO(GameObject go) { }
         public static void OQQDQDCQCC() { }
         /// <summary>
-        /// Receives the path points (Point) in arr, stores them in ᙃ and rebuilds the road
+        /// Receives the path points (Point) in arr, stores them in points and rebuilds the road
         /// geometry from index 0. arr needs at least two items when innerPoint equals the first
         /// point's position, and at least one otherwise.
         /// </summary>
@@ -374,48 +374,48 @@ namespace EasyRoads3D
                 OODOODDOCC = GetCheckValue1(arr.Count);
             }
             if (debugFlag) { UnityEngine.Debug.Log("Debug: Step 3 " + arr.Count); }
-            // ᙃ is cleared right before the count test, so startIdx is always 0 and the geometry
+            // points is cleared right before the count test, so startIdx is always 0 and the geometry
             // is always rebuilt from the start.
-            ᙃ.Clear();
+            points.Clear();
             int startIdx;
-            if (ᙃ.Count > 0)
+            if (points.Count > 0)
             {
-                startIdx = ᙃ.Count;
+                startIdx = points.Count;
             }
             else { startIdx = 0; }
             int lID = -1;
             foreach (Point p in arr)
             {
-                ᙃ.Add(p);
+                points.Add(p);
                 // p.Time holds the marker index of the point. The first time a new marker is seen,
-                // that marker's previous point count is taken off ᙄ; each point then adds one, so
-                // ᙄ ends up as the change in total point count.
+                // that marker's previous point count is taken off totalPoints; each point then adds one, so
+                // totalPoints ends up as the change in total point count.
                 if (OQOOQQCDQD.Count > p.Time && lID != p.Time)
                 {
                     OQCOCDCODC node = OQOOQQCDQD[(int)p.Time];
-                    ᙄ -= node.ptsArray.Count;
+                    totalPoints -= node.ptsArray.Count;
                 }
                 lID = (int)p.Time;
                 ca = lID;
-                ᙄ++;
+                totalPoints++;
             }
             // For a closed road the path is closed by adding the first point again when the last
             // point is not already on it; it gets the last point's marker index.
             if (OOQDOOQQ)
             {
-                Point pp0 = ᙃ[ᙃ.Count - 1];
+                Point pp0 = points[points.Count - 1];
                 if (pp0.position != point1.position)
                 {
                     Point pp1 = new Point(); pp1.position = point1.position; pp1.Time = pp0.Time;
-                    ᙃ.Add(pp1);
-                    ᙄ++;
+                    points.Add(pp1);
+                    totalPoints++;
                 }
             }
             if (k) { return; }
             OCOQDCOQOO(startIdx, innerPoint);
         }
         /// <summary>
-        /// Builds the road geometry from the points in ᙃ. With start 0 every per-road list is
+        /// Builds the road geometry from the points in points. With start 0 every per-road list is
         /// cleared first; the dead-end lists are always cleared.
         /// </summary>
         private void OCOQDCOQOO(int start, Vector3 innerPoint)
@@ -446,7 +446,7 @@ namespace EasyRoads3D
             aw = 0;
             bool abrupt = false;
             Vector3 pos = Vector3.zero; ax = 0; int c00i = 0; cb = 7;
-            foreach (Point p in ᙃ)
+            foreach (Point p in points)
             {
                 if (idx >= start)
                 {
@@ -466,9 +466,9 @@ namespace EasyRoads3D
                     }
                     // Each point looks ahead at the next point's position; the last point uses its
                     // own position.
-                    if (ᙃ.Count > cnt + 1)
+                    if (points.Count > cnt + 1)
                     {
-                        Point p1 = ᙃ[cnt + 1];
+                        Point p1 = points[cnt + 1];
                         pos = p1.position;
                     }
                     else { pos = p.position; }
