@@ -66,7 +66,7 @@ namespace EasyRoads3D
 					{
 						positionion.y = positionion.y-oQOOQQCDQD.floorDepth;
 					}
-					arrayLists.Add((object)positionion);
+					arrayLists.Add(positionion);
 				}
 				else if (num >= this.roadController.OQOOQQCDQD.Count - 3)
 				{
@@ -75,7 +75,7 @@ namespace EasyRoads3D
 					{
 						positionion.y = positionion.y - oQOOQQCDQD.floorDepth;
 					}
-					arrayLists.Add((object)positionion);
+					arrayLists.Add(positionion);
 				}
 				if (num > 1 && doReset)
 				{
@@ -96,7 +96,7 @@ namespace EasyRoads3D
 				}
 				// The road start is put in front of the nodes and the road end after them. These
 				// extra points give the first and last node a neighbour for the spline.
-				arrayLists.Insert(0, (object)positionion);
+				arrayLists.Insert(0, positionion);
 			}
 			else
 			{
@@ -105,14 +105,14 @@ namespace EasyRoads3D
 				{
 					positionion.y = positionion.y - this.roadController.startFloorDepth;
 				}
-				arrayLists.Insert(0, (object)positionion);
+				arrayLists.Insert(0, positionion);
 			}
 			positionion = this.roadController.OQDDCCCCOQ;
 			if (objectType == 1)
 			{
 				positionion.y = positionion.y -this.roadController.endFloorDepth;
 			}
-			arrayLists.Add((object)positionion);
+			arrayLists.Add(positionion);
 			return arrayLists;
 		}
 
@@ -177,7 +177,7 @@ namespace EasyRoads3D
 				pointER.position=pos;
 				pointER.timeCreated=Time.time;
 				pointER.Time=(float)cubeCountNode + (float)this.nodeOffset;
-				this.createdPoints.Add((object)pointER);
+				this.createdPoints.Add(pointER);
 				this.lastDirection = pos - this.lastPoint;
 				this.lastDirection.Normalize();
 				this.lastPoint = pos;
@@ -441,11 +441,11 @@ namespace EasyRoads3D
 					// returnType 0 returns only heights as floats, otherwise full positions.
 					if (returnType != 0)
 					{
-						arrayLists1.Add((object)vector3);
+						arrayLists1.Add(vector3);
 					}
 					else
 					{
-						arrayLists.Add((object)vector3.y);
+						arrayLists.Add(vector3.y);
 					}
 					if (num1 == intervalArray.Count - 1)
 					{

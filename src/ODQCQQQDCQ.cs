@@ -456,7 +456,7 @@ namespace EasyRoads3D
         {
             if (OQQCDCCDDC == Vector3.zero)
             {
-                Debug.LogWarning((object)"Incorrect corner position found...");
+                Debug.LogWarning("Incorrect corner position found...");
                 return -1;
             }
             float bestDistance = 1E+07f;
@@ -483,11 +483,11 @@ namespace EasyRoads3D
                 if (index == ODQCQDOQCC.Count)
                 {
                     done = true;
-                    Debug.LogWarning((object)"Incorrect corner position found...");
+                    Debug.LogWarning("Incorrect corner position found...");
                 }
                 ++index;
             }
-            Debug.Log((object)("return int " + (object)index));
+            Debug.Log("return int " + index);
             return index;
         }
 
@@ -540,7 +540,7 @@ namespace EasyRoads3D
                 }
             }
             if (!found)
-                OOQCDQCODCDone.Add((object)road);
+                OOQCDQCODCDone.Add(road);
             return found;
         }
 
@@ -679,12 +679,12 @@ namespace EasyRoads3D
             float travelled = 0.0f;
             Vector3 previousPoint = Vector3.zero;
             ArrayList sourceList = new ArrayList();
-            sourceList.Add((object)p0.position);
-            sourceList.Add((object)OODQQODQDD.position);
-            sourceList.Add((object)ODCDQCODDC.position);
-            sourceList.Add((object)OQDDQCDDOC.position);
-            sourceList.Add((object)OCDOQCODQQ.position);
-            sourceList.Add((object)p5.position);
+            sourceList.Add(p0.position);
+            sourceList.Add(OODQQODQDD.position);
+            sourceList.Add(ODCDQCODDC.position);
+            sourceList.Add(OQDDQCDDOC.position);
+            sourceList.Add(OCDOQCODQQ.position);
+            sourceList.Add(p5.position);
             Vector3[] splinePoints = SplineUtility.CalculatePoints(sourceList, faceDist);
             // The first sample has no previous point, so it uses the direction of the first
             // segment. This call needs at least two spline points.
@@ -696,22 +696,22 @@ namespace EasyRoads3D
                 leftNormal = new Vector3(-direction.z, 0.0f, direction.x);
                 rightNormal = new Vector3(direction.z, 0.0f, -direction.x);
                 Vector3 point = splinePoints[index];
-                ptsArray.Add((object)point);
+                ptsArray.Add(point);
                 if (pointCount > 0)
                     travelled += Vector3.Distance(previousPoint, point);
                 previousPoint = point;
                 Vector3 leftPoint = point + leftNormal * roadWidth * 0.5f;
-                OCODCDOOQQ.Add((object)leftPoint);
+                OCODCDOOQQ.Add(leftPoint);
                 // V grows by one every 8 units of path length. For example, after 24 units the V
                 // coordinate is 3. The left edge gets U 0 and the right edge gets U 1.
-                OODQOODCOQ.Add((object)new Vector2(0f, travelled / 8f));
-                wallLeft1.Add((object)new Vector3(leftPoint.x, 0.0f, leftPoint.z));
-                wallLeft2.Add((object)new Vector3(leftPoint.x, terrainheight, leftPoint.z));
+                OODQOODCOQ.Add(new Vector2(0f, travelled / 8f));
+                wallLeft1.Add(new Vector3(leftPoint.x, 0.0f, leftPoint.z));
+                wallLeft2.Add(new Vector3(leftPoint.x, terrainheight, leftPoint.z));
                 Vector3 rightPoint = point + rightNormal * roadWidth * 0.5f;
-                OCOCODODQC.Add((object)rightPoint);
-                OCOCQQCDOQ.Add((object)new Vector2(1f, travelled / 8f));
-                wallRight1.Add((object)new Vector3(rightPoint.x, 0.0f, rightPoint.z));
-                wallRight2.Add((object)new Vector3(rightPoint.x, terrainheight, rightPoint.z));
+                OCOCODODQC.Add(rightPoint);
+                OCOCQQCDOQ.Add(new Vector2(1f, travelled / 8f));
+                wallRight1.Add(new Vector3(rightPoint.x, 0.0f, rightPoint.z));
+                wallRight2.Add(new Vector3(rightPoint.x, terrainheight, rightPoint.z));
                 length += faceDist;
                 ++pointCount;
             }
@@ -762,15 +762,15 @@ namespace EasyRoads3D
             MeshFilter meshFilter = (MeshFilter)scr1.OOOCOCOQDD.road.GetComponent(typeof(MeshFilter));
             if ((UnityEngine.Object)meshFilter == (UnityEngine.Object)null)
             {
-                Debug.LogError((object)"No meshfilter attached to road - Known Issue...");
+                Debug.LogError("No meshfilter attached to road - Known Issue...");
                 return false;
             }
             if ((UnityEngine.Object)meshFilter.sharedMesh == (UnityEngine.Object)null)
-                Debug.LogError((object)"No mesh attached to road - Known Issue...");
+                Debug.LogError("No mesh attached to road - Known Issue...");
             Bounds bounds1 = meshFilter.sharedMesh.bounds;
             if ((UnityEngine.Object)scr2.OOOCOCOQDD.road == (UnityEngine.Object)null)
             {
-                Debug.LogError((object)"road 2 is still null!");
+                Debug.LogError("road 2 is still null!");
                 return false;
             }
             Bounds bounds2 = ((MeshFilter)scr2.OOOCOCOQDD.road.GetComponent(typeof(MeshFilter))).sharedMesh.bounds;
@@ -858,7 +858,7 @@ namespace EasyRoads3D
                     }
                     else
                     {
-                        Debug.LogError((object)"No intersection script attached to the snapped markers!");
+                        Debug.LogError("No intersection script attached to the snapped markers!");
                         break;
                     }
                     OCDQDOODOC intersection = markerIntersection.scr;
@@ -913,7 +913,7 @@ namespace EasyRoads3D
                                                 index1 = OOQOQQDDOC("OOOQOOOODOOther", index1, index2, OCODCDOOQQ, OCOCODODQC, otherScript.OOOQOOOODO, otherScript.OCCDOQDDOD, crossing, scr, otherScript, scrpts, angle, isStart, isOtherStart, isEnd, isOtherEnd, markerPosition, intersection);
                                         }
                                         else
-                                            Debug.LogWarning((object)"Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
+                                            Debug.LogWarning("Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
                                     }
                                     // Any crossing ends the scan for this marker, including one
                                     // rejected for its angle or segment type.
@@ -949,7 +949,7 @@ namespace EasyRoads3D
                                                     index1 = OOQOQQDDOC("OCCDOQDDODOther", index1, index2, OCODCDOOQQ, OCOCODODQC, otherScript.OOOQOOOODO, otherScript.OCCDOQDDOD, crossing, scr, otherScript, scrpts, angle, isStart, isOtherStart, isEnd, isOtherEnd, markerPosition, intersection);
                                             }
                                             else
-                                                Debug.LogWarning((object)"Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
+                                                Debug.LogWarning("Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
                                         }
                                         found = true;
                                     }
@@ -1047,7 +1047,7 @@ namespace EasyRoads3D
                                                 index1 = OOQOQQDDOC("OOOQOOOODOOther", index1, index3, OCODCDOOQQ, OCOCODODQC, roadObjectScript.OOOQOOOODO, roadObjectScript.OCCDOQDDOD, crossing, scr, roadObjectScript, scrpts, angle, isStart, false, false, false, Vector3.zero, (OCDQDOODOC)null);
                                         }
                                         else
-                                            Debug.LogWarning((object)"Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
+                                            Debug.LogWarning("Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
                                     }
                                 }
                                 else
@@ -1080,7 +1080,7 @@ namespace EasyRoads3D
                                                 index1 = OOQOQQDDOC("OCCDOQDDODOther", index1, index3, OCODCDOOQQ, OCOCODODQC, roadObjectScript.OOOQOOOODO, roadObjectScript.OCCDOQDDOD, crossing, scr, roadObjectScript, scrpts, angle, isStart, false, false, false, Vector3.zero, (OCDQDOODOC)null);
                                         }
                                         else
-                                            Debug.LogWarning((object)"Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
+                                            Debug.LogWarning("Crossings are currently supported when the angle between the two road is bigger then 30 degrees");
                                     }
                                 }
                             }
@@ -2881,9 +2881,9 @@ namespace EasyRoads3D
             {
                 OCDQDOODOC intersection = ODODDCODQC[index1];
                 intersection.OODCCODODD(road, ref index, ref OOOCOQOQCD);
-                startIndices.Add((object)intersection.OCQDQOCDCQ[index]);
+                startIndices.Add(intersection.OCQDQOCDCQ[index]);
                 if ((UnityEngine.Object)intersection.OOQCDQCODC[0] == (UnityEngine.Object)intersection.OOQCDQCODC[1])
-                    startIndices.Add((object)intersection.OCQDQOCDCQ[0]);
+                    startIndices.Add(intersection.OCQDQOCDCQ[0]);
             }
             int[] sorted = (int[])startIndices.ToArray(typeof(int));
             Array.Sort<int>(sorted);
@@ -2897,13 +2897,13 @@ namespace EasyRoads3D
                     // picks element 0 and the second also finds element 0 again if the rows match.
                     if (intersection.OCQDQOCDCQ[0] == sorted[index1])
                     {
-                        ordered.Add((object)intersection);
+                        ordered.Add(intersection);
                         elementIndex.Add(0);
                         break;
                     }
                     if (intersection.OCQDQOCDCQ[1] == sorted[index1])
                     {
-                        ordered.Add((object)intersection);
+                        ordered.Add(intersection);
                         elementIndex.Add(1);
                         break;
                     }
@@ -2996,13 +2996,13 @@ namespace EasyRoads3D
                 triangles = meshFilter.sharedMesh.triangles;
                 if (intersection.OCQDQOCDCQ == null)
                 {
-                    Debug.LogError((object)"Intersection data not available - did this error occur on start up?");
+                    Debug.LogError("Intersection data not available - did this error occur on start up?");
                     return;
                 }
                 int element = elementIndex[index1];
                 if (element == 0)
                     intersectionPoints.AddRange((IEnumerable<Vector3>)intersection.OCOCDODCQQ);
-                elements.Add((object)element);
+                elements.Add(element);
                 if ((UnityEngine.Object)intersection.OOQCDQCODC[element] == (UnityEngine.Object)road)
                 {
                     int firstVertex;
@@ -3059,19 +3059,19 @@ namespace EasyRoads3D
                     }
                     if (!intersection.roundings)
                     {
-                        startLefts.Add((object)intersection.OCQDQOCDCQ[element]);
-                        startRights.Add((object)intersection.OCDCODCDQC[element]);
-                        endLefts.Add((object)intersection.ODCQQOQCCC[element]);
-                        endRights.Add((object)intersection.ODCOCDCQDO[element]);
+                        startLefts.Add(intersection.OCQDQOCDCQ[element]);
+                        startRights.Add(intersection.OCDCODCDQC[element]);
+                        endLefts.Add(intersection.ODCQQOQCCC[element]);
+                        endRights.Add(intersection.ODCOCDCQDO[element]);
                     }
                     else
                     {
-                        startLefts.Add((object)intersection.OCODDQDDOO[element]);
-                        startRights.Add((object)intersection.OOCCDDQCQO[element]);
-                        endLefts.Add((object)intersection.ODOOCOOQDD[element]);
-                        endRights.Add((object)intersection.ODCQOOCQQO[element]);
+                        startLefts.Add(intersection.OCODDQDDOO[element]);
+                        startRights.Add(intersection.OOCCDDQCQO[element]);
+                        endLefts.Add(intersection.ODOOCOOQDD[element]);
+                        endRights.Add(intersection.ODCQOOCQQO[element]);
                     }
-                    centerPoints.Add((object)intersection.OODQOCQQQQ);
+                    centerPoints.Add(intersection.OODQOCQQQQ);
                     ++firstVertex;
                     if (firstVertex < 0)
                         firstVertex = 0;
@@ -3095,15 +3095,15 @@ namespace EasyRoads3D
                         }
                         if (firstThird <= firstVertex || firstSecond >= lastVertex)
                         {
-                            keptTriangles.Add((object)triangles[index2]);
-                            keptTriangles.Add((object)triangles[index2 + 1]);
-                            keptTriangles.Add((object)triangles[index2 + 2]);
+                            keptTriangles.Add(triangles[index2]);
+                            keptTriangles.Add(triangles[index2 + 1]);
+                            keptTriangles.Add(triangles[index2 + 2]);
                         }
                         if (index2 + 3 < triangles.Length && (secondFirst < firstVertex - 2 || secondFirst < firstVertex && startRightVertex < startLeftVertex || secondSecond >= lastVertex || secondSecond >= lastVertex - 2 && endRightVertex < endLeftVertex - 1))
                         {
-                            keptTriangles.Add((object)triangles[index2 + 3]);
-                            keptTriangles.Add((object)triangles[index2 + 4]);
-                            keptTriangles.Add((object)triangles[index2 + 5]);
+                            keptTriangles.Add(triangles[index2 + 3]);
+                            keptTriangles.Add(triangles[index2 + 4]);
+                            keptTriangles.Add(triangles[index2 + 5]);
                         }
                         // Stops once the scan reaches this junction's end row, counted from the
                         // previous junction's end. The next junction then resumes there instead of
@@ -3299,7 +3299,7 @@ namespace EasyRoads3D
             if (scr.liArray.Count == 0 || leftEdge.Length == 0)
             {
                 if (OCDQDOODOC.debug)
-                    Debug.LogError((object)"Surfaces array length is 0...");
+                    Debug.LogError("Surfaces array length is 0...");
                 return;
             }
             int rows;
@@ -3308,7 +3308,7 @@ namespace EasyRoads3D
             if (scr.liArray.Count < rightEdge.Length)
             {
                 if (OCDQDOODOC.debug)
-                    Debug.LogError((object)"left and rightSurface array lengths are not the same - UPDATE Beta 1.2 - this should not result in issues anymore!");
+                    Debug.LogError("left and rightSurface array lengths are not the same - UPDATE Beta 1.2 - this should not result in issues anymore!");
                 scr.liArray.Add(scr.liArray[scr.liArray.Count - 1]);
                 scr.riArray.Add(scr.riArray[scr.riArray.Count - 1]);
                 rows = scr.liArray.Count;
@@ -3335,26 +3335,26 @@ namespace EasyRoads3D
                 Vector3 across = (rightEdge[row] - leftEdge[row]).normalized;
                 Vector3 point = leftEdge[row] + -across * leftSurroundings[row];
                 point.y = terrainY + Terrain.activeTerrain.SampleHeight(point);
-                surfaceVertices.Add((object)point);
+                surfaceVertices.Add(point);
                 point = leftEdge[row] + -across * leftIndents[row];
                 Vector3 leftIndentPoint = point;
-                surfaceVertices.Add((object)point);
+                surfaceVertices.Add(point);
                 point = rightEdge[row] + across * rightIndents[row];
                 Vector3 rightIndentPoint = point;
-                surfaceVertices.Add((object)point);
+                surfaceVertices.Add(point);
                 point = rightEdge[row] + across * rightSurroundings[row];
                 point.y = terrainY + Terrain.activeTerrain.SampleHeight(point);
-                surfaceVertices.Add((object)point);
+                surfaceVertices.Add(point);
                 // Rows of type 2 use stored vertices for the outer points. The stored indent
                 // points are used only where they lie lower than the computed ones.
                 if (scr.OOCQQDCQDQ[row] == 2)
                 {
-                    surfaceVertices[vertexIndex] = (object)scr.ODQODQODQD[row * 4];
+                    surfaceVertices[vertexIndex] = scr.ODQODQODQD[row * 4];
                     if ((double)leftIndentPoint.y > (double)scr.ODQODQODQD[row * 4 + 1].y)
-                        surfaceVertices[vertexIndex + 1] = (object)scr.ODQODQODQD[row * 4 + 1];
+                        surfaceVertices[vertexIndex + 1] = scr.ODQODQODQD[row * 4 + 1];
                     if ((double)rightIndentPoint.y > (double)scr.ODQODQODQD[row * 4 + 2].y)
-                        surfaceVertices[vertexIndex + 2] = (object)scr.ODQODQODQD[row * 4 + 2];
-                    surfaceVertices[vertexIndex + 3] = (object)scr.ODQODQODQD[row * 4 + 3];
+                        surfaceVertices[vertexIndex + 2] = scr.ODQODQODQD[row * 4 + 2];
+                    surfaceVertices[vertexIndex + 3] = scr.ODQODQODQD[row * 4 + 3];
                 }
                 vertexIndex += 4;
             }
@@ -3366,7 +3366,7 @@ namespace EasyRoads3D
             int length = (columns - 1) * (rowCount - 1) * 6;
             if (length < 0)
             {
-                Debug.LogError((object)"overflow error");
+                Debug.LogError("overflow error");
                 return;
             }
             int[] triangles = new int[length];
@@ -3391,7 +3391,7 @@ namespace EasyRoads3D
                         {
                             if (!added[index])
                             {
-                                extraVertices.Add((object)(Vector3)OCDCCDODODArray[index]);
+                                extraVertices.Add((Vector3)OCDCCDODODArray[index]);
                                 OQDCQQQCOO(ref extraTriangles, extraVertices, ODODDCODQC[index], startLefts[index], startRights[index], endLefts[index], endRights[index], rightEdge.Length * 4, ref surfaceVertices, (int)elArray[index]);
                                 added[index] = true;
                             }
@@ -3403,7 +3403,7 @@ namespace EasyRoads3D
                         {
                             if (!added[index])
                             {
-                                extraVertices.Add((object)(Vector3)OCDCCDODODArray[index]);
+                                extraVertices.Add((Vector3)OCDCCDODODArray[index]);
                                 OQDCQQQCOO(ref extraTriangles, extraVertices, ODODDCODQC[index], startLefts[index], startRights[index], endLefts[index], endRights[index], rightEdge.Length * 4, ref surfaceVertices, (int)elArray[index]);
                                 added[index] = true;
                             }
@@ -3415,7 +3415,7 @@ namespace EasyRoads3D
                         {
                             if (!added[index])
                             {
-                                extraVertices.Add((object)(Vector3)OCDCCDODODArray[index]);
+                                extraVertices.Add((Vector3)OCDCCDODODArray[index]);
                                 OQDCQQQCOO(ref extraTriangles, extraVertices, ODODDCODQC[index], startLefts[index], startRights[index], endLefts[index], endRights[index], rightEdge.Length * 4, ref surfaceVertices, (int)elArray[index]);
                                 added[index] = true;
                             }
@@ -3494,15 +3494,15 @@ namespace EasyRoads3D
         {
             if (startLeft != -1 && startRight != -1)
             {
-                OCQDOOCQOO.Add((object)(startRight * 4 + 1));
-                OCQDOOCQOO.Add((object)(startLeft * 4 + 2));
-                OCQDOOCQOO.Add((object)(totalVerts + OODOOCCDQO.Count - 1));
+                OCQDOOCQOO.Add(startRight * 4 + 1);
+                OCQDOOCQOO.Add(startLeft * 4 + 2);
+                OCQDOOCQOO.Add(totalVerts + OODOOCCDQO.Count - 1);
             }
             if (endLeft != -1 && endRight != -1)
             {
-                OCQDOOCQOO.Add((object)(endRight * 4 + 1));
-                OCQDOOCQOO.Add((object)(totalVerts + OODOOCCDQO.Count - 1));
-                OCQDOOCQOO.Add((object)(endLeft * 4 + 2));
+                OCQDOOCQOO.Add(endRight * 4 + 1);
+                OCQDOOCQOO.Add(totalVerts + OODOOCCDQO.Count - 1);
+                OCQDOOCQOO.Add(endLeft * 4 + 2);
             }
             Vector3 edgeDirection = scr.OQCDOCDOQQ[el] - scr.OCCQCDCOCD[el];
             edgeDirection.y = 0f;
@@ -3533,15 +3533,15 @@ namespace EasyRoads3D
                 // Surround points sit on the terrain. No terrain offset is added here, unlike in
                 // ODCODDQOCC.
                 surroundPoint.y = Terrain.activeTerrain.SampleHeight(surroundPoint);
-                verts[startRight * 4 + 1] = (object)indentPoint;
-                verts[startRight * 4] = (object)surroundPoint;
+                verts[startRight * 4 + 1] = indentPoint;
+                verts[startRight * 4] = surroundPoint;
                 OQCQDDDDCC(ref verts, startRight, 1, -1, indentPoint, surroundPoint, acrossCount);
                 direction = (scr.OQCDOCDOQQ[el] - scr.OODQOCQQQQ).normalized;
                 indentPoint = scr.OQCDOCDOQQ[el] + direction * indentAlong;
                 surroundPoint = scr.OQCDOCDOQQ[el] + direction * (indentAlong + surroundAlong);
                 surroundPoint.y = Terrain.activeTerrain.SampleHeight(surroundPoint);
-                verts[startLeft * 4 + 2] = (object)indentPoint;
-                verts[startLeft * 4 + 3] = (object)surroundPoint;
+                verts[startLeft * 4 + 2] = indentPoint;
+                verts[startLeft * 4 + 3] = surroundPoint;
                 OQCQDDDDCC(ref verts, startLeft, 0, -1, indentPoint, surroundPoint, alongCount);
             }
             if (scr.ODCQQOQCCC[el] != -1 && scr.ODCOCDCQDO[el] != -1)
@@ -3550,15 +3550,15 @@ namespace EasyRoads3D
                 indentPoint = scr.OCQCCCOOCO[el] + direction * indentAlong;
                 surroundPoint = scr.OCQCCCOOCO[el] + direction * (indentAlong + surroundAlong);
                 surroundPoint.y = Terrain.activeTerrain.SampleHeight(surroundPoint);
-                verts[endRight * 4 + 1] = (object)indentPoint;
-                verts[endRight * 4] = (object)surroundPoint;
+                verts[endRight * 4 + 1] = indentPoint;
+                verts[endRight * 4] = surroundPoint;
                 OQCQDDDDCC(ref verts, endRight, 1, 1, indentPoint, surroundPoint, alongCount);
                 direction = (scr.OCCQCDCOCD[el] - scr.OODQOCQQQQ).normalized;
                 indentPoint = scr.OCCQCDCOCD[el] + direction * indentAcross;
                 surroundPoint = scr.OCCQCDCOCD[el] + direction * (indentAcross + surroundAcross);
                 surroundPoint.y = Terrain.activeTerrain.SampleHeight(surroundPoint);
-                verts[endLeft * 4 + 2] = (object)indentPoint;
-                verts[endLeft * 4 + 3] = (object)surroundPoint;
+                verts[endLeft * 4 + 2] = indentPoint;
+                verts[endLeft * 4 + 3] = surroundPoint;
                 OQCQDDDDCC(ref verts, endLeft, 0, 1, indentPoint, surroundPoint, acrossCount);
             }
             // leftRightInts of -1 adds no closing triangles. 0 closes the left side from start to
@@ -3567,27 +3567,27 @@ namespace EasyRoads3D
                 return;
             if (scr.leftRightInts[el] == 0)
             {
-                OCQDOOCQOO.Add((object)(startLeft * 4 + 2));
-                OCQDOOCQOO.Add((object)(endLeft * 4 + 2));
-                OCQDOOCQOO.Add((object)(totalVerts + OODOOCCDQO.Count - 1));
-                OCQDOOCQOO.Add((object)(startLeft * 4 + 2));
-                OCQDOOCQOO.Add((object)(startLeft * 4 + 3));
-                OCQDOOCQOO.Add((object)(endLeft * 4 + 2));
-                OCQDOOCQOO.Add((object)(startLeft * 4 + 3));
-                OCQDOOCQOO.Add((object)(endLeft * 4 + 3));
-                OCQDOOCQOO.Add((object)(endLeft * 4 + 2));
+                OCQDOOCQOO.Add(startLeft * 4 + 2);
+                OCQDOOCQOO.Add(endLeft * 4 + 2);
+                OCQDOOCQOO.Add(totalVerts + OODOOCCDQO.Count - 1);
+                OCQDOOCQOO.Add(startLeft * 4 + 2);
+                OCQDOOCQOO.Add(startLeft * 4 + 3);
+                OCQDOOCQOO.Add(endLeft * 4 + 2);
+                OCQDOOCQOO.Add(startLeft * 4 + 3);
+                OCQDOOCQOO.Add(endLeft * 4 + 3);
+                OCQDOOCQOO.Add(endLeft * 4 + 2);
             }
             else
             {
-                OCQDOOCQOO.Add((object)(startRight * 4 + 1));
-                OCQDOOCQOO.Add((object)(totalVerts + OODOOCCDQO.Count - 1));
-                OCQDOOCQOO.Add((object)(endRight * 4 + 1));
-                OCQDOOCQOO.Add((object)(startRight * 4));
-                OCQDOOCQOO.Add((object)(startRight * 4 + 1));
-                OCQDOOCQOO.Add((object)(endRight * 4 + 1));
-                OCQDOOCQOO.Add((object)(endRight * 4));
-                OCQDOOCQOO.Add((object)(startRight * 4));
-                OCQDOOCQOO.Add((object)(endRight * 4 + 1));
+                OCQDOOCQOO.Add(startRight * 4 + 1);
+                OCQDOOCQOO.Add(totalVerts + OODOOCCDQO.Count - 1);
+                OCQDOOCQOO.Add(endRight * 4 + 1);
+                OCQDOOCQOO.Add(startRight * 4);
+                OCQDOOCQOO.Add(startRight * 4 + 1);
+                OCQDOOCQOO.Add(endRight * 4 + 1);
+                OCQDOOCQOO.Add(endRight * 4);
+                OCQDOOCQOO.Add(startRight * 4);
+                OCQDOOCQOO.Add(endRight * 4 + 1);
             }
         }
 
@@ -3641,14 +3641,14 @@ namespace EasyRoads3D
                             if (indentSide == 1)
                                 indentDone = true;
                             else
-                                verts[row * 4 + 2] = (object)indent;
+                                verts[row * 4 + 2] = indent;
                         }
                         if (!surroundDone)
                         {
                             if (surroundSide == 1)
                                 surroundDone = true;
                             else
-                                verts[row * 4 + 3] = (object)surrounding;
+                                verts[row * 4 + 3] = surrounding;
                         }
                     }
                     else
@@ -3656,14 +3656,14 @@ namespace EasyRoads3D
                         if (!indentDone)
                         {
                             if (indentSide == 1)
-                                verts[row * 4 + 2] = (object)indent;
+                                verts[row * 4 + 2] = indent;
                             else
                                 indentDone = true;
                         }
                         if (!surroundDone)
                         {
                             if (surroundSide == 1)
-                                verts[row * 4 + 3] = (object)surrounding;
+                                verts[row * 4 + 3] = surrounding;
                             else
                                 surroundDone = true;
                         }
@@ -3674,14 +3674,14 @@ namespace EasyRoads3D
                     if (!indentDone)
                     {
                         if (indentSide == 1)
-                            verts[row * 4 + 1] = (object)indent;
+                            verts[row * 4 + 1] = indent;
                         else
                             indentDone = true;
                     }
                     if (!surroundDone)
                     {
                         if (surroundSide == 1)
-                            verts[row * 4] = (object)surrounding;
+                            verts[row * 4] = surrounding;
                         else
                             surroundDone = true;
                     }
@@ -3693,14 +3693,14 @@ namespace EasyRoads3D
                         if (indentSide == 1)
                             indentDone = true;
                         else
-                            verts[row * 4 + 1] = (object)indent;
+                            verts[row * 4 + 1] = indent;
                     }
                     if (!surroundDone)
                     {
                         if (surroundSide == 1)
                             surroundDone = true;
                         else
-                            verts[row * 4] = (object)surrounding;
+                            verts[row * 4] = surrounding;
                     }
                 }
                 row += ODQDQQOCCC;
@@ -3735,15 +3735,15 @@ namespace EasyRoads3D
                     int corner = yy * 4 + 1;
                     for (int index = yy; index < rows; ++index)
                     {
-                        OCQDOOCQOO.Add((object)corner);
-                        OCQDOOCQOO.Add((object)(index * w + 2));
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 2));
-                        OCQDOOCQOO.Add((object)(index * w + 2));
-                        OCQDOOCQOO.Add((object)(index * w + 3));
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 3));
-                        OCQDOOCQOO.Add((object)(index * w + 2));
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 3));
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 2));
+                        OCQDOOCQOO.Add(corner);
+                        OCQDOOCQOO.Add(index * w + 2);
+                        OCQDOOCQOO.Add((index + 1) * w + 2);
+                        OCQDOOCQOO.Add(index * w + 2);
+                        OCQDOOCQOO.Add(index * w + 3);
+                        OCQDOOCQOO.Add((index + 1) * w + 3);
+                        OCQDOOCQOO.Add(index * w + 2);
+                        OCQDOOCQOO.Add((index + 1) * w + 3);
+                        OCQDOOCQOO.Add((index + 1) * w + 2);
                     }
                 }
                 else
@@ -3751,15 +3751,15 @@ namespace EasyRoads3D
                     int corner = yy * 4 + 2;
                     for (int index = yy; index < rows; ++index)
                     {
-                        OCQDOOCQOO.Add((object)(index * w));
-                        OCQDOOCQOO.Add((object)(index * w + 1));
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 1));
-                        OCQDOOCQOO.Add((object)(index * w));
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 1));
-                        OCQDOOCQOO.Add((object)((index + 1) * w));
-                        OCQDOOCQOO.Add((object)(index * w + 1));
-                        OCQDOOCQOO.Add((object)corner);
-                        OCQDOOCQOO.Add((object)((index + 1) * w + 1));
+                        OCQDOOCQOO.Add(index * w);
+                        OCQDOOCQOO.Add(index * w + 1);
+                        OCQDOOCQOO.Add((index + 1) * w + 1);
+                        OCQDOOCQOO.Add(index * w);
+                        OCQDOOCQOO.Add((index + 1) * w + 1);
+                        OCQDOOCQOO.Add((index + 1) * w);
+                        OCQDOOCQOO.Add(index * w + 1);
+                        OCQDOOCQOO.Add(corner);
+                        OCQDOOCQOO.Add((index + 1) * w + 1);
                     }
                 }
             }
@@ -3768,15 +3768,15 @@ namespace EasyRoads3D
                 int corner = (yy + 1) * 4 + 1;
                 for (int index = yy; index >= rows; --index)
                 {
-                    OCQDOOCQOO.Add((object)corner);
-                    OCQDOOCQOO.Add((object)(index * w + 2));
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 2));
-                    OCQDOOCQOO.Add((object)(index * w + 2));
-                    OCQDOOCQOO.Add((object)(index * w + 3));
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 3));
-                    OCQDOOCQOO.Add((object)(index * w + 2));
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 3));
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 2));
+                    OCQDOOCQOO.Add(corner);
+                    OCQDOOCQOO.Add(index * w + 2);
+                    OCQDOOCQOO.Add((index + 1) * w + 2);
+                    OCQDOOCQOO.Add(index * w + 2);
+                    OCQDOOCQOO.Add(index * w + 3);
+                    OCQDOOCQOO.Add((index + 1) * w + 3);
+                    OCQDOOCQOO.Add(index * w + 2);
+                    OCQDOOCQOO.Add((index + 1) * w + 3);
+                    OCQDOOCQOO.Add((index + 1) * w + 2);
                 }
             }
             else
@@ -3784,15 +3784,15 @@ namespace EasyRoads3D
                 int corner = (yy + 1) * 4 + 2;
                 for (int index = yy; index >= rows; --index)
                 {
-                    OCQDOOCQOO.Add((object)(index * w));
-                    OCQDOOCQOO.Add((object)(index * w + 1));
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 1));
-                    OCQDOOCQOO.Add((object)(index * w));
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 1));
-                    OCQDOOCQOO.Add((object)((index + 1) * w));
-                    OCQDOOCQOO.Add((object)(index * w + 1));
-                    OCQDOOCQOO.Add((object)corner);
-                    OCQDOOCQOO.Add((object)((index + 1) * w + 1));
+                    OCQDOOCQOO.Add(index * w);
+                    OCQDOOCQOO.Add(index * w + 1);
+                    OCQDOOCQOO.Add((index + 1) * w + 1);
+                    OCQDOOCQOO.Add(index * w);
+                    OCQDOOCQOO.Add((index + 1) * w + 1);
+                    OCQDOOCQOO.Add((index + 1) * w);
+                    OCQDOOCQOO.Add(index * w + 1);
+                    OCQDOOCQOO.Add(corner);
+                    OCQDOOCQOO.Add((index + 1) * w + 1);
                 }
             }
         }
@@ -3815,12 +3815,12 @@ namespace EasyRoads3D
             {
                 if (verts[index1] == verts[el])
                 {
-                    Debug.Log((object)"vert match verts");
+                    Debug.Log("vert match verts");
                     for (int index2 = 0; index2 < tris.Length; ++index2)
                     {
                         if (tris[index2] == index1)
                         {
-                            Debug.Log((object)"vert match");
+                            Debug.Log("vert match");
                             tris[index2] = el;
                         }
                     }
