@@ -319,9 +319,6 @@ namespace EasyRoads3D
                 // deactivated.
                 go.active = false;
 
-                float overlap = i / 2f;
-                Mathf.Round(i / 2f);
-
                 // The first segment's vertices are saved so a closed road can join its last tail
                 // to them.
                 if (i == 1)

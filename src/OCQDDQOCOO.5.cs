@@ -116,7 +116,6 @@ namespace EasyRoads3D
 
 				if( totalPoints == 0 )
 				{
-					new ERFileManager( );
 					totalPoints = new ERFileManager( ).totalptsFileRead( C2AA1, bv );
 				}
 

@@ -185,11 +185,8 @@ namespace EasyRoads3D
 									if(File.Exists(filePath))
 									{
 										filePath = filePath.Replace("\\","/");
-										// x and y are both zero here, so this texture has no size;
-										// the texture actually used is the one returned on the
-										// next line.
-										Texture2D texture = new Texture2D(x,y, TextureFormat.ARGB32,false);
-										texture = ERFileManager.dFileToTex(filePath,x,y);
+										// x and y are both zero here; the loader takes the PNG's own size.
+										Texture2D texture = ERFileManager.dFileToTex(filePath,x,y);
 
 										OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain, "", texture, so.OOOCOCOQDD.bn, so.OOOCOCOQDD.bs, null, B4AAA.map);
 									}
@@ -316,8 +313,7 @@ namespace EasyRoads3D
 						if(File.Exists(filePath))
 						{
 							filePath = filePath.Replace("\\","/");
-							Texture2D texture = new Texture2D(terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight, TextureFormat.ARGB32,false);
-							texture = ERFileManager.dFileToTex(filePath,terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
+							Texture2D texture = ERFileManager.dFileToTex(filePath,terrain.terrainData.alphamapWidth, terrain.terrainData.alphamapHeight);
 
 							OODDCDCOQO.OQQCDCCDDD(false, Terrain.activeTerrain, "", texture, so.OOOCOCOQDD.bn, so.OOOCOCOQDD.bs, null, so.map);
 						}
