@@ -10,7 +10,7 @@ namespace EasyRoads3D
 		/// one control point per node end, padded with extra points before and after the range.
 		/// Each point's y holds the width ri + rs, not a height, so the spline interpolates widths.
 		/// </summary>
-		private void OCQQCCQOCQ(int start, int end)
+		private void SmoothRightWidths(int start, int end)
 		{
 			ArrayList controlPoints = new ArrayList();
 			OQCOCDCODC previousNode = OQOOQQCDQD[(start > 0) ? (start - 1) : 0];
@@ -21,11 +21,11 @@ namespace EasyRoads3D
 			if (start > 2)
 			{
 				OQCOCDCODC nodeBefore = OQOOQQCDQD[start - 2];
-				direction = OQQOOCQOOQ(nodeBefore);
+				direction = LastAcrossDirection(nodeBefore);
 				point = nodeBefore.ptsArray[nodeBefore.OQCOODCCCQ.Count - 1];
 				point.y = nodeBefore.ri + nodeBefore.rs;
 				controlPoints.Add(point);
-				direction = OQQOOCQOOQ(previousNode);
+				direction = LastAcrossDirection(previousNode);
 				point = previousNode.ptsArray[previousNode.OQCOODCCCQ.Count - 1];
 				point.y = previousNode.ri + previousNode.rs;
 				controlPoints.Add(point);
@@ -35,28 +35,28 @@ namespace EasyRoads3D
 				if (OOQDOOQQ)
 				{
 					OQCOCDCODC closingNode = OQOOQQCDQD[OQOOQQCDQD.Count - 2];
-					direction = OQQOOCQOOQ(closingNode);
+					direction = LastAcrossDirection(closingNode);
 					point = closingNode.ptsArray[closingNode.OQCOODCCCQ.Count - 1];
 					point.y = closingNode.ri + closingNode.rs;
 					controlPoints.Add(point);
 				}
 				else
 				{
-					direction = OQQOOCQOOQ(secondNode);
+					direction = LastAcrossDirection(secondNode);
 					point = secondNode.ptsArray[secondNode.OQCOODCCCQ.Count - 1];
 					point.y = firstNode.ri + firstNode.rs;
 					controlPoints.Add(point);
 				}
 				if (start < 2)
 				{
-					direction = OQQOOCQOOQ(secondNode);
+					direction = LastAcrossDirection(secondNode);
 					point = secondNode.ptsArray[0];
 					point.y = firstNode.ri + firstNode.rs;
 					controlPoints.Add(point);
 				}
 				else
 				{
-					direction = OQQOOCQOOQ(previousNode);
+					direction = LastAcrossDirection(previousNode);
 					point = previousNode.ptsArray[previousNode.OQCOODCCCQ.Count - 1];
 					point.y = previousNode.ri + previousNode.rs;
 					controlPoints.Add(point);
@@ -84,7 +84,7 @@ namespace EasyRoads3D
 				}
 				if (i <= lastIndex)
 				{
-					direction = OQQOOCQOOQ(node);
+					direction = LastAcrossDirection(node);
 					point = node.ptsArray[node.OQCOODCCCQ.Count - 1];
 					point.y = node.ri + node.rs;
 					controlPoints.Add(point);
@@ -95,21 +95,21 @@ namespace EasyRoads3D
 			if (OQOOQQCDQD.Count > end + 1)
 			{
 				OQCOCDCODC nextNode = OQOOQQCDQD[end + 1];
-				direction = OQQOOCQOOQ(nextNode);
+				direction = LastAcrossDirection(nextNode);
 				point = nextNode.ptsArray[nextNode.OQCOODCCCQ.Count - 1];
 				point.y = nextNode.ri + nextNode.rs;
 				controlPoints.Add(point);
 			}
 			else if (OQOOQQCDQD.Count > end)
 			{
-				direction = OQQOOCQOOQ(lastNode);
+				direction = LastAcrossDirection(lastNode);
 				point = lastNode.ptsArray[lastNode.OQCOODCCCQ.Count - 1];
 				point.y = lastNode.ri + lastNode.rs;
 				controlPoints.Add(point);
 			}
 			else
 			{
-				direction = OQQOOCQOOQ(lastNode);
+				direction = LastAcrossDirection(lastNode);
 				point = lastNode.ptsArray[lastNode.OQCOODCCCQ.Count - 1];
 				point.y = lastNode.ri + lastNode.rs;
 				controlPoints.Add(point);
@@ -132,14 +132,14 @@ namespace EasyRoads3D
 			{
 				if (OOQDOOQQ)
 				{
-					direction = OQQOOCQOOQ(secondNode);
+					direction = LastAcrossDirection(secondNode);
 					point = secondNode.ptsArray[secondNode.OQCOODCCCQ.Count - 1];
 					point.y = secondNode.ri + secondNode.rs;
 					controlPoints.Add(point);
 				}
 				else
 				{
-					direction = OQQOOCQOOQ(lastNode);
+					direction = LastAcrossDirection(lastNode);
 					point = lastNode.ptsArray[lastNode.OQCOODCCCQ.Count - 1];
 					point.y = lastNode.ri + lastNode.rs;
 					controlPoints.Add(point);
@@ -219,32 +219,32 @@ namespace EasyRoads3D
 				if (OOQDOOQQ)
 				{
 					OQCOCDCODC closingNode = OQOOQQCDQD[OQOOQQCDQD.Count - 2];
-					direction = OQQOOCQOOQ(closingNode);
+					direction = LastAcrossDirection(closingNode);
 					point = closingNode.ptsArray[closingNode.ptsArray.Count - 1] + distances[OQOOQQCDQD.Count - 2] * direction;
 					point = closingNode.ptsArray[closingNode.ptsArray.Count - 1];
 					controlPoints.Add(point);
 				}
 				else
 				{
-					direction = OQQOOCQOOQ(secondNode);
+					direction = LastAcrossDirection(secondNode);
 					point = secondNode.ptsArray[0] + distances[1] * direction;
 					controlPoints.Add(point);
 				}
 				if (startIndex < 2 && OOQDOOQQ)
 				{
-					direction = OQQOOCQOOQ(keyNode);
+					direction = LastAcrossDirection(keyNode);
 					point = keyNode.ptsArray[keyNode.ptsArray.Count - 1] + distances[OQOOQQCDQD.Count - 1] * direction;
 					controlPoints.Add(point);
 				}
 				else if (startIndex < 2)
 				{
-					direction = OQQOOCQOOQ(secondNode);
+					direction = LastAcrossDirection(secondNode);
 					point = secondNode.ptsArray[0] + distances[0] * direction;
 					controlPoints.Add(point);
 				}
 				else
 				{
-					direction = OQQOOCQOOQ(previousNode);
+					direction = LastAcrossDirection(previousNode);
 					point = previousNode.ptsArray[previousNode.ptsArray.Count - 1] + distances[startIndex - 1] * direction;
 					controlPoints.Add(point);
 				}
@@ -277,7 +277,7 @@ namespace EasyRoads3D
 				// no control point.
 				if (i <= lastIndex && splineActive[i])
 				{
-					direction = OQQOOCQOOQ(node);
+					direction = LastAcrossDirection(node);
 					point = node.ptsArray[node.ptsArray.Count - 1] + distances[i] * direction;
 					controlPoints.Add(point);
 				}
@@ -287,19 +287,19 @@ namespace EasyRoads3D
 			if (OQOOQQCDQD.Count > endIndex + 1)
 			{
 				nextNode = OQOOQQCDQD[endIndex + 1];
-				direction = OQQOOCQOOQ(nextNode);
+				direction = LastAcrossDirection(nextNode);
 				point = nextNode.ptsArray[nextNode.ptsArray.Count - 1] + distances[endIndex + 1] * direction;
 				controlPoints.Add(point);
 			}
 			else if (OQOOQQCDQD.Count > endIndex)
 			{
-				direction = OQQOOCQOOQ(keyNode);
+				direction = LastAcrossDirection(keyNode);
 				point = keyNode.ptsArray[keyNode.ptsArray.Count - 1] + distances[OQOOQQCDQD.Count - 1] * direction;
 				controlPoints.Add(point);
 			}
 			else
 			{
-				direction = OQQOOCQOOQ(keyNode);
+				direction = LastAcrossDirection(keyNode);
 				point = keyNode.ptsArray[keyNode.ptsArray.Count - 1] + distances[OQOOQQCDQD.Count - 1] * direction;
 				controlPoints.Add(point);
 			}
@@ -317,13 +317,13 @@ namespace EasyRoads3D
 			{
 				if (OOQDOOQQ)
 				{
-					direction = OQQOOCQOOQ(secondNode);
+					direction = LastAcrossDirection(secondNode);
 					point = secondNode.ptsArray[secondNode.ptsArray.Count - 1] + distances[1] * direction;
 					controlPoints.Add(point);
 				}
 				else
 				{
-					direction = OQQOOCQOOQ(keyNode);
+					direction = LastAcrossDirection(keyNode);
 					point = keyNode.ptsArray[keyNode.ptsArray.Count - 1] + distances[OQOOQQCDQD.Count - 1] * direction;
 					controlPoints.Add(point);
 				}
@@ -335,7 +335,7 @@ namespace EasyRoads3D
 		/// Horizontal unit vector from the last OQCOODCCCQ point to the last OQCCODCCOC point. y is
 		/// zeroed so offsets stay level. Coincident points give a zero vector.
 		/// </summary>
-		private Vector3 OQQOOCQOOQ(OQCOCDCODC keyNode)
+		private Vector3 LastAcrossDirection(OQCOCDCODC keyNode)
 		{
 			Vector3 direction = keyNode.OQCCODCCOC[keyNode.OQCCODCCOC.Count - 1] - keyNode.OQCOODCCCQ[keyNode.OQCCODCCOC.Count - 1];
 			direction.y = 0f;
@@ -345,7 +345,7 @@ namespace EasyRoads3D
 		/// <summary>
 		/// Same as the previous method, but taken at the node's first sample.
 		/// </summary>
-		private Vector3 OCOQQOCDQC(OQCOCDCODC keyNode)
+		private Vector3 FirstAcrossDirection(OQCOCDCODC keyNode)
 		{
 			Vector3 direction = keyNode.OQCCODCCOC[0] - keyNode.OQCOODCCCQ[0];
 			direction.y = 0f;
@@ -356,7 +356,7 @@ namespace EasyRoads3D
 		/// Extends past innerPos, away from outerPos, by dist. For example, outer (0,0,0), inner
 		/// (2,0,0) and dist 3 give (5,0,0).
 		/// </summary>
-		private Vector3 OQOOQCODOQ(Vector3 outerPos, Vector3 innerPos, float dist)
+		private Vector3 ExtendPast(Vector3 outerPos, Vector3 innerPos, float dist)
 		{
 			Vector3 direction = innerPos - outerPos;
 			direction.Normalize();
@@ -409,7 +409,7 @@ namespace EasyRoads3D
 		/// Computes one cross-section sample at pos and appends every derived point to the key
 		/// node's parallel lists.
 		/// </summary>
-		private Vector3 OQOCCDDODO(Vector3 pos, int keyNodeElement, Vector3 lastPos, int curveFlag, int count, bool tiltingLeftFlag, bool tiltingRightFlag, Vector3 nextPos, int vecCount)
+		private Vector3 AddCrossSection(Vector3 pos, int keyNodeElement, Vector3 lastPos, int curveFlag, int count, bool tiltingLeftFlag, bool tiltingRightFlag, Vector3 nextPos, int vecCount)
 		{
 			if (keyNodeElement == -1)
 			{

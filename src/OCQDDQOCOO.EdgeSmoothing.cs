@@ -11,7 +11,7 @@ namespace EasyRoads3D
 		/// two on each side goes to OCDQDCQDQQ.i, and the returned heights are written back into
 		/// OQCOODCCCQ in point order.
 		/// </summary>
-		private void OCCCDCOOOC(int start, int end) {
+		private void SmoothRightEdgeHeights(int start, int end) {
 			ArrayList vectorList=new ArrayList();
 		
 			// OQOOQQCDQD must hold at least two markers, since markerOne is read on every path.
@@ -27,17 +27,17 @@ namespace EasyRoads3D
 			if (start>2) {
 				OQCOCDCODC prePrevMarker=OQOOQQCDQD[start-2];
 				// Called for the marker's side effect only; its return value is not kept.
-				this.OQQOOCQOOQ(prePrevMarker);
+				this.LastAcrossDirection(prePrevMarker);
 				tmp=prePrevMarker.OQCOODCCCQ[prePrevMarker.OQCOODCCCQ.Count-1];
 				// The control height is the last edge point's height raised by the marker's rt
 				// offset.
 				tmp.y=tmp.y+prePrevMarker.rt;
-				tmp=this.OQOOQCODOQ(prePrevMarker.OQCCODCCOC[prePrevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=this.ExtendPast(prePrevMarker.OQCCODCCOC[prePrevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 				
 				tmp=prevMarker.OQCOODCCCQ[prevMarker.OQCOODCCCQ.Count-1];
 				tmp.y=tmp.y+prevMarker.rt;
-				tmp=this.OQOOQCODOQ(prevMarker.OQCCODCCOC[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=this.ExtendPast(prevMarker.OQCCODCCOC[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 			
 				
@@ -48,24 +48,24 @@ namespace EasyRoads3D
 					OQCOCDCODC last=OQOOQQCDQD[OQOOQQCDQD.Count-2];
 					tmp=last.OQCOODCCCQ[last.OQCOODCCCQ.Count-1];
 					tmp.y=tmp.y+last.rt;
-					tmp=this.OQOOQCODOQ(last.OQCCODCCOC[last.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(last.OQCCODCCOC[last.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=markerOne.OQCOODCCCQ[0];
 					tmp.y=tmp.y+markerZero.rt;
-					tmp=this.OQOOQCODOQ(markerOne.OQCCODCCOC[0],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(markerOne.OQCCODCCOC[0],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 				
 				if (start<2) {
 					tmp=markerOne.OQCOODCCCQ[0];
 					tmp.y=tmp.y+markerZero.rt;
-					tmp=this.OQOOQCODOQ(markerOne.OQCCODCCOC[0],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(markerOne.OQCCODCCOC[0],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=prevMarker.OQCOODCCCQ[prevMarker.OQCOODCCCQ.Count-1];
 					tmp.y=tmp.y+(prevMarker.rt);
-					tmp=this.OQOOQCODOQ(prevMarker.OQCCODCCOC[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(prevMarker.OQCCODCCOC[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 				
@@ -109,7 +109,7 @@ namespace EasyRoads3D
 				if (j<=endd) {
 					tmp=itm.OQCOODCCCQ[itm.OQCOODCCCQ.Count-1];
 					tmp.y=tmp.y+itm.rt;
-					tmp=this.OQOOQCODOQ(itm.OQCCODCCOC[itm.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(itm.OQCCODCCOC[itm.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 					// Each marker that feeds a control point has OCDCQDCOOQ reset to 0.
 					itm.OCDCQDCOOQ=0;
 					vectorList.Add(tmp);
@@ -128,19 +128,19 @@ namespace EasyRoads3D
 				itm=OQOOQQCDQD[end+1];
 				tmp=itm.OQCOODCCCQ[itm.OQCOODCCCQ.Count-1];
 				tmp.y=tmp.y+itm.rt;
-				tmp=this.OQOOQCODOQ(itm.OQCCODCCOC[itm.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);	
+				tmp=this.ExtendPast(itm.OQCCODCCOC[itm.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);	
 				itm.OCDCQDCOOQ=0;
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end) {
 				tmp=itm2.OQCOODCCCQ[itm2.OQCOODCCCQ.Count-1];
 				tmp.y=tmp.y+itm2.rt;
-				tmp=this.OQOOQCODOQ(itm2.OQCCODCCOC[itm2.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);	
+				tmp=this.ExtendPast(itm2.OQCCODCCOC[itm2.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);	
 				itm2.OCDCQDCOOQ=0;
 				vectorList.Add(tmp);
 			} else {
 				tmp=itm2.OQCOODCCCQ[itm2.OQCOODCCCQ.Count-1];
 				tmp.y=tmp.y+itm2.rt;
-				tmp=this.OQOOQCODOQ(itm2.OQCCODCCOC[itm2.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=this.ExtendPast(itm2.OQCCODCCOC[itm2.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 				itm2.OCDCQDCOOQ=0;
 				vectorList.Add(tmp);
 			}
@@ -149,25 +149,25 @@ namespace EasyRoads3D
 				itm=OQOOQQCDQD[end+2];
 				tmp=itm.OQCOODCCCQ[itm.OQCOODCCCQ.Count-1];
 				tmp.y=tmp.y+itm.rt;
-				tmp=this.OQOOQCODOQ(itm.OQCCODCCOC[itm.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=this.ExtendPast(itm.OQCCODCCOC[itm.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end+1) {
 				OQCOCDCODC last=OQOOQQCDQD[end+1];
 				tmp=last.OQCOODCCCQ[last.OQCOODCCCQ.Count-1];
 				tmp.y=tmp.y+last.rt;
-				tmp=this.OQOOQCODOQ(last.OQCCODCCOC[last.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);	
+				tmp=this.ExtendPast(last.OQCCODCCOC[last.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);	
 				last.OCDCQDCOOQ=0;
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end) {
 				if (this.OOQDOOQQ) {
 					tmp=markerOne.OQCOODCCCQ[markerOne.OQCOODCCCQ.Count-1];
 					tmp.y=tmp.y+markerOne.rt;
-					tmp=this.OQOOQCODOQ(markerOne.OQCCODCCOC[markerOne.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(markerOne.OQCCODCCOC[markerOne.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=itm2.OQCOODCCCQ[itm2.OQCOODCCCQ.Count-1];
 			        tmp.y=tmp.y+itm2.rt;
-			        tmp=this.OQOOQCODOQ(itm2.OQCCODCCOC[itm2.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+			        tmp=this.ExtendPast(itm2.OQCCODCCOC[itm2.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 			        vectorList.Add(tmp);
 				}
 			}
@@ -201,7 +201,7 @@ namespace EasyRoads3D
 		/// Same scheme as the right side, applied to the left-edge points OQCCODCCOC with the lt
 		/// offset. Lengths come from OQOOCQOOQQ instead of ODCDQODOQO.
 		/// </summary>
-		private void OCOQOQOCOD(int start, int end) {
+		private void SmoothLeftEdgeHeights(int start, int end) {
 			ArrayList vectorList=new ArrayList();
 		
 			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
@@ -215,12 +215,12 @@ namespace EasyRoads3D
 				OQCOCDCODC prePrevMarker=OQOOQQCDQD[start-2];
 				tmp=prePrevMarker.OQCCODCCOC[prePrevMarker.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+prePrevMarker.lt;
-				tmp=this.OQOOQCODOQ(prePrevMarker.OQCOODCCCQ[prePrevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=this.ExtendPast(prePrevMarker.OQCOODCCCQ[prePrevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 				
 				tmp=prevMarker.OQCCODCCOC[prevMarker.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+(prevMarker.lt);
-				tmp=OQOOQCODOQ(prevMarker.OQCOODCCCQ[prevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=ExtendPast(prevMarker.OQCOODCCCQ[prevMarker.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 				
 			} else {
@@ -228,24 +228,24 @@ namespace EasyRoads3D
 					OQCOCDCODC last=OQOOQQCDQD[OQOOQQCDQD.Count-2];
 					tmp=last.OQCCODCCOC[last.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+(last.lt);
-					tmp=OQOOQCODOQ(last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=ExtendPast(last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=markerOne.OQCCODCCOC[0];
 					tmp.y=tmp.y+(markerZero.lt);
-					tmp=this.OQOOQCODOQ(markerOne.OQCOODCCCQ[0],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(markerOne.OQCOODCCCQ[0],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 				
 				if (start<2) {
 					tmp=markerOne.OQCCODCCOC[0];
 					tmp.y=tmp.y+(markerZero.lt);
-					tmp=OQOOQCODOQ(markerOne.OQCOODCCCQ[0],tmp,this.OQQDQQDOCQ);
+					tmp=ExtendPast(markerOne.OQCOODCCCQ[0],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=prevMarker.OQCCODCCOC[prevMarker.OQCOODCCCQ.Count-1];
 					tmp.y=tmp.y+prevMarker.lt;
-					tmp=this.OQOOQCODOQ(prevMarker.OQCOODCCCQ[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=this.ExtendPast(prevMarker.OQCOODCCCQ[prevMarker.OQCOODCCCQ.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 				
@@ -277,7 +277,7 @@ namespace EasyRoads3D
 				if (j<=endd) {
 					tmp=itm.OQCCODCCOC[itm.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+itm.lt;
-					tmp=OQOOQCODOQ(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=ExtendPast(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					// Each marker that feeds a control point has OCODCOODCQ reset to 0.
 					itm.OCODCOODCQ=0;
 					vectorList.Add(tmp);
@@ -291,19 +291,19 @@ namespace EasyRoads3D
 				itm=OQOOQQCDQD[end+1];
 				tmp=itm.OQCCODCCOC[itm.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+itm.lt;
-				tmp=OQOOQCODOQ(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
+				tmp=ExtendPast(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
 				itm.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end) {
 				tmp=itm2.OQCCODCCOC[itm2.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+itm2.lt;
-				tmp=OQOOQCODOQ(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
+				tmp=ExtendPast(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
 				itm2.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			} else {
 				tmp=itm2.OQCCODCCOC[itm2.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+itm2.lt;
-				tmp=OQOOQCODOQ(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=ExtendPast(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				itm2.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			}
@@ -312,25 +312,25 @@ namespace EasyRoads3D
 				itm=OQOOQQCDQD[end+2];
 				tmp=itm.OQCCODCCOC[itm.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+(itm.lt);
-				tmp=OQOOQCODOQ(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+				tmp=ExtendPast(itm.OQCOODCCCQ[itm.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end+1) {
 				OQCOCDCODC last=OQOOQQCDQD[end+1];
 				tmp=last.OQCCODCCOC[last.OQCCODCCOC.Count-1];
 				tmp.y=tmp.y+last.lt;
-				tmp=OQOOQCODOQ(last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
+				tmp=ExtendPast(last.OQCOODCCCQ[last.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);	
 				last.OCODCOODCQ=0;
 				vectorList.Add(tmp);
 			} else if (OQOOQQCDQD.Count>end) {
 				if (this.OOQDOOQQ) {
 					tmp=markerOne.OQCCODCCOC[markerOne.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+markerOne.lt;
-					tmp=OQOOQCODOQ(markerOne.OQCOODCCCQ[markerOne.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=ExtendPast(markerOne.OQCOODCCCQ[markerOne.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				} else {
 					tmp=itm2.OQCCODCCOC[itm2.OQCCODCCOC.Count-1];
 					tmp.y=tmp.y+itm2.lt;
-					tmp=OQOOQCODOQ(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
+					tmp=ExtendPast(itm2.OQCOODCCCQ[itm2.OQCCODCCOC.Count-1],tmp,this.OQQDQQDOCQ);
 					vectorList.Add(tmp);
 				}
 			}
@@ -382,14 +382,14 @@ namespace EasyRoads3D
 			Vector3 vec;
 			if (start>2) {
 				OQCOCDCODC prePrevMarker=OQOOQQCDQD[start-2];
-				vec=OQQOOCQOOQ(prePrevMarker);
+				vec=LastAcrossDirection(prePrevMarker);
 				test=prePrevMarker.ptsArray[prePrevMarker.OQCCODCCOC.Count-1];
 				// y is overwritten with li, so only x and z of the ptsArray point locate the
 				// control point.
 				test.y=prePrevMarker.li;
 				vectorList.Add(test);
 				
-				vec=OQQOOCQOOQ(prevMarker);
+				vec=LastAcrossDirection(prevMarker);
 				test=prevMarker.ptsArray[prevMarker.OQCCODCCOC.Count-1];
 				test.y=prevMarker.li;
 				vectorList.Add(test);
@@ -397,24 +397,24 @@ namespace EasyRoads3D
 			} else {
 				if (OOQDOOQQ) {
 					OQCOCDCODC last=OQOOQQCDQD[OQOOQQCDQD.Count-2];
-					vec=OQQOOCQOOQ(last);
+					vec=LastAcrossDirection(last);
 					test=last.ptsArray[last.OQCCODCCOC.Count-1];
 					test.y=last.li;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCCODCCOC.Count-1];
 					test.y=markerZero.li;
 					vectorList.Add(test);
 				}
 				
 				if (start<2) {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCCODCCOC.Count-1];
 					test.y=markerZero.li;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(prevMarker);
+					vec=LastAcrossDirection(prevMarker);
 					test=prevMarker.ptsArray[prevMarker.OQCCODCCOC.Count-1];
 					test.y=prevMarker.li;
 					vectorList.Add(test);
@@ -447,7 +447,7 @@ namespace EasyRoads3D
 				}
 				
 				if (j<=endd) {
-					vec=OQQOOCQOOQ(itm);
+					vec=LastAcrossDirection(itm);
 					test=itm.ptsArray[itm.OQCCODCCOC.Count-1];
 					test.y=itm.li;
 					vectorList.Add(test);
@@ -461,17 +461,17 @@ namespace EasyRoads3D
 			OQCOCDCODC itm2=OQOOQQCDQD[OQOOQQCDQD.Count-1];
 			if (OQOOQQCDQD.Count>end+1) {
 				itm=OQOOQQCDQD[end+1];
-				vec=OQQOOCQOOQ(itm);
+				vec=LastAcrossDirection(itm);
 				test=itm.ptsArray[itm.OQCCODCCOC.Count-1];
 				test.y=itm.li;
 				vectorList.Add(test);
 			} else if (OQOOQQCDQD.Count>end) {
-				vec=OQQOOCQOOQ(itm2);
+				vec=LastAcrossDirection(itm2);
 				test=itm2.ptsArray[itm2.OQCCODCCOC.Count-1];
 				test.y=itm2.li;
 				vectorList.Add(test);
 			} else {
-				vec=OQQOOCQOOQ(itm2);
+				vec=LastAcrossDirection(itm2);
 			
 				test=itm2.ptsArray[itm2.OQCCODCCOC.Count-1];
 				test.y=itm2.li;
@@ -490,12 +490,12 @@ namespace EasyRoads3D
 				vectorList.Add(test);
 			} else if (OQOOQQCDQD.Count>end) {
 				if (OOQDOOQQ) {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCCODCCOC.Count-1];
 					test.y=markerOne.li;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(itm2);
+					vec=LastAcrossDirection(itm2);
 				
 					test=itm2.ptsArray[itm2.OQCCODCCOC.Count-1];
 					test.y=itm2.li;
@@ -564,12 +564,12 @@ namespace EasyRoads3D
 			Vector3 vec;
 			if (start>2) {
 				OQCOCDCODC prePrevMarker=OQOOQQCDQD[start-2];
-				vec=OQQOOCQOOQ(prePrevMarker);
+				vec=LastAcrossDirection(prePrevMarker);
 				test=prePrevMarker.ptsArray[prePrevMarker.OQCOODCCCQ.Count-1];
 				test.y=prePrevMarker.ri;
 				vectorList.Add(test);
 				
-				vec=OQQOOCQOOQ(prevMarker);
+				vec=LastAcrossDirection(prevMarker);
 				test=prevMarker.ptsArray[prevMarker.OQCOODCCCQ.Count-1];
 				test.y=prevMarker.ri;
 				vectorList.Add(test);
@@ -577,24 +577,24 @@ namespace EasyRoads3D
 			} else {
 				if (OOQDOOQQ) {
 					OQCOCDCODC last=OQOOQQCDQD[OQOOQQCDQD.Count-2];
-					vec=OQQOOCQOOQ(last);
+					vec=LastAcrossDirection(last);
 					test=last.ptsArray[last.OQCOODCCCQ.Count-1];
 					test.y=last.ri;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCOODCCCQ.Count-1];
 					test.y=markerZero.ri;
 					vectorList.Add(test);
 				}
 				
 				if (start<2) {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[0];
 					test.y=markerZero.ri;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(prevMarker);
+					vec=LastAcrossDirection(prevMarker);
 					test=prevMarker.ptsArray[prevMarker.OQCOODCCCQ.Count-1];
 					test.y=prevMarker.ri;
 					vectorList.Add(test);
@@ -626,7 +626,7 @@ namespace EasyRoads3D
 					lengthList.Add(itm.ODCDQODOQO[k]/i);
 				}
 				if (j<=endd) {
-					vec=OQQOOCQOOQ(itm);
+					vec=LastAcrossDirection(itm);
 					test=itm.ptsArray[itm.OQCOODCCCQ.Count-1];
 					test.y=itm.ri;
 					vectorList.Add(test);
@@ -640,17 +640,17 @@ namespace EasyRoads3D
 			OQCOCDCODC itm2=OQOOQQCDQD[OQOOQQCDQD.Count-1];
 			if (OQOOQQCDQD.Count>end+1) {
 				itm=OQOOQQCDQD[end+1];
-				vec=OQQOOCQOOQ(itm);
+				vec=LastAcrossDirection(itm);
 				test=itm.ptsArray[itm.OQCOODCCCQ.Count-1];
 				test.y=itm.ri;
 				vectorList.Add(test);
 			} else if (OQOOQQCDQD.Count>end) {
-				vec=OQQOOCQOOQ(itm2);
+				vec=LastAcrossDirection(itm2);
 				test=itm2.ptsArray[itm2.OQCOODCCCQ.Count-1];
 				test.y=itm2.ri;
 				vectorList.Add(test);
 			} else {
-				vec=OQQOOCQOOQ(itm2);
+				vec=LastAcrossDirection(itm2);
 				test=itm2.ptsArray[itm2.OQCOODCCCQ.Count-1];
 				test.y=itm2.ri;
 				vectorList.Add(test);
@@ -668,12 +668,12 @@ namespace EasyRoads3D
 				vectorList.Add(test);
 			} else if (OQOOQQCDQD.Count>end) {
 				if (OOQDOOQQ) {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCOODCCCQ.Count-1];
 					test.y=markerOne.ri;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(itm2);
+					vec=LastAcrossDirection(itm2);
 					test=itm2.ptsArray[itm2.OQCOODCCCQ.Count-1];
 					test.y=itm2.ri;
 					vectorList.Add(test);
@@ -713,7 +713,7 @@ namespace EasyRoads3D
 		/// Smooths the combined left value li+ls with the OQOOCQOOQQ length fractions. The results
 		/// are stored in lsFloatArray and lsArray.
 		/// </summary>
-		private void ODCQDDCDDQ(int start, int end) {
+		private void SmoothLeftWidths(int start, int end) {
 			ArrayList vectorList=new ArrayList();
 			
 			OQCOCDCODC prevMarker=OQOOQQCDQD[start>0 ? start-1 : 0];
@@ -725,13 +725,13 @@ namespace EasyRoads3D
 			Vector3 vec;
 			if (start>2) {
 				OQCOCDCODC prePrevMarker=OQOOQQCDQD[start-2];
-				vec=OQQOOCQOOQ(prePrevMarker);
+				vec=LastAcrossDirection(prePrevMarker);
 				test=prePrevMarker.ptsArray[prePrevMarker.OQCCODCCOC.Count-1];
 				// y carries li+ls, not a height.
 				test.y=prePrevMarker.li+prePrevMarker.ls;
 				vectorList.Add(test);
 				
-				vec=OQQOOCQOOQ(prevMarker);
+				vec=LastAcrossDirection(prevMarker);
 				test=prevMarker.ptsArray[prevMarker.OQCCODCCOC.Count-1];
 				test.y=prevMarker.li+prevMarker.ls;
 				vectorList.Add(test);
@@ -739,24 +739,24 @@ namespace EasyRoads3D
 			} else {
 				if (OOQDOOQQ) {
 					OQCOCDCODC last=OQOOQQCDQD[OQOOQQCDQD.Count-2];
-					vec=OQQOOCQOOQ(last);
+					vec=LastAcrossDirection(last);
 					test=last.ptsArray[last.OQCCODCCOC.Count-1];
 					test.y=last.li+last.ls;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCCODCCOC.Count-1];
 					test.y=markerZero.li+markerZero.ls;
 					vectorList.Add(test);
 				}
 				
 				if (start<2) {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCCODCCOC.Count-1];
 					test.y=markerZero.li+markerZero.ls;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(prevMarker);
+					vec=LastAcrossDirection(prevMarker);
 					test=prevMarker.ptsArray[prevMarker.OQCCODCCOC.Count-1];
 					test.y=prevMarker.li+prevMarker.ls;
 					vectorList.Add(test);
@@ -789,7 +789,7 @@ namespace EasyRoads3D
 				}
 				
 				if (j<=endd) {
-					vec=OQQOOCQOOQ(itm);
+					vec=LastAcrossDirection(itm);
 					test=itm.ptsArray[itm.OQCCODCCOC.Count-1];
 					test.y=itm.li+itm.ls;
 					vectorList.Add(test);
@@ -801,17 +801,17 @@ namespace EasyRoads3D
 			OQCOCDCODC itm2=OQOOQQCDQD[OQOOQQCDQD.Count-1];
 			if (OQOOQQCDQD.Count>end+1) {
 				itm=OQOOQQCDQD[end+1];
-				vec=OQQOOCQOOQ(itm);
+				vec=LastAcrossDirection(itm);
 				test=itm.ptsArray[itm.OQCCODCCOC.Count-1];
 				test.y=itm.li+itm.ls;
 				vectorList.Add(test);
 			} else if (OQOOQQCDQD.Count>end) {
-				vec=OQQOOCQOOQ(itm2);
+				vec=LastAcrossDirection(itm2);
 				test=itm2.ptsArray[itm2.OQCCODCCOC.Count-1];
 				test.y=itm2.li+itm2.ls;
 				vectorList.Add(test);
 			} else {
-				vec=OQQOOCQOOQ(itm2);
+				vec=LastAcrossDirection(itm2);
 				test=itm2.ptsArray[itm2.OQCCODCCOC.Count-1];
 				test.y=itm2.li+itm2.ls;
 				vectorList.Add(test);
@@ -829,12 +829,12 @@ namespace EasyRoads3D
 				vectorList.Add(test);
 			} else if (OQOOQQCDQD.Count>end) {
 				if (OOQDOOQQ) {
-					vec=OQQOOCQOOQ(markerOne);
+					vec=LastAcrossDirection(markerOne);
 					test=markerOne.ptsArray[markerOne.OQCCODCCOC.Count-1];
 					test.y=markerOne.li+markerOne.ls;
 					vectorList.Add(test);
 				} else {
-					vec=OQQOOCQOOQ(itm2);
+					vec=LastAcrossDirection(itm2);
 				
 					test=itm2.ptsArray[itm2.OQCCODCCOC.Count-1];
 					test.y=itm2.li+itm2.ls;

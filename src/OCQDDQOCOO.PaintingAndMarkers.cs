@@ -48,7 +48,7 @@ namespace EasyRoads3D
 							if (splatExpand > 0)
 							{
 								Texture2D expandedMap = (Texture2D)UnityEngine.Object.Instantiate (splatMap);
-								this.ODDQCCOCCQ (splatExpand, splatMap, expandedMap);
+								this.ExpandSplatMap (splatExpand, splatMap, expandedMap);
 								
 								if (expandedMap != null)
 									UnityEngine.Object.DestroyImmediate (expandedMap);
@@ -56,7 +56,7 @@ namespace EasyRoads3D
 							if (splatSmoothing > 0)
 							{
 								Texture2D smoothedMap = (Texture2D)UnityEngine.Object.Instantiate (splatMap);
-								this.ODQODQODDO (splatSmoothing, splatMap, smoothedMap);
+								this.SmoothSplatMap (splatSmoothing, splatMap, smoothedMap);
 								
 								if (smoothedMap != null)
 									UnityEngine.Object.DestroyImmediate (smoothedMap);

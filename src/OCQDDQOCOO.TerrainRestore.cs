@@ -326,7 +326,7 @@ namespace EasyRoads3D
 		{
 			if(road != null)
 			{
-				ODCCQDODCC( ODOOQCOCQQ,30 ); //make all markers turn invisible
+				SetMarkerAndRoadLayer( ODOOQCOCQQ,30 ); //make all markers turn invisible
 				OQDCDOQODQ = 1;
 				RoadOOCQOQODQD(1,12,"",true);
 
@@ -399,7 +399,7 @@ namespace EasyRoads3D
 					}
 				}
 			} //end
-			ODCCQDODCC(ODOOQCOCQQ,31 ); //show all markers again UNLESS we are using Polybahn - then they stay hided
+			SetMarkerAndRoadLayer(ODOOQCOCQQ,31 ); //show all markers again UNLESS we are using Polybahn - then they stay hided
 			OQDCDOQODQ = 0;
 			RoadOOCQOQODQD(1,12,"",true);
 		}
@@ -413,7 +413,7 @@ namespace EasyRoads3D
 				OODDCDCOQO.GetTerrainInfo(out OOOCQQQQOQ,out OCDQOODCQC, out OCCQODCCOQ,out OOCQCQDCOD);
 
 				OOQDDDOCDC(); //automatically set the resolution for the road mesh from the terrain resolution
-				ODCCQDODCC( ODOOQCOCQQ,30); //make all markers turn invisible
+				SetMarkerAndRoadLayer( ODOOQCOCQQ,30); //make all markers turn invisible
 				RoadOOCQOQODQD(1,12,"",false);
 
 				Mesh mesh = null;
@@ -533,7 +533,7 @@ namespace EasyRoads3D
 				File.WriteAllBytes(filePath, bytes);
 				bytes = null;//release memory
 			}
-			ODCCQDODCC( ODOOQCOCQQ,31); //show all markers again UNLESS we are using Polybahn - then they stay hided
+			SetMarkerAndRoadLayer( ODOOQCOCQQ,31); //show all markers again UNLESS we are using Polybahn - then they stay hided
 			RoadOOCQOQODQD(1,12,"",true);
 			// The position is reset only when a road exists.
 			if(road != null)
@@ -549,7 +549,7 @@ namespace EasyRoads3D
 		/// expandInt 1, 2 and 3 select square brushes of 1, 2 and 3 pixels with offsets 3, 5 and 7;
 		/// any other value keeps size 1. The caller must Apply tex, which is done here.
 		/// </summary>
-		private void ODDQCCOCCQ(int expandInt, Texture2D tex,Texture2D sourceTex) //extract the layer channel value and expand the values of the transparency to the edge of the mesh.
+		private void ExpandSplatMap(int expandInt, Texture2D tex,Texture2D sourceTex) //extract the layer channel value and expand the values of the transparency to the edge of the mesh.
 		{
 			int size = 1;
 			float[] array = ck;
@@ -619,7 +619,7 @@ namespace EasyRoads3D
 
 		}
 
-		private void ODQODQODDO(int smoothInt, Texture2D tex,Texture2D sourceTex) //extract the layer channel value and smooth the values of the transparency to the edge of the mesh.
+		private void SmoothSplatMap(int smoothInt, Texture2D tex,Texture2D sourceTex) //extract the layer channel value and smooth the values of the transparency to the edge of the mesh.
 		{
 			int size = 1;
 			float[] array = ck;

@@ -199,7 +199,7 @@ namespace EasyRoads3D
 		/// Sets the layer on every part under each object's "Markers" child and on its "road"
 		/// child. Callers use layer 30 before raycasting and 31 afterwards.
 		/// </summary>
-		private void ODCCQDODCC(List<Transform> objs, int lr)
+		private void SetMarkerAndRoadLayer(List<Transform> objs, int lr)
 		{
 			for (int i = 0; i < objs.Count; i++)
 			{
@@ -476,7 +476,7 @@ namespace EasyRoads3D
 				this.raise = r;
 				// Road parts go to layer 30 during the edge fitting so they do not catch the
 				// layer-31 rays. They are set back to 31 at the end so that layer 31 catches them.
-				this.ODCCQDODCC(objs, 30);
+				this.SetMarkerAndRoadLayer(objs, 30);
 				if (OCQDDQOCOO.debugFlag)
 				{
 					Debug.Log("pass 121 true");
@@ -777,7 +777,7 @@ namespace EasyRoads3D
 					this.road.active = true;
 				}
 				this.applySplatmap = false;
-				this.ODCCQDODCC(objs, 31);
+				this.SetMarkerAndRoadLayer(objs, 31);
 				this.terrainRendered = true;
 				if (this.ODODQQCCQC)
 				{

@@ -412,13 +412,13 @@ namespace EasyRoads3D
                 }
             }
             if (k) { return; }
-            OCOQDCOQOO(startIdx, innerPoint);
+            BuildRoadGeometry(startIdx, innerPoint);
         }
         /// <summary>
         /// Builds the road geometry from the points in points. With start 0 every per-road list is
         /// cleared first; the dead-end lists are always cleared.
         /// </summary>
-        private void OCOQDCOQOO(int start, Vector3 innerPoint)
+        private void BuildRoadGeometry(int start, Vector3 innerPoint)
         {
             if (debugFlag) { UnityEngine.Debug.Log("Debug: Step 4 " + start); }
             if (!Application.isEditor) { return; }
@@ -472,7 +472,7 @@ namespace EasyRoads3D
                         pos = p1.position;
                     }
                     else { pos = p.position; }
-                    innerPoint = OQOCCDDODO(p.position, (int)p.Time, innerPoint, p.curveFlag, c00i, curveFlag, abrupt, pos, cnt);
+                    innerPoint = AddCrossSection(p.position, (int)p.Time, innerPoint, p.curveFlag, c00i, curveFlag, abrupt, pos, cnt);
                     if (c00i == 0) { c00i++; }
                     lID = (int)p.Time;
                     bf = lID + 1; cnt++;
@@ -677,19 +677,19 @@ namespace EasyRoads3D
             if (side == -1) { return; }
             if (target == 0)
             {
-                if (side == 0) { OCOQOQOCOD(minVal, maxVal); }
-                else { OCCCDCOOOC(minVal, maxVal); }
+                if (side == 0) { SmoothLeftEdgeHeights(minVal, maxVal); }
+                else { SmoothRightEdgeHeights(minVal, maxVal); }
             }
             else if (target == 1)
             {
                 // Target 1 also runs target 2's adjustment on the same side, after its own.
-                if (side == 0) { OCCQCODCOD(minVal, maxVal); ODCQDDCDDQ(minVal, maxVal); }
-                else { OQQQDDDDQO(minVal, maxVal); OCQQCCQOCQ(minVal, maxVal); }
+                if (side == 0) { OCCQCODCOD(minVal, maxVal); SmoothLeftWidths(minVal, maxVal); }
+                else { OQQQDDDDQO(minVal, maxVal); SmoothRightWidths(minVal, maxVal); }
             }
             else
             {
-                if (side == 0) { ODCQDDCDDQ(minVal, maxVal); }
-                else { OCQQCCQOCQ(minVal, maxVal); }
+                if (side == 0) { SmoothLeftWidths(minVal, maxVal); }
+                else { SmoothRightWidths(minVal, maxVal); }
             }
         }
     }
