@@ -109,7 +109,7 @@ namespace EasyRoads3D{
 				sw.Close();	
 				// runtime file builder log
 				filename = Directory.GetCurrentDirectory() + "/EasyRoads3D/sideobjectsLog.er3dObjects";
-				Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/EasyRoads3D");
+				_createLogDir();
 				sw = new StreamWriter(filename);
 				sw.WriteLine(stringBuilder.ToString());
 				sw.Close();	
@@ -133,7 +133,7 @@ namespace EasyRoads3D{
 			return null;
 		}		
 
-		private void _createLogDir() {
+		private static void _createLogDir() {
 	        if(!Directory.Exists(Directory.GetCurrentDirectory() + "/EasyRoads3D")) { 
 	            try { 
 	                Directory.CreateDirectory(Directory.GetCurrentDirectory() + "/EasyRoads3D"); 
