@@ -72,11 +72,7 @@ namespace Roads.Tests
 		[Fact]
 		public void PaintingARoadAtTheTerrainsCornerPaintsItsCells()
 		{
-			OpenGates();
-			Example.Scene.BuildTerrain();
-			RoadObjectScript road = Example.Scene.BuildRoad("Road1", new[] { new Vector3(-6, 7, -6), new Vector3(40, 7, 20), new Vector3(80, 7, 30) }, Example.Scene.BuildNetwork());
-			road.gameObject.SendMessage("Start");
-			OCQDDQOCOO b = Shape(road).OOOCOCOQDD;
+			OCQDDQOCOO b = Shape(StartedRoad(new[] { new Vector3(-6, 7, -6), new Vector3(40, 7, 20), new Vector3(80, 7, 30) })).OOOCOCOQDD;
 			Assert.True(Paint(b, 2));
 			Vector3 p = b.OQOOQQCDQD[1].ptsArray.First(q => q.x > 3 && q.z > 3);
 			Assert.Equal(1f, b.terrain.terrainData.GetAlphamaps(0, 0, 64, 64)[(int)(p.z / 200 * 64), (int)(p.x / 200 * 64), 1]);

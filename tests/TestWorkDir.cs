@@ -37,12 +37,12 @@ namespace Roads.Tests
 
 		protected static readonly Vector3[] Markers = { new Vector3(40, 7, 40), new Vector3(70, 7, 55), new Vector3(100, 7.5f, 65), new Vector3(130, 7.5f, 90) };
 
-		/// <summary>A terrain, the network and a road on Markers, started behind open gates.</summary>
-		protected static RoadObjectScript StartedRoad()
+		/// <summary>A terrain, the network and a road on markers (Markers unless given), started behind open gates.</summary>
+		protected static RoadObjectScript StartedRoad(Vector3[] markers = null)
 		{
 			OpenGates();
 			Example.Scene.BuildTerrain();
-			RoadObjectScript road = Example.Scene.BuildRoad("Road1", Markers, Example.Scene.BuildNetwork());
+			RoadObjectScript road = Example.Scene.BuildRoad("Road1", markers ?? Markers, Example.Scene.BuildNetwork());
 			road.gameObject.SendMessage("Start");
 			return road;
 		}
