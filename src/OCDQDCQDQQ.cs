@@ -403,8 +403,8 @@ namespace EasyRoads3D
 				bool flag = false;
 				Vector3 vector31 = ((Vector3)ndArray[num + 1] - (Vector3)ndArray[num]).normalized;
 				float single1 = Vector3.Distance((Vector3)ndArray[num], (Vector3)ndArray[num + 1]);
-				OQCOCDCODC oQCOCDCODC = controller.OQOOQQCDQD[num];
-				OQCOCDCODC oQCOCDCODC1 = controller.OQOOQQCDQD[num + 1];
+				OQCOCDCODC oQCOCDCODC = controller.OQOOQQCDQD[num - 1];
+				OQCOCDCODC oQCOCDCODC1 = controller.OQOOQQCDQD[num];
 				while (!flag)
 				{
 					// intervalArray holds t values in [0,1]. When the next value is smaller than

@@ -438,9 +438,9 @@ namespace EasyRoads3D
 
             ERFileManager helper = new ERFileManager();
             helper.totalptsFileWrite(totalPoints.ToString(), C2AA1, bv);
-            // With more than two entries the method ends here. With two or fewer, every later
-            // entry is overwritten with entry 0 in ascending order.
-            if (OQOOQQCDQD.Count > overlaps) return;
+            // A road of two entries or more ends here, so no entry is overwritten by the one
+            // before it.
+            if (OQOOQQCDQD.Count >= overlaps) return;
 
             for (int t = 0; t < OQOOQQCDQD.Count - 1; t++)
             {

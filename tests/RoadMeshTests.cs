@@ -18,10 +18,12 @@ namespace Roads.Tests
 			return all;
 		}
 
-		[Fact]
-		public void EditSurfaceCoversTheRoadFromOuterLeftToOuterRight()
+		[Theory]
+		[InlineData(4)]
+		[InlineData(2)]
+		public void EditSurfaceCoversTheRoadFromOuterLeftToOuterRight(int count)
 		{
-			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
+			OCQDDQOCOO b = StartedRoad(Markers.Take(count).ToArray()).OOOCOCOQDD;
 			Vector3[] v = MeshOf(b.roadSurface).vertices;
 			List<Vector3> outerLeft = All(b, n => n.lsArray);
 			Assert.Equal(outerLeft[0], v[0]);

@@ -26,14 +26,16 @@ namespace Roads.Tests
 
 		static Vector3 RoadPoint(OCQDDQOCOO b) { return b.OQOOQQCDQD[2].ptsArray[5]; }
 
-		[Fact]
-		public void ShapingBringsTheTerrainUnderTheRoadToItsHeightAndLeavesFarCellsAlone()
+		[Theory]
+		[InlineData(4)]
+		[InlineData(2)]
+		public void ShapingBringsTheTerrainUnderTheRoadToItsHeightAndLeavesFarCellsAlone(int count)
 		{
-			RoadObjectScript road = StartedRoad();
+			RoadObjectScript road = StartedRoad(Markers.Take(count).ToArray());
 			Terrain terrain = Terrain.activeTerrain;
 			float far = terrain.SampleHeight(Far);
 			Shape(road);
-			Vector3 p = RoadPoint(road.OOOCOCOQDD);
+			Vector3 p = road.OOOCOCOQDD.OQOOQQCDQD[count / 2].ptsArray[5];
 			Assert.Equal(p.y, terrain.SampleHeight(p), 1);
 			Assert.Equal(far, terrain.SampleHeight(Far));
 			Assert.True(road.OOOCOCOQDD.terrainRendered);
