@@ -3841,7 +3841,10 @@ namespace EasyRoads3D
                 meshFilter.sharedMesh = (Mesh)null;
                 meshCollider.sharedMesh = (Mesh)null;
             }
+            List<Transform> children = new List<Transform>();
             foreach (Transform transform in road.transform)
+                children.Add(transform);
+            foreach (Transform transform in children)
                 UnityEngine.Object.DestroyImmediate((UnityEngine.Object)transform.gameObject);
             foreach (Transform transform in road.transform)
                 UnityEngine.Object.DestroyImmediate((UnityEngine.Object)transform.gameObject);

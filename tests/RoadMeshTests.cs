@@ -79,6 +79,16 @@ namespace Roads.Tests
 		}
 
 		[Fact]
+		public void ClearingARoadEmptiesItsMeshAndRemovesEveryChild()
+		{
+			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
+			for (int i = 0; i < 4; i++) new GameObject("part" + i).transform.parent = b.road.transform;
+			ODQCQQQDCQ.OODQOQDQOC(true, b.road);
+			Assert.Null(MeshOf(b.road));
+			Assert.Equal(0, b.road.transform.childCount);
+		}
+
+		[Fact]
 		public void RiverWavesLiftTheInnerColumnsAlongTheRiver()
 		{
 			OCQDDQOCOO b = StartedRoad().OOOCOCOQDD;
