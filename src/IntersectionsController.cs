@@ -133,9 +133,7 @@ public class IntersectionsController:MonoBehaviour{
 			// find an existing collision manager
 			tmpCollisionManager=ODQCQQQDCQ.OQQQQCODCQ(tmpInter2);
 			if(tmpCollisionManager==null){
-				// This leaves the whole method, not just this crossing, so the update pass and the
-				// stale cleanup below are skipped and earlier markings stay as they are.
-				return; // no collision managers could be found
+				continue; // no collision managers could be found
 			}
 			// check for initialization
 			if(!tmpCollisionManager.init){					
@@ -245,7 +243,7 @@ public class IntersectionsController:MonoBehaviour{
 				// There is no same-road check here, unlike the road 0 branch above.
 				if(!ODQCQQQDCQ.OQQQQDDCCO(ref tmpUpdatedRoads,tmpInter2.OOQCDQCODC[1])){
 					// adjust profile of current intersection
-					ODQCQQQDCQ.OQDCCQOOOQ(tmpInter2.OOQCDQCODC[1],ref vecs1road2,ref vecs2road2,ref ODQCQQQDCQ.ODCOCQOQCD2,ref ODQCQQQDCQ.OOOOOODDDO2,ref ODQCQQQDCQ.ODQCDQQCQD,csscrscrpts,ref road1);
+					ODQCQQQDCQ.OQDCCQOOOQ(tmpInter2.OOQCDQCODC[1],ref vecs1road2,ref vecs2road2,ref ODQCQQQDCQ.ODCOCQOQCD2,ref ODQCQQQDCQ.OOOOOODDDO2,ref ODQCQQQDCQ.ODCCDQOQCO,csscrscrpts,ref road1);
 					// build temporary collection of all vectors of roads that are in the complete collection
 					tmpInners2.Clear();
 					tmpOuters2.Clear();
@@ -254,7 +252,7 @@ public class IntersectionsController:MonoBehaviour{
 					// extend segment with vector3 stored in collision object script
 					ODQCQQQDCQ.OQQODCDDCO(tmpInter2.OOQCDQCODC[1], tmpInter2.roadObjectScript2.tmpOOOQOOOODO,tmpInter2.roadObjectScript2.tmpOCCDOQDDOD,ODQCQQQDCQ.ODCOCQOQCD2,ODQCQQQDCQ.OOOOOODDDO2,ODQCQQQDCQ.ODCCDQOQCO);
 					// get profiles of road segment
-					ODQCQQQDCQ.OQDCCQOOOQ(tmpInter2.OOQCDQCODC[1],ref vecs1road2,ref vecs2road2,ref ODQCQQQDCQ.ODCOCQOQCD2,ref ODQCQQQDCQ.OOOOOODDDO2,ref ODQCQQQDCQ.ODQCDQQCQD,csscrscrpts,ref road2);
+					ODQCQQQDCQ.OQDCCQOOOQ(tmpInter2.OOQCDQCODC[1],ref vecs1road2,ref vecs2road2,ref ODQCQQQDCQ.ODCOCQOQCD2,ref ODQCQQQDCQ.OOOOOODDDO2,ref ODQCQQQDCQ.ODCCDQOQCO,csscrscrpts,ref road2);
 					// build temporary collection of all vectors of roads that are in the complete collection
 					tmpInners2.Clear();
 					tmpOuters2.Clear();

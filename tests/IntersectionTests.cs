@@ -79,6 +79,13 @@ namespace Roads.Tests
 			Assert.Equal(found.OODQOCQQQQ, marker.storedVecs.Last());
 			Vector3[] pieces = found.OODOOCCDQO1.Concat(found.OODOOCCDQO2).ToArray();
 			Assert.Equal(pieces, marker.storedVecs.Skip(marker.storedVecs.Length - 1 - pieces.Length).Take(pieces.Length));
+			// with its marker gone, the automatic search finds the crossing without a manager: it is
+			// passed over, and the stored record, whose manager is gone, is dropped
+			Object.DestroyImmediate(marker);
+			ODQCQQQDCQ.OCCCOQOOOQ(false, road2, roads, 0f);
+			ODQCQQQDCQ.ODDQOOOOCO(road2.OOOCOCOQDD.road.transform, road2.ptsArray, ODQCQQQDCQ.OQDCCDCOOQ2, ODQCQQQDCQ.ODQOQCCQOO2, road2, roads);
+			IntersectionsController.OQQDCCQQOQ(road2, roads, true);
+			Assert.Empty(road1.erController.ODQDCOOCQC);
 		}
 
 		[Fact]
