@@ -76,8 +76,8 @@ public class OODDCDCOQO
 		// 513 samples gives 1000/512, about 1.95 per sample.
 		sampleWidth = (float) sizeX/(realXres-1);
 		sampleHeight = (float) sizeZ/(realZres-1);
-		OCCQDDDCDC = Terrain.activeTerrain.gameObject.transform.position.x;
-		OCOOQOCDQO = Terrain.activeTerrain.gameObject.transform.position.z;
+		OCCQDDDCDC = terrain.gameObject.transform.position.x;
+		OCOOQOCDQO = terrain.gameObject.transform.position.z;
 		}
 	}
 		
@@ -530,7 +530,7 @@ public class OODDCDCOQO
 		if (selTerrain != null) {
 			Texture2D splatTex = new Texture2D(selTerrain.terrainData.alphamapWidth, selTerrain.terrainData.alphamapHeight, TextureFormat.ARGB32, false);
 			if (path.Length != 0) {
-			WWW www = new WWW("file:// "+path);
+			WWW www = new WWW("file://"+path);
 			www.LoadImageIntoTexture(splatTex);
 			OQCCOOQDQC(msg, selTerrain, "", splatTex, opacity, tLayer);
 				} else {

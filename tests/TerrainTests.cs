@@ -158,6 +158,13 @@ namespace Roads.Tests
 			Assert.Equal(map, data.GetAlphamaps(0, 0, 64, 64));
 			Assert.Equal(grass, data.GetDetailLayer(0, 0, 64, 64, 0));
 			Assert.Equal(trees.Select(t => t.position), data.treeInstances.Select(t => t.position));
+
+			// a road splat image from a file is blended over the restored map
+			Texture2D splat = new Texture2D(64, 64, TextureFormat.ARGB32, false);
+			for (int y = 0; y < 64; y++) for (int x = 0; x < 64; x++) splat.SetPixel(x, y, Color.white);
+			File.WriteAllBytes("road.png", splat.EncodeToPNG());
+			OODDCDCOQO.OODQQQOQCD(false, 1f, 2, Path.GetFullPath("road.png"), terrain.gameObject);
+			Assert.Equal(new[] { 0f, 1f, 0f }, Enumerable.Range(0, 3).Select(l => data.GetAlphamaps(0, 0, 64, 64)[20, 10, l]));
 		}
 
 		[Fact]
@@ -190,6 +197,7 @@ namespace Roads.Tests
 			float x, z, w, h;
 			OODDCDCOQO.GetTerrainInfo(out x, out z, out w, out h);
 			Assert.Equal(1000f / 32f, w);
+			Assert.Equal(200f, x);
 			OODDCDCOQO.terrain = null;
 		}
 	}

@@ -90,7 +90,7 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			if (!url.StartsWith("file://")) return;
-			string path = url.Substring("file://".Length).Trim();
+			string path = url.Substring("file://".Length);
 			if (File.Exists(path)) bytes = File.ReadAllBytes(path);
 		}
 
