@@ -221,12 +221,12 @@ namespace EasyRoads3D
 		   		newVector = beforePreviousMarker.OQCCQQQCDD[beforePreviousMarker.OQCCQQQCDD.Count-1];
 			
 				newVector.y += beforePreviousMarker.lt;
-		   		newVector= OQDDOCQCQQ(newVector,beforePreviousMarker.OCOODDDDCD[beforePreviousMarker.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+		   		newVector= OQDDOCQCQQ(beforePreviousMarker.OCOODDDDCD[beforePreviousMarker.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				anchorPoints.Add(newVector);
 				
 				newVector = previousMarker.OQCCQQQCDD[previousMarker.OQCCQQQCDD.Count-1];				
 				newVector.y += previousMarker.lt;
-		   		OQDDOCQCQQ(newVector,previousMarker.OCOODDDDCD[previousMarker.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+		   		newVector= OQDDOCQCQQ(previousMarker.OCOODDDDCD[previousMarker.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				anchorPoints.Add(newVector);
 			}
 			else{
@@ -234,26 +234,26 @@ namespace EasyRoads3D
 					lastMarker= OQOQQQODDQ[OQOQQQODDQ.Count-2];
 					newVector = lastMarker.OQCCQQQCDD[lastMarker.OQCCQQQCDD.Count-1];				
 					newVector.y+= lastMarker.lt;
-		   			OQDDOCQCQQ(newVector,lastMarker.OCOODDDDCD[lastMarker.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+		   			newVector= OQDDOCQCQQ(lastMarker.OCOODDDDCD[lastMarker.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 					anchorPoints.Add(newVector);
 				}
 				else{
 					newVector = secondMarker.OQCCQQQCDD[0];
 					
 					newVector.y += firstMarker.lt;
-		   			OQDDOCQCQQ(newVector, secondMarker.OCOODDDDCD[0], ODDQOQOQOQ);
+		   			newVector= OQDDOCQCQQ(secondMarker.OCOODDDDCD[0],newVector, ODDQOQOQOQ);
 					anchorPoints.Add(newVector);
 				}
 				if(start<2){
 					newVector = secondMarker.OQCCQQQCDD[0];
 					newVector.y+= firstMarker.lt;
-		   			OQDDOCQCQQ(newVector, secondMarker.OCOODDDDCD[0], ODDQOQOQOQ);
+		   			newVector= OQDDOCQCQQ(secondMarker.OCOODDDDCD[0],newVector, ODDQOQOQOQ);
 					anchorPoints.Add(newVector);
 				}
 				else{
 					newVector = previousMarker.OQCCQQQCDD[previousMarker.OCOODDDDCD.Count-1];				
 					newVector.y += previousMarker.lt;
-		   			OQDDOCQCQQ(newVector,previousMarker.OCOODDDDCD[previousMarker.OCOODDDDCD.Count-1], ODDQOQOQOQ);
+		   			newVector= OQDDOCQCQQ(previousMarker.OCOODDDDCD[previousMarker.OCOODDDDCD.Count-1],newVector, ODDQOQOQOQ);
 					anchorPoints.Add(newVector);
 				}
 			}
@@ -288,7 +288,7 @@ namespace EasyRoads3D
 				if(i<=endPoint){
 					newVector = marker.OQCCQQQCDD[marker.OQCCQQQCDD.Count-1];				
 					newVector.y += marker.lt;
-					OQDDOCQCQQ(newVector,marker.OCOODDDDCD[marker.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+					newVector= OQDDOCQCQQ(marker.OCOODDDDCD[marker.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 					// This is the per-marker counter for this edge. The method above clears
 					// OCQQOCCQCD instead.
 					marker.OCQCCDDOCC= 0;
@@ -306,20 +306,20 @@ namespace EasyRoads3D
 				stopper= OQOQQQODDQ[end+1];
 				newVector = stopper.OQCCQQQCDD[stopper.OQCCQQQCDD.Count-1];				
 				newVector.y+= stopper.lt;
-				OQDDOCQCQQ(newVector, stopper.OCOODDDDCD[stopper.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+				newVector= OQDDOCQCQQ(stopper.OCOODDDDCD[stopper.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				stopper.OCQCCDDOCC= 0;
 				anchorPoints.Add(newVector);
 			}else if(OQOQQQODDQ.Count>end){
 				newVector = node.OQCCQQQCDD[node.OQCCQQQCDD.Count-1];				
 				newVector.y+= node.lt;
-				OQDDOCQCQQ(newVector, node.OCOODDDDCD[node.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+				newVector= OQDDOCQCQQ(node.OCOODDDDCD[node.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				node.OCQCCDDOCC= 0;
 				anchorPoints.Add(newVector);
 			}
 			else{
 				newVector = node.OQCCQQQCDD[node.OQCCQQQCDD.Count-1];				
 				newVector.y+= node.lt;
-				OQDDOCQCQQ(newVector, node.OCOODDDDCD[node.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+				newVector= OQDDOCQCQQ(node.OCOODDDDCD[node.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				node.OCQCCDDOCC= 0;
 				anchorPoints.Add(newVector);
 			}
@@ -329,25 +329,25 @@ namespace EasyRoads3D
 				afterNext = OQOQQQODDQ[end+2];				
 				newVector = afterNext.OQCCQQQCDD[afterNext.OQCCQQQCDD.Count-1];				
 				newVector.y+= afterNext.lt;
-				OQDDOCQCQQ(newVector,afterNext.OCOODDDDCD[afterNext.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+				newVector= OQDDOCQCQQ(afterNext.OCOODDDDCD[afterNext.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				anchorPoints.Add(newVector);
 			}else if(OQOQQQODDQ.Count>end+1){
 				afterNext = OQOQQQODDQ[end+1];				
 				newVector = afterNext.OQCCQQQCDD[afterNext.OQCCQQQCDD.Count-1];				
 				newVector.y+= afterNext.lt;
-				OQDDOCQCQQ(newVector,afterNext.OCOODDDDCD[afterNext.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+				newVector= OQDDOCQCQQ(afterNext.OCOODDDDCD[afterNext.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 				afterNext.OCQCCDDOCC= 0;
 				anchorPoints.Add(newVector);
 			}else if(OQOQQQODDQ.Count>end){
 				if(OOQDOOQQ){
 					newVector = secondMarker.OQCCQQQCDD[secondMarker.OQCCQQQCDD.Count-1];				
 					newVector.y+= secondMarker.lt;
-					OQDDOCQCQQ(newVector,secondMarker.OCOODDDDCD[secondMarker.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+					newVector= OQDDOCQCQQ(secondMarker.OCOODDDDCD[secondMarker.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 					anchorPoints.Add(newVector);
 				}else{
 					newVector = node.OQCCQQQCDD[node.OQCCQQQCDD.Count-1];				
 					newVector.y+= node.lt;
-					OQDDOCQCQQ(newVector,node.OCOODDDDCD[node.OQCCQQQCDD.Count-1], ODDQOQOQOQ);
+					newVector= OQDDOCQCQQ(node.OCOODDDDCD[node.OQCCQQQCDD.Count-1],newVector, ODDQOQOQOQ);
 					anchorPoints.Add(newVector);
 				}
 			}

@@ -31,11 +31,11 @@ namespace EasyRoads3D
                 // point is an unboxed copy of the Vector3, so raising it by lt leaves the stored
                 // point unchanged.
                 point.y += (float) beforePreviousSegment.lt;
-                point = this.ODOODCCCQQ(point, (Vector3)beforePreviousSegment.ODCOCQODQQ[beforePreviousSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3)beforePreviousSegment.ODCOCQODQQ[beforePreviousSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 controlPoints.Add(point);
                 point = (Vector3) previousSegment.OQDCOCCQOO[previousSegment.OQDCOCCQOO.Count - 1];
                 point.y += (float) previousSegment.lt;
-                this.ODOODCCCQQ(point,(Vector3)previousSegment.ODCOCQODQQ[previousSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3)previousSegment.ODCOCQODQQ[previousSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 controlPoints.Add(point);
             }
             else
@@ -47,7 +47,7 @@ namespace EasyRoads3D
                     closingSegment = (ODOCODQDOO) this.OCCQCQDOQC[this.OCCQCQDOQC.Count - 2];
                     point = (Vector3) closingSegment.OQDCOCCQOO[closingSegment.OQDCOCCQOO.Count - 1];
                     point.y += (float) closingSegment.lt;
-                    this.ODOODCCCQQ(point, (Vector3)closingSegment.ODCOCQODQQ[closingSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3)closingSegment.ODCOCQODQQ[closingSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                     controlPoints.Add(point);
                 }
                 else
@@ -56,21 +56,21 @@ namespace EasyRoads3D
                     // the curve opens on a repeated point.
                     point = (Vector3) secondSegment.OQDCOCCQOO[0];
                     point.y += (float) firstSegment.lt;
-                    this.ODOODCCCQQ(point, (Vector3)secondSegment.ODCOCQODQQ[0], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3)secondSegment.ODCOCQODQQ[0], point, this.OODDDDCDDC);
                     controlPoints.Add(point);
                 }
                 if (start < 2)
                 {
                     point = (Vector3) secondSegment.OQDCOCCQOO[0];
                     point.y += (float) firstSegment.lt;
-                    this.ODOODCCCQQ(point,(Vector3)secondSegment.ODCOCQODQQ[0], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3)secondSegment.ODCOCQODQQ[0], point, this.OODDDDCDDC);
                     controlPoints.Add(point);
                 }
                 else
                 {
                     point = (Vector3) previousSegment.OQDCOCCQOO[previousSegment.ODCOCQODQQ.Count - 1];
                     point.y += (float) previousSegment.lt;
-                    this.ODOODCCCQQ(point,(Vector3)previousSegment.ODCOCQODQQ[previousSegment.ODCOCQODQQ.Count - 1], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3)previousSegment.ODCOCQODQQ[previousSegment.ODCOCQODQQ.Count - 1], point, this.OODDDDCDDC);
                     controlPoints.Add(point);
                 }
             }
@@ -113,7 +113,7 @@ namespace EasyRoads3D
                 {
                     point = (Vector3)segment.OQDCOCCQOO[segment.OQDCOCCQOO.Count - 1];
                     point.y += segment.lt;
-                    this.ODOODCCCQQ(point,(Vector3) segment.ODCOCQODQQ[segment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3) segment.ODCOCQODQQ[segment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                     // OOOQDDDQOQ is cleared on every segment whose end point becomes a control
                     // point.
                     segment.OOOQDDDQOQ = 0f;
@@ -130,7 +130,7 @@ namespace EasyRoads3D
                 nextSegment = (ODOCODQDOO) this.OCCQCQDOQC[end + 1];
                 point = (Vector3) nextSegment.OQDCOCCQOO[nextSegment.OQDCOCCQOO.Count - 1];
                 point.y += (float) nextSegment.lt;
-                this.ODOODCCCQQ(point, (Vector3)nextSegment.ODCOCQODQQ[nextSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3)nextSegment.ODCOCQODQQ[nextSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 nextSegment.OOOQDDDQOQ = 0f;
                 controlPoints.Add(point);
             }
@@ -138,7 +138,7 @@ namespace EasyRoads3D
             {
                 point = (Vector3) lastSegment.OQDCOCCQOO[lastSegment.OQDCOCCQOO.Count - 1];
                 point.y += (float) lastSegment.lt;
-                this.ODOODCCCQQ(point,(Vector3) lastSegment.ODCOCQODQQ[lastSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3) lastSegment.ODCOCQODQQ[lastSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 lastSegment.OOOQDDDQOQ = 0f;
                 controlPoints.Add(point);
             }
@@ -146,7 +146,7 @@ namespace EasyRoads3D
             {
                 point = (Vector3) lastSegment.OQDCOCCQOO[lastSegment.OQDCOCCQOO.Count - 1];
                 point.y += (float) lastSegment.lt;
-                this.ODOODCCCQQ(point,(Vector3) lastSegment.ODCOCQODQQ[lastSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3) lastSegment.ODCOCQODQQ[lastSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 lastSegment.OOOQDDDQOQ = 0f;
                 controlPoints.Add(point);
             }
@@ -160,7 +160,7 @@ namespace EasyRoads3D
                 afterNextSegment = (ODOCODQDOO) this.OCCQCQDOQC[end + 2];
                 point = (Vector3) afterNextSegment.OQDCOCCQOO[afterNextSegment.OQDCOCCQOO.Count - 1];
                 point.y += (float) afterNextSegment.lt;
-                this.ODOODCCCQQ(point, (Vector3)afterNextSegment.ODCOCQODQQ[afterNextSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3)afterNextSegment.ODCOCQODQQ[afterNextSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 controlPoints.Add(point);
             }
             else if (this.OCCQCQDOQC.Count > end + 1)
@@ -168,7 +168,7 @@ namespace EasyRoads3D
                 followingSegment = (ODOCODQDOO) this.OCCQCQDOQC[end + 1];
                 point = (Vector3) followingSegment.OQDCOCCQOO[followingSegment.OQDCOCCQOO.Count - 1];
                 point.y += (float) followingSegment.lt;
-                this.ODOODCCCQQ(point, (Vector3)followingSegment.ODCOCQODQQ[followingSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                point = this.ODOODCCCQQ((Vector3)followingSegment.ODCOCQODQQ[followingSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                 followingSegment.OOOQDDDQOQ = 0f;
                 controlPoints.Add(point);
             }
@@ -180,14 +180,14 @@ namespace EasyRoads3D
                 {
                     point = (Vector3) secondSegment.OQDCOCCQOO[secondSegment.OQDCOCCQOO.Count - 1];
                     point.y += (float) secondSegment.lt;
-                    this.ODOODCCCQQ(point, (Vector3)secondSegment.ODCOCQODQQ[secondSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3)secondSegment.ODCOCQODQQ[secondSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                     controlPoints.Add(point);
                 }
                 else
                 {
                     point = (Vector3) lastSegment.OQDCOCCQOO[lastSegment.OQDCOCCQOO.Count - 1];
                     point.y += (float) lastSegment.lt;
-                    this.ODOODCCCQQ(point, (Vector3)lastSegment.ODCOCQODQQ[lastSegment.OQDCOCCQOO.Count - 1], this.OODDDDCDDC);
+                    point = this.ODOODCCCQQ((Vector3)lastSegment.ODCOCQODQQ[lastSegment.OQDCOCCQOO.Count - 1], point, this.OODDDDCDDC);
                     controlPoints.Add(point);
                 }
             }
