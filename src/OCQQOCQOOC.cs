@@ -710,10 +710,10 @@ namespace EasyRoads3D {
                     for (int j = this.num + 1; j < this.OOCQQQOOOC.OOQOQQDOOO.Count; j++)
                     {
                         OCQQOCQOOC node = this.OOCQQQOOOC.OOQOQQDOOO[j];
-                        // b adds up each node's straight-line distance from this node, not the
-                        // distances between neighbours along the road. Nodes 2 and 4 away with
-                        // maxDistance 10 give b of 2 and then 6, so follow factors of 0.8 and 0.4.
-                        b += Vector3.Distance(this.position, node.position);
+                        // b adds up the distances between neighbours along the road. Gaps of 2
+                        // and 4 with maxDistance 10 give b of 2 and then 6, so follow factors of
+                        // 0.8 and 0.4.
+                        b += Vector3.Distance(this.OOCQQQOOOC.OOQOQQDOOO[j - 1].position, node.position);
                         // The first node past the range ends the walk, so it and every node beyond
                         // it are left out.
                         if (b > maxDistance)
@@ -731,7 +731,7 @@ namespace EasyRoads3D {
                     for (int j = this.num - 1; j >= 0; j--)
                     {
                         OCQQOCQOOC node = this.OOCQQQOOOC.OOQOQQDOOO[j];
-                        b += Vector3.Distance(this.position, node.position);
+                        b += Vector3.Distance(this.OOCQQQOOOC.OOQOQQDOOO[j + 1].position, node.position);
                         if (b > maxDistance)
                         {
                             break;

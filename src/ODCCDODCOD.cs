@@ -813,10 +813,10 @@ namespace EasyRoads3D
 					for( int i=num+1;i<OQQDCQOQOQ.OQQCDQCOOC.Count;i++ )
 					{
 						marker = (ODCCDODCOD)OQQDCQOQOQ.OQQCDQCOOC[i];
-						// The running distance is a sum of straight-line distances from this point
-						// to each marker in turn. For example, with maxDistance 10 and markers 3
-						// and 4 away, dist is 3 and then 7, which gives weights 0.7 and 0.3.
-						dist += Vector3.Distance( position, marker.position );
+						// The running distance is a sum of the gaps between neighbouring markers
+						// along the road. For example, with maxDistance 10 and gaps of 3 and 4,
+						// dist is 3 and then 7, which gives weights 0.7 and 0.3.
+						dist += Vector3.Distance( ((ODCCDODCOD)OQQDCQOQOQ.OQQCDQCOOC[i-1]).position, marker.position );
 						if( dist <= maxDistance )
 						{
 							marker.OODCDDOCCO( dist/maxDistance, updateMats );
@@ -837,7 +837,7 @@ namespace EasyRoads3D
 					for( int i=num-1;i>=0;i-- )
 					{
 						marker = (ODCCDODCOD)OQQDCQOQOQ.OQQCDQCOOC[i];
-						dist += Vector3.Distance( position, marker.position );
+						dist += Vector3.Distance( ((ODCCDODCOD)OQQDCQOQOQ.OQQCDQCOOC[i+1]).position, marker.position );
 						if( dist <= maxDistance )
 						{
 							marker.OODCDDOCCO( dist/maxDistance, updateMats );

@@ -562,10 +562,10 @@ namespace EasyRoads3D
                     for (int i = num + 1; i < OQCODQOQOO.OQQCQCOOCD.Count; i++)
                     {
                         ODCCDOODDC node = (ODCCDOODDC)OQCODQOQOO.OQQCQCOOCD[i];
-                        // The distance is summed from this node to each visited node, not along
-                        // the chain. With maxDistance 10 and nodes 3 and 5 away, the second one
+                        // The distance is summed along the chain, from each visited node's
+                        // neighbour. With maxDistance 10 and gaps of 3 and 5, the second one
                         // ends at 8, so its weight is 1 - 0.8 = 0.2.
-                        dist += Vector3.Distance(position, node.position);
+                        dist += Vector3.Distance(((ODCCDOODDC)OQCODQOQOO.OQQCQCOOCD[i - 1]).position, node.position);
                         
                         if (dist <= maxDistance)
                         {
@@ -589,7 +589,7 @@ namespace EasyRoads3D
                     for (int i = num - 1; i >= 0; i--)
                     {
                         ODCCDOODDC node = (ODCCDOODDC)OQCODQOQOO.OQQCQCOOCD[i];
-                        dist += Vector3.Distance(position, node.position);
+                        dist += Vector3.Distance(((ODCCDOODDC)OQCODQOQOO.OQQCQCOOCD[i + 1]).position, node.position);
                         
                         if (dist <= maxDistance)
                         {

@@ -746,7 +746,7 @@ namespace EasyRoads3D
 						for (int i = num + 1; i < ODDDQQOOOQ.OQCOODQOQC.Count; i++)
 						{
 							obj = (OOOCDDQCCQ)ODDDQQOOOQ.OQCOODQOQC[i];
-							dist += Vector3.Distance(position, obj.position);
+							dist += Vector3.Distance(((OOOCDDQCCQ)ODDDQQOOOQ.OQCOODQOQC[i - 1]).position, obj.position);
 							if (dist <= maxDistance)
 							{
 								// maxDistance of zero gives NaN for a neighbour at zero distance,
@@ -763,7 +763,7 @@ namespace EasyRoads3D
 						for (int i = num-1; i >=0; i--)
 						{
 							obj = (OOOCDDQCCQ)ODDDQQOOOQ.OQCOODQOQC[i];
-							dist += Vector3.Distance(position, obj.position);
+							dist += Vector3.Distance(((OOOCDDQCCQ)ODDDQQOOOQ.OQCOODQOQC[i + 1]).position, obj.position);
 							if (dist <= maxDistance)
 							{
 								obj.OODQODOQDQ(dist/maxDistance, updateMats);
