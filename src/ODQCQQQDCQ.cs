@@ -3841,12 +3841,12 @@ namespace EasyRoads3D
                 meshFilter.sharedMesh = (Mesh)null;
                 meshCollider.sharedMesh = (Mesh)null;
             }
+            foreach (Transform transform in road.transform)
+                UnityEngine.Object.DestroyImmediate((UnityEngine.Object)transform.gameObject);
             List<Transform> children = new List<Transform>();
             foreach (Transform transform in road.transform)
                 children.Add(transform);
             foreach (Transform transform in children)
-                UnityEngine.Object.DestroyImmediate((UnityEngine.Object)transform.gameObject);
-            foreach (Transform transform in road.transform)
                 UnityEngine.Object.DestroyImmediate((UnityEngine.Object)transform.gameObject);
         }
 
