@@ -24,7 +24,7 @@ namespace Roads.Tests
 			return b.ODQQDDOQOQ(true, 0, true, b.tuwY, b.roadResolution, b.raise, 1f, 0, 0, 0, false, layer, b.OdQODQOD, 0f, 0f, 0f);
 		}
 
-		static Vector3 RoadPoint(OCQDDQOCOO b) { return b.OQOOQQCDQD[2].ptsArray[5]; }
+		static Vector3 RoadPoint(OCQDDQOCOO b) { return b.OQOOQQCDQD[b.OQOOQQCDQD.Count / 2].ptsArray[5]; }
 
 		[Theory]
 		[InlineData(4)]
@@ -35,7 +35,7 @@ namespace Roads.Tests
 			Terrain terrain = Terrain.activeTerrain;
 			float far = terrain.SampleHeight(Far);
 			Shape(road);
-			Vector3 p = road.OOOCOCOQDD.OQOOQQCDQD[count / 2].ptsArray[5];
+			Vector3 p = RoadPoint(road.OOOCOCOQDD);
 			Assert.Equal(p.y, terrain.SampleHeight(p), 1);
 			Assert.Equal(far, terrain.SampleHeight(Far));
 			Assert.True(road.OOOCOCOQDD.terrainRendered);
@@ -164,7 +164,8 @@ namespace Roads.Tests
 			for (int y = 0; y < 64; y++) for (int x = 0; x < 64; x++) splat.SetPixel(x, y, Color.white);
 			File.WriteAllBytes("road.png", splat.EncodeToPNG());
 			OODDCDCOQO.OODQQQOQCD(false, 1f, 2, Path.GetFullPath("road.png"), terrain.gameObject);
-			Assert.Equal(new[] { 0f, 1f, 0f }, Enumerable.Range(0, 3).Select(l => data.GetAlphamaps(0, 0, 64, 64)[20, 10, l]));
+			float[,,] painted = data.GetAlphamaps(0, 0, 64, 64);
+			Assert.Equal(new[] { 0f, 1f, 0f }, Enumerable.Range(0, 3).Select(l => painted[20, 10, l]));
 		}
 
 		[Fact]
